@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using libMain;
+using libMain.Database;
+using talveRia.Enums;
+using talveRia.Panel;
+using talveRia.Utils;
+
+namespace EGAIS.Panels
+{
+    public partial class PanelActBalans : MainPanelClass
+    {
+        /// <summary>
+        /// Each filter key adds its own where clause and replaces the parameters, so at most one
+        /// key is expected here.
+        /// </summary>
+        private Dictionary<EnumFilter, string> filter = new Dictionary<EnumFilter, string>();
+
+        #region Инициализация
+
+        public PanelActBalans()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The panel keeps the caller's dictionary rather than a copy, so the Clear calls in search
+        /// and refresh empty that same dictionary.
+        /// </summary>
+        public PanelActBalans(Dictionary<EnumFilter, string> f)
+            : this()
+        {
+            filter = f;
+        }
+        #endregion
+
+
+        public override EnumTabType GetTabType()
+        {
+            return EnumTabType.ActBalans;
+        }
+
+        public override int GetDocId()
+        {
+            return -1;
+        }
+
+        #region Заполнение GRID-а
+        private void FillTableActBalans()
+        {
+            // Left joins keep acts that have no positions; their product and quantity columns come
+            // back null. An act whose client is missing from Clients still appears.
+            string sqlCommand = "SELECT a.id, a.number, a.actdate, client.shortname, client.inn, client.kpp, client.clientregid, " +
+                                "p.shortname, p.alccode, sum(ap.realQuantity), ap.Price " +
+                                "FROM ActBalans a left join ActBalansPosition ap on a.number=ap.docid left join Products p on p.alccode=ap.alccode left join Clients client on a.clientRegId=client.clientregid ";
+            SqlParameter[] parameters = null;
+
+            foreach (var i in filter)
+            {
+                switch (i.Key)
+                {
+                    case EnumFilter.Ident:
+                        {
+                            sqlCommand += " where p.shortname like @search or p.AlcCode like @search";
+                            parameters = new[] { new SqlParameter("@search", "%" + i.Value + "%") };
+                            break;
+                        }
+                    case EnumFilter.NumberId:
+                        {
+                            sqlCommand += " where a.ClientRegId=@ClientRegId";
+                            parameters = new[] { new SqlParameter("@ClientRegId", i.Value) };
+                            break;
+                        }
+                    case EnumFilter.ProductAlcCode:
+                        {
+                            sqlCommand += " where p.AlcCode = @AlcCode";
+                            parameters = new[] { new SqlParameter("@AlcCode", i.Value) };
+                            break;
+                        }
+                }
+            }
+            // Quantities are summed per act, product and price. Two positions of 3 and 2 at one
+            // price give one row of 5. At different prices they stay as two rows.
+            sqlCommand += " group by a.id, a.actdate, client.shortname, client.inn, client.kpp, client.clientregid, p.shortname, p.alccode, a.number, ap.Price order by a.actdate desc";
+            
+            DbFunc.GetTable(tableActBalans, sqlCommand, parameters);
+        } 
+
+        #endregion
+
+        #region наследуемые методы
+        public override string GetTip()
+        {
+            return "АктыСверки";
+        }
+
+        public override bool Closing()
+        {
+            return true;
+        }
+
+        public override void Init()
+        {
+            FillTableActBalans();
+            // With a filter passed in, search and refresh are hidden, since either one would clear
+            // or replace that filter.
+            if (filter.Count > 0)
+            {
+                panelFind.Visible = false;
+                btnRefresh.Visible = false;
+            }
+
+        }
+
+        public override void UpdatePanel(bool noCloseDoc = false)
+        {
+
+        }
+
+        public override void Find(Dictionary<EnumFilter, string> f)
+        {
+            filter = f;
+            FillTableActBalans();
+        }
+
+        public override ToolStripItem[] GetMenu()
+        {
+            return null;
+        } 
+        #endregion
+
+        public override Control GetBarcodeControl()
+        {
+            return null;
+        }
+
+
+        private void tbFilter_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyData == Keys.Return)
+            {
+                btnSearch_Click(sender, null);
+            }
+        }
+
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            if (tableActBalans.CurrentRow == null)
+                return;
+            // Length is checked before trimming. "a" does nothing, while " a" passes and searches
+            // "%a%". A single character neither searches nor resets.
+            if (tbFilter.Text.Length > 1)
+            {
+                filter.Clear();
+                filter.Add(EnumFilter.Ident, tbFilter.Text.Trim());
+                FillTableActBalans();
+            }
+            else if (String.IsNullOrEmpty(tbFilter.Text))
+            {
+                filter.Clear();
+                FillTableActBalans();
+            }
+        }
+
+        private void tableActBalans_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if ((e.RowIndex == -1)) return;
+            // The product column is found by its header text, so renaming that header stops the
+            // jump to the Products tab.
+            if (tableActBalans.Columns[e.ColumnIndex].HeaderText == "Наименование")
+            {
+                DbFunc.ExecCreateNewTab(new Dictionary<EnumFilter, string> { { EnumFilter.ProductAlcCode, tableActBalans.Rows[e.RowIndex].Cells["colActBalansProductAlcCode"].Value.ToString() } }, EnumTabType.Products);
+            }
+        }
+
+        private void tableActBalans_SelectionChanged(object sender, EventArgs e)
+        {
+            if (tableActBalans.CurrentRow == null)
+                return;
+            // Only rows painted with the selection colour are reset, so other row colours survive
+            // a change of selection.
+            foreach (DataGridViewRow r in tableActBalans.Rows)
+            {
+                if (r.DefaultCellStyle.BackColor == Requisites.ColorSelectedRow)
+                {
+                    r.DefaultCellStyle.BackColor = System.Drawing.Color.Empty;
+                }
+            }
+            tableActBalans.CurrentRow.DefaultCellStyle.BackColor = Requisites.ColorSelectedRow;
+        }
+
+        private void btnRefresh_Click(object sender, EventArgs e)
+        {
+            filter.Clear();
+            FillTableActBalans();
+        }
+
+        private void tableActBalans_SortCompare(object sender, DataGridViewSortCompareEventArgs e)
+        {
+            // Null cells fall back to the grid's default comparison.
+            if (e.CellValue1 == null || e.CellValue2 == null)
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                // Values compare as ordinal text, so "10" sorts before "9".
+                e.SortResult = String.CompareOrdinal(e.CellValue1.ToString(), e.CellValue2.ToString());
+                e.Handled = true;
+            }
+        }
+
+        private void добавитьНовыйToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            var p = new PanelActBalansAdd();
+            // ShowDialog blocks until the add dialog closes. Init then reloads the grid with the
+            // current filter.
+            p.ShowDialog();
+            Init();
+        }
+    }
+}

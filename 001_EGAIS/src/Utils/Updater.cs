@@ -1,0 +1,18 @@
+// ReSharper disable RedundantUsingDirective
+using System.Windows.Forms;
+// ReSharper restore RedundantUsingDirective
+using Elmevik.Tools;
+
+namespace EGAIS.Utils {
+    public static partial class Updater {
+
+        #region Константы
+
+        // статические константы
+
+        private const int VersionBase = 227;
+
+        #endregion
+
+    }
+}

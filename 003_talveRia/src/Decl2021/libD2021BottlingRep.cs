@@ -1,0 +1,17 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace talveRia.Decl2021
+{
+  [XmlType(AnonymousType = true)]
+  [DesignerCategory("code")]
+  [DebuggerStepThrough]
+  [GeneratedCode("System.Xml", "4.8.3761.0")]
+  [Serializable]
+  public class ФайлФормаОтчПервичная
+  {
+  }
+}
