@@ -4,15 +4,15 @@ using System.Windows.Forms;
 namespace libMain
 {
     /// <summary>
-    /// Общие элементы главного окна по имени: строка состояния («StatusBar»), поле сканера текущей
-    /// панели («BarControl»). Доступны и из фоновых потоков.
+    /// Shared main window controls by name: status bar ("StatusBar"), scanner field of the current
+    /// panel ("BarControl"). Usable from background threads.
     /// </summary>
     public static class Components
     {
         private static readonly Dictionary<string, Control> components = new Dictionary<string, Control>();
 
         /// <summary>
-        /// Зарегистрировать элемент под именем; прежний элемент с этим именем заменяется.
+        /// Registers a control by name; an earlier control with that name is replaced.
         /// </summary>
         public static void AddComponent(Control component, string name)
         {
@@ -23,7 +23,7 @@ namespace libMain
         }
 
         /// <summary>
-        /// Элемент с именем или null.
+        /// Control by name, or null.
         /// </summary>
         public static Control GetComponent(string name)
         {

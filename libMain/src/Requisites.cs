@@ -8,9 +8,9 @@ using talveRia.MoreClass;
 namespace libMain
 {
     /// <summary>
-    /// Реквизиты работы программы. Параметры берутся из appSettings файла конфигурации программы
-    /// (их записывает окно «Параметры»); текущий УТМ (FsrarId, UtmAddress, UtmId, Utm) задаёт главное
-    /// окно из пользовательских настроек и записи таблицы Utms.
+    /// Program working requisites. Settings come from appSettings of the program's config file
+    /// (written by the «Параметры» dialog); the current UTM (FsrarId, UtmAddress, UtmId, Utm) is set
+    /// by the main window from user settings and its Utms row.
     /// </summary>
     public static class Requisites
     {
@@ -18,28 +18,28 @@ namespace libMain
         public static string UtmAddress { get; set; } = GetSetting("UtmAddress", "http://localhost:8080/");
         public static int UtmId { get; set; }
         /// <summary>
-        /// Запись Utms текущего УТМ.
+        /// Utms row of current UTM.
         /// </summary>
         public static Utms Utm { get; set; }
 
         /// <summary>
-        /// Каталог входящих файлов относительно каталога работы программы (UtilCurl.CurlRun сверяет начало пути с "in\\");
-        /// разделитель платформы: под Mono "in\\" создаётся как имя каталога, а файлы пишутся в "in/".
+        /// Incoming files folder, relative to the program folder (UtilCurl.CurlRun checks the path starts with "in\\");
+        /// platform separator: Mono creates "in\\" as a folder name, while files go to "in/".
         /// </summary>
         public static string FIn { get; set; } = "in" + System.IO.Path.DirectorySeparatorChar;
         /// <summary>
-        /// Каталог исходящих файлов.
+        /// Outgoing files folder.
         /// </summary>
         public static string FOut { get; set; } = "out" + System.IO.Path.DirectorySeparatorChar;
 
         /// <summary>
-        /// Пароль на служебные действия (appSettings «Pass»); не задан - null, и ни один введённый пароль не подходит.
+        /// Password for service actions (appSettings "Pass"); if unset - null, and no entered password matches.
         /// </summary>
         public static string Pass { get; } = GetSetting("Pass", null);
 
         public static bool AutoQueryUtm { get; set; } = GetBool("AutoQueryUtm");
         /// <summary>
-        /// Период опроса УТМ, сек (0 - 10 мин).
+        /// UTM polling period, s (0 - 10 min).
         /// </summary>
         public static int PeriodQueryUtm { get; set; } = GetInt("AutoPeriodQuery", 0);
         public static bool AutoDeleteUtm { get; set; } = GetBool("AutoDeleteUtm");
@@ -47,14 +47,14 @@ namespace libMain
         public static bool PMinimizeToTray { get; set; } = GetBool("PMinimizeToTray");
         public static bool AutoUpdate { get; set; } = GetBool("AutoUpdate");
         /// <summary>
-        /// Свой адрес обновлений; пустой - адрес по умолчанию.
+        /// Own updates address; empty - the default address.
         /// </summary>
         public static string AutoUpdateAddress { get; set; } = GetSetting("AutoUpdateAddress", string.Empty);
         public static bool UpdateUITables { get; set; } = GetBool("UpdateUITables");
         public static bool UseCurl { get; set; } = GetBool("UseCurl");
         public static bool QueryNewAp { get; set; } = GetBool("QueryNewAp");
         /// <summary>
-        /// За сколько дней показывать запросы (0 - не задано, 7 дней).
+        /// How many days of queries to show (0 - not set, 7 days).
         /// </summary>
         public static int ViewCountDaysQueryList { get; set; } = GetInt("ViewCountDaysQueryList", 7);
         public static bool AutoTitleCheck { get; set; } = GetBool("AutoTitleCheck");
@@ -65,29 +65,29 @@ namespace libMain
         public static bool DelFileXmlHandLoad { get; set; } = GetBool("DelFileXmlHandLoad");
 
         /// <summary>
-        /// Писать в журнал запросы к связанной БД.
+        /// Log queries to the linked database.
         /// </summary>
         public static bool ExtQueryToLog { get; } = GetBool("ExtQueryToLog");
         /// <summary>
-        /// Раскрашивать документы по статусу.
+        /// Colour documents by status.
         /// </summary>
         public static bool UseColorTTN { get; } = GetBool("UseColorTTN");
         /// <summary>
-        /// Цвет выделенной строки таблиц.
+        /// Selected table row colour.
         /// </summary>
         public static Color ColorSelectedRow { get; } = Color.LightSkyBlue;
 
         /// <summary>
-        /// Остановить фоновые потоки.
+        /// Stop background threads.
         /// </summary>
         public static volatile bool ThreadQueryToUtmWriteBaseStop;
 
         /// <summary>
-        /// Создавать перемещение в торговый зал (колонка Utms.AutoTransToShop текущего УТМ).
+        /// Create a transfer to the shop floor (current UTM's Utms.AutoTransToShop column).
         /// </summary>
         public static bool AutoTransToShop => GetUtmFlag("AutoTransToShop");
         /// <summary>
-        /// Перемещение в торговый зал обязательно (колонка Utms.ForciblyTransToShop текущего УТМ).
+        /// Transfer to the shop floor is required (current UTM's Utms.ForciblyTransToShop column).
         /// </summary>
         public static bool ForciblyTransToShop => GetUtmFlag("ForciblyTransToShop");
 
@@ -98,7 +98,7 @@ namespace libMain
         }
 
         /// <summary>
-        /// Значение appSettings; пустое значение - не задано.
+        /// appSettings value; an empty value means not set.
         /// </summary>
         private static string GetSetting(string key, string defaultValue)
         {

@@ -4,7 +4,7 @@ using talveRia.Panel;
 namespace libMain
 {
     /// <summary>
-    /// Панели, открытые на вкладках главного окна.
+    /// Panels open in tabs of the main window.
     /// </summary>
     public static class TabPanels
     {
@@ -27,7 +27,7 @@ namespace libMain
         }
 
         /// <summary>
-        /// Снимок списка открытых панелей.
+        /// Copy of the open panel list.
         /// </summary>
         public static List<MainPanelClass> GetAllTabPanels()
         {

@@ -7,8 +7,8 @@ using talveRia.Utils;
 namespace libReport
 {
     /// <summary>
-    /// Отчёт FastReport (шаблон .frx): данные шаблон берёт запросами по строке подключения с параметрами отчёта.
-    /// Показ - через движок отчётов (ReportEngine).
+    /// FastReport report (.frx template): the template queries its data over the connection string, with report parameters.
+    /// Shown through the report engine (ReportEngine).
     /// </summary>
     public class ReportFR
     {
@@ -21,7 +21,7 @@ namespace libReport
         }
 
         /// <summary>
-        /// mode - режим показа движка отчётов; 0 - предварительный просмотр, другого у движка-заглушки нет
+        /// mode - show mode of the report engine; 0 - preview, the stub engine has no other
         /// </summary>
         public ReportFR(string fileName, string connectionString, int mode)
         {
@@ -35,11 +35,11 @@ namespace libReport
         }
 
         /// <summary>
-        /// Сформировать и показать отчёт
+        /// Builds and shows the report
         /// </summary>
         public ResultFunc Show()
         {
-            // относительный путь шаблона - от текущей папки, иначе от папки программы
+            // relative template path: from the current folder, else from the program folder
             var template = File.Exists(fileName) || Path.IsPathRooted(fileName) ? fileName : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName);
             if (!File.Exists(template))
             {

@@ -8,8 +8,8 @@ using talveRia.Utils;
 namespace libReport
 {
     /// <summary>
-    /// Локальный отчёт ReportViewer (шаблон .rdlc): данные передаёт программа наборами данных под именами
-    /// наборов шаблона. Шаблон ищется по имени, затем в папке reports текущей папки и папки программы.
+    /// Local ReportViewer report (.rdlc template): the program passes data as data sets named as the
+    /// template's sets. The template is sought by name, then in reports of the current and program folders.
     /// </summary>
     public class ReportPreview
     {
@@ -23,7 +23,7 @@ namespace libReport
         }
 
         /// <summary>
-        /// Набор данных отчёта name - первая таблица dataSet
+        /// Report data set name - the first table of dataSet
         /// </summary>
         public void AddDataSet(DataSet dataSet, string name)
         {
@@ -48,7 +48,7 @@ namespace libReport
         }
 
         /// <summary>
-        /// Показать отчёт; ошибка показывается сообщением
+        /// Shows the report; an error is shown as a message
         /// </summary>
         public void Show(IWin32Window owner)
         {

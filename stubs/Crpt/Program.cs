@@ -1,4 +1,4 @@
-// Честный знак (CRPT True API) stand-in for EgaisHelper: the marking service cannot be had here, so this console program
+// Chestny ZNAK (CRPT True API) stand-in for EgaisHelper: the marking service cannot be had here, so this console program
 // takes its place on 127.0.0.1 for the four calls of 002_libCRPT (appSetting CrptUrl points MarkUrl.UrlMark at it):
 //   GET  /api/v3/true-api/auth/key                    -> {"uuid","data"}: a new challenge, kept until it is signed in with
 //   POST /api/v3/true-api/auth/simpleSignIn           {"uuid","data"}: data is an attached CMS signature (base64) whose content is

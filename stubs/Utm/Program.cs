@@ -1,4 +1,4 @@
-// UTM stand-in for EgaisHelper: the EGAIS transport module (УТМ) is an HTTP server on the shop's machine that cannot
+// UTM stand-in for EgaisHelper: the EGAIS transport module (UTM) is an HTTP server on the shop's machine that cannot
 // be had here, so this console program takes its place on 127.0.0.1. It keeps its documents in a folder:
 //   POST /opt/in/<DocType>, POST /xml  multipart part "xml_file" -> stored as FOLDER/in/<DocType>/<id>.xml (xml for
 //                                      cheques), answered <A><url>id</url><sign>hex</sign><ver>2</ver></A>; a missing

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// О программе: название, версия программы и версия базы данных
+    /// About box: program name, program version and database version
     /// </summary>
     public class About : Form
     {

@@ -25,7 +25,7 @@ namespace EGAIS.Dialog
         private GfDataGridView tableExt;
 
         /// <summary>
-        /// Колонки таблицы карточек (ExtQuery CardFromGroup): артикул, наименование
+        /// Columns of the card table (ExtQuery CardFromGroup): article, name
         /// </summary>
         public static class EnumColumns
         {

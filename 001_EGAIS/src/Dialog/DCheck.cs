@@ -7,8 +7,8 @@ using talveRia.MoreClass;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Заголовок чека: касса, смена, номер, дата, продажа/возврат, комментарий.
-    /// Смена и номер 0 - их определит панель по базе.
+    /// Cheque header: cash desk, shift, number, date, sale/return, comment.
+    /// Shift and number 0: the panel takes them from the database.
     /// </summary>
     public class DCheck : JDialog
     {
@@ -22,7 +22,7 @@ namespace EGAIS.Dialog
         private Button btnCancel;
 
         /// <summary>
-        /// Новый чек: продажа (isSale) или возврат, текущая дата
+        /// New cheque: sale (isSale) or return, today's date
         /// </summary>
         public DCheck(bool isSale)
             : this(new CheckInfo { IsSale = isSale })

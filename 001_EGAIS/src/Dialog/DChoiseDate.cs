@@ -5,7 +5,7 @@ using EGAIS.Utils;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Выбор даты документа (по умолчанию - сегодня).
+    /// Picks the document date (today by default).
     /// </summary>
     public class DChoiseDate : JDialog
     {

@@ -7,7 +7,7 @@ using talveRia.Enums;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Отбор актов: номер, регистрационный номер ЕГАИС, алкокод строки, марка. Пустые поля не отбирают.
+    /// Act filter: number, EGAIS registration number, line alcohol code, mark. Empty fields do not filter.
     /// </summary>
     public class DFilterAct : JDialog
     {
@@ -30,7 +30,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Отбор по заполненным полям
+        /// Filters by the filled fields
         /// </summary>
         public Dictionary<EnumFilter, string> GetFilter()
         {

@@ -7,7 +7,7 @@ using libMain.Database;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Выбор артикула учётной системы, связанного с алкокодом (ApLinks); поиск - по всем связям.
+    /// Picks an accounting system article linked to the alcohol code (ApLinks); search covers all links.
     /// </summary>
     public class DFindApLinks : JDialog
     {
@@ -34,7 +34,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Без текста поиска - связи алкокода, с текстом - связи, где он входит в артикул или наименование
+        /// No search text: links of the alcohol code; with text: links whose article or name contains it
         /// </summary>
         private void FillTable()
         {
@@ -52,7 +52,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Артикул выбранной строки; null - ничего не выбрано
+        /// Article of the selected row; null if nothing is selected
         /// </summary>
         public object GetArticle()
         {

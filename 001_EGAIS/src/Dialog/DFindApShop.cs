@@ -9,9 +9,9 @@ using talveRia.Utils;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Выбор алкопродукции с остатком регистра 2 (торговый зал). onlyRests - только позиции с положительным
-    /// остатком, иначе весь справочник с остатком; onlyBeer - только слабоалкогольная продукция (списание по
-    /// реализации). Колонки: 0 алкокод, 1 наименование, 2 остаток регистра 2, 3 ёмкость, 4 КАП, 5 производитель
+    /// Picks alcohol products with their register 2 (shop floor) rest. onlyRests: only items with a positive
+    /// rest, else the whole directory with rests; onlyBeer: only low-alcohol products (write-off on
+    /// sale). Columns: 0 alcohol code, 1 name, 2 register 2 rest, 3 capacity, 4 ProductVCode, 5 producer
     /// </summary>
     public class DFindApShop : JDialog
     {
@@ -49,7 +49,7 @@ namespace EGAIS.Dialog
             return new IdName<string>(tableFindAp.Rows[row].Cells[0].Value + string.Empty, tableFindAp.Rows[row].Cells[1].Value + string.Empty);
         }
 
-        /// <summary> Остаток регистра 2 (0, если его нет) </summary>
+        /// <summary> Register 2 rest (0 if there is none) </summary>
         public decimal GetQuantity(int row)
         {
             decimal q;
@@ -86,7 +86,7 @@ namespace EGAIS.Dialog
         private void btnFind_Click(object sender, EventArgs e)
         {
             string filter = tbFind.Text.Trim();
-            // отсканированная марка старого образца заменяется её алкокодом
+            // a scanned old-style mark is replaced by its alcohol code
             if (filter.Length == 68 && filter.IndexOf(' ') == -1)
             {
                 filter = Base36.DecodeAlcCode(filter);

@@ -9,8 +9,8 @@ using talveRia.Utils;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Выбор контрагента: поиск по коду ФСРАР, наименованию или ИНН; с алкокодом - только поставщики
-    /// этой продукции (грузоотправители её справок Б).
+    /// Picks a contractor: search by FSRAR id, name or INN; with an alcohol code, only suppliers
+    /// of that product (shippers of its forms B).
     /// </summary>
     public class DFindSupplierByAp : JDialog
     {
@@ -47,7 +47,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Код ФСРАР (Id) и наименование выбранного контрагента; null - ничего не выбрано
+        /// FSRAR id (Id) and name of the selected contractor; null if nothing is selected
         /// </summary>
         public IdName<string> GetClientRegId()
         {

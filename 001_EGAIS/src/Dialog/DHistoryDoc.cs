@@ -10,8 +10,8 @@ using System.Windows.Forms;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// История смены статусов документа (LogDoc): дата, прежний и новый статус, файл, по которому
-    /// статус сменился. Двойной щелчок открывает файл.
+    /// Status history of a document (LogDoc): date, old and new status, and the file that changed
+    /// the status. A double-click opens the file.
     /// </summary>
     public class DHistoryDoc : JDialog
     {
@@ -43,7 +43,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Название статуса по перечислению статусов раздела; неизвестный номер показывается числом
+        /// Status name from the section's status enum; an unknown value is shown as a number
         /// </summary>
         private string GetStateName(object state)
         {

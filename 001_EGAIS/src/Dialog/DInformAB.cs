@@ -7,8 +7,8 @@ using talveRia.xsdV2;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Справки строки акта постановки на баланс: имеющиеся справки А и Б (InformABKeyType) или данные
-    /// новой справки А (InformABRegType).
+    /// Forms of a line of the act of putting on balance: existing forms A and B (InformABKeyType) or data
+    /// of a new form A (InformABRegType).
     /// </summary>
     public class DInformAB : JDialog
     {
@@ -43,7 +43,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Строка со справками из ЕГАИС
+        /// Line with forms from EGAIS
         /// </summary>
         public DInformAB(InformABKeyType key, bool readOnly) : this(readOnly)
         {
@@ -53,7 +53,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Строка с введёнными данными справки А
+        /// Line with the entered form A data
         /// </summary>
         public DInformAB(InformABRegType reg, bool readOnly, string alcCode) : this(readOnly)
         {
@@ -69,7 +69,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// true - справки из ЕГАИС, false - данные новой справки А
+        /// true - forms from EGAIS, false - data of a new form A
         /// </summary>
         public bool GetInformABType()
         {
@@ -82,7 +82,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Данные справки А; без номера фиксации в ЕГАИС - null, без даты фиксации - DateTime.MinValue
+        /// Form A data; no EGAIS fixation number - null, no fixation date - DateTime.MinValue
         /// </summary>
         public InformABRegType GetInformABReg()
         {

@@ -5,7 +5,7 @@ using EGAIS.Utils;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Выбор версии ТТН, об использовании которой информируется ЕГАИС.
+    /// Picks the waybill (TTN) version whose use is reported to EGAIS.
     /// </summary>
     public class DInvoVersionWB : JDialog
     {
@@ -22,7 +22,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Тип используемой ТТН (WBTypeUsed): WayBill_v3, WayBill_v4.
+        /// Type of the waybill in use (WBTypeUsed): WayBill_v3, WayBill_v4.
         /// </summary>
         public string GetVersion()
         {

@@ -4,8 +4,8 @@ using EGAIS.Utils;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Вопрос о виде продукции документа: Yes - акцизная с марками, No - без марок (пиво, сидр),
-    /// Cancel - отказ от создания документа.
+    /// Asks the product kind of a document: Yes - excise goods with marks, No - no marks (beer, cider),
+    /// Cancel - the document is not created.
     /// </summary>
     public class DIsMark : JDialog
     {
@@ -20,7 +20,7 @@ namespace EGAIS.Dialog
             InitializeComponent();
         }
 
-        /// <param name="isInventory">Вопрос о продукции, которая будет в инвентаризации</param>
+        /// <param name="isInventory">Ask about the products of an inventory</param>
         public DIsMark(bool isInventory) : this()
         {
             if (isInventory)

@@ -6,8 +6,8 @@ using talveRia.Utils;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Новый документ подключения кеги к оборудованию: дата, место подключения (КПП и/или ФИАС ID адреса),
-    /// комментарий.
+    /// New document connecting a keg to equipment: date, connection place (KPP and/or FIAS ID of the address),
+    /// comment.
     /// </summary>
     public class DNewConnectTap : JDialog
     {
@@ -48,7 +48,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Место подключения задаётся КПП (9 знаков) или ФИАС ID адреса (GUID); нужно хотя бы одно из них.
+        /// The connection place is a KPP (9 characters) or the FIAS ID of the address (GUID); one is needed.
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {

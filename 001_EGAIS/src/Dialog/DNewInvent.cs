@@ -5,7 +5,7 @@ using EGAIS.Utils;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Шапка новой инвентаризации: вид (0 - полная, 1 - частичная), дата и примечание.
+    /// Header of a new inventory: kind (0 - full, 1 - partial), date and note.
     /// </summary>
     public class DNewInvent : JDialog
     {
@@ -37,7 +37,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// 0 - полная, 1 - частичная
+        /// 0 - full, 1 - partial
         /// </summary>
         public int GetDocType()
         {

@@ -7,7 +7,7 @@ using talveRia.xsdV2;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Запрос на добавление новой продукции в справочник ЕГАИС (RequestAddProducts) от организации fsrarId.
+    /// Query to add a new product to the EGAIS directory (RequestAddProducts) from the organisation fsrarId.
     /// </summary>
     public class DNewProduct : JDialog
     {
@@ -57,7 +57,7 @@ namespace EGAIS.Dialog
                 PERCENT_ALC_maxSpecified = nudAlcMax.Value > 0,
                 Brand = string.IsNullOrEmpty(tbBrand.Text.Trim()) ? null : tbBrand.Text.Trim()
             };
-            // Дата запроса без долей секунды и часового пояса.
+            // Query date without fractions of a second and time zone.
             var now = DateTime.Now;
             return new RequestAddProducts
             {

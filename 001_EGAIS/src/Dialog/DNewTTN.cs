@@ -9,8 +9,8 @@ using talveRia.xsdV2;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Заголовок новой исходящей ТТН: грузоотправитель - свой код ФСРАР, получатель выбирается из
-    /// контрагентов. С кодом получателя - возврат от меня этому контрагенту.
+    /// Header of a new outgoing waybill (TTN): the shipper is our FSRAR id, the consignee is picked from
+    /// the contractors. With a consignee id: a return from us to that contractor.
     /// </summary>
     public class DNewTTN : JDialog
     {
@@ -54,7 +54,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Заголовок ТТН; null, если не известен грузоотправитель или получатель
+        /// Waybill header; null if the shipper or consignee is unknown
         /// </summary>
         public WayBillTypeHeader GetHeader()
         {

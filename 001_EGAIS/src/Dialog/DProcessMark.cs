@@ -6,7 +6,7 @@ using libMain.Database;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Выбор процессов подсчёта марок (ProcessMark): их марки (ProcessMarkSpec) загружаются в документ.
+    /// Picks mark counting processes (ProcessMark): their marks (ProcessMarkSpec) go into the document.
     /// </summary>
     public class DProcessMark : JDialog
     {
@@ -27,7 +27,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Индексы выбранных строк
+        /// Indices of the selected rows
         /// </summary>
         public int[] GetSelectedRows()
         {
@@ -41,7 +41,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Id процесса подсчёта в строке row
+        /// Id of the counting process in row
         /// </summary>
         public object GetValue(int row)
         {

@@ -6,7 +6,7 @@ using talveRia.Utils;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Параметры запроса истории движения алкокода между регистрами: алкокод, год и месяц (пустой месяц - весь год).
+    /// Query parameters for an alcohol code's history between registers: alcohol code, year, month (empty - whole year).
     /// </summary>
     public class DQueryHistoryShop : JDialog
     {
@@ -41,7 +41,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// "01".."12"; пустая строка - запрос за каждый месяц года.
+        /// "01".."12"; an empty string queries each month of the year.
         /// </summary>
         public string GetMonth()
         {

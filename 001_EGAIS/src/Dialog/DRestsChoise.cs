@@ -8,7 +8,7 @@ using libMain.Database;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Выбор полученных остатков текущего УТМ: регистра 1 (ReplyRests) или, для торгового зала, регистра 2 (RestsShop).
+    /// Picks received rests of the current UTM: register 1 (ReplyRests) or, for the shop floor, register 2 (RestsShop).
     /// </summary>
     public class DRestsChoise : JDialog
     {
@@ -21,21 +21,21 @@ namespace EGAIS.Dialog
         private Button btnOk;
         private Button btnCancel;
 
-        /// <param name="isShop">Остатки торгового зала (регистр 2)</param>
+        /// <param name="isShop">Shop floor rests (register 2)</param>
         public DRestsChoise(bool isShop)
         {
             InitializeComponent();
             string table = isShop ? "RestsShop" : "ReplyRests";
             string spec = isShop ? "RestsShopSpec" : "ReplyRestsSpec";
             Text = isShop ? "Остатки торгового зала (Регистр 2)" : "Остатки склада (Регистр 1)";
-            // Дата ответа ЕГАИС - московская, показывается местной, как в панелях остатков.
+            // The EGAIS reply date is Moscow time, shown as local, as in the rests panels.
             DbFunc.GetTable(tableRests, "select r.id, dateadd(hh,(datediff(hh, getutcdate(), getdate())-3),r.RestsDate), count(s.BaseId) from " + table + " r " +
                 "left join " + spec + " s on s.BaseId=r.id where r.utmid=@utmId group by r.id, r.RestsDate order by r.id desc",
                 new[] { new SqlParameter("@utmId", Requisites.UtmId) });
         }
 
         /// <summary>
-        /// Id выбранных остатков; 0 - не выбраны
+        /// Id of the selected rests; 0 - none selected
         /// </summary>
         public int GetId()
         {
@@ -43,7 +43,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Дата выбранных остатков (местное время) текстом
+        /// Date of the selected rests (local time) as text
         /// </summary>
         public string GetDate()
         {

@@ -7,7 +7,7 @@ using libMain.Database;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Выбор строки из результата запроса к основной базе: колонки и их заголовки - из имён полей запроса.
+    /// Picks a row of a query result from the main database: columns and headers come from the field names.
     /// </summary>
     public class DUniversnalTable : JDialog
     {
@@ -29,7 +29,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Перечитать таблицу по запросу
+        /// Reloads the table from the query
         /// </summary>
         public void UpdateTable(string sql)
         {
@@ -68,7 +68,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Значение колонки col текущей строки; null - строки нет или колонка за пределами таблицы
+        /// Value of column col in the current row; null if there is no row or col is out of range
         /// </summary>
         public string GetValue(int col)
         {

@@ -9,8 +9,8 @@ using System.Windows.Forms;
 namespace EGAIS.Dialog
 {
     /// <summary>
-    /// Группы УТМ (UtmGroups): добавление, переименование и удаление. УТМ удалённой группы остаются
-    /// без группы.
+    /// UTM groups (UtmGroups): add, rename and delete. The UTMs of a deleted group are left
+    /// without a group.
     /// </summary>
     public class DUtmGroup : JDialog
     {
@@ -36,7 +36,7 @@ namespace EGAIS.Dialog
         }
 
         /// <summary>
-        /// Название группы; null - отказ или пустое название
+        /// Group name; null if cancelled or empty
         /// </summary>
         private string AskName(string name)
         {

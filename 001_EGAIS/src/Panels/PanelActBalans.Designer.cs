@@ -4,8 +4,8 @@ namespace EGAIS.Panels
   using System.Windows.Forms;
 
   /// <summary>
-  /// Разметка панели актов регистра 1: вкладка 0 - список актов с квитанциями, 1 - открытый акт
-  /// (шапка, строки, марки), 2 - акты сверки (ActBalans). Вкладки переключает код.
+  /// Layout of the register 1 acts panel: tab 0 - act list with tickets, 1 - the open act
+  /// (header, lines, marks), 2 - reconciliation acts (ActBalans). The code switches the tabs.
   /// </summary>
   partial class PanelActBalans
   {
@@ -95,7 +95,7 @@ namespace EGAIS.Panels
       this.добавитьНовыйToolStripMenuItem = new ToolStripMenuItem();
       this.SuspendLayout();
 
-      // Колонки таблиц - в порядке полей запросов, которыми код их заполняет.
+      // Table columns follow the field order of the queries the code fills them with.
       this.colActId = InitColumn(new DataGridViewTextBoxColumn(), "colActId", "Ид");
       this.colActNumber = InitColumn(new DataGridViewTextBoxColumn(), "colActNumber", "Номер");
       this.colActDate = InitColumn(new DataGridViewTextBoxColumn(), "colActDate", "Дата");
@@ -163,7 +163,7 @@ namespace EGAIS.Panels
       this.colActSpecQuantityMl = InitColumn(new DataGridViewTextBoxColumn(), "colActSpecQuantityMl", "Объём, мл", false);
       this.colActSpecQuantityMl.ReadOnly = false;
 
-      // Вкладка 0: список актов
+      // Tab 0: act list
       InitGrid(this.tableActs, "tableActs", true, this.colActId, this.colActNumber, this.colActDate, this.colActNote, this.colActType, this.colActStatus,
         this.colActRegId, this.colActTypeWriteOff, this.colActTypeView, this.colActStatusView, this.colActTypeWriteOffView, this.colActTransportId,
         this.colActFName, this.colActExtNum, this.colActExtType, this.colActTypeAp, this.colActTypeApView, this.colActRegNumberActOff);
@@ -244,7 +244,7 @@ namespace EGAIS.Panels
       this.tabPageDocs.Controls.Add(this.splitContainer2);
       this.tabPageDocs.Controls.Add(this.tableLayoutPanel1);
 
-      // Вкладка 1: открытый акт
+      // Tab 1: the open act
       InitLabel(this.label1, "Номер:", 10, 10);
       PlaceControl(this.tbNumber, 90, 7, 150);
       InitLabel(this.label2, "Дата:", 260, 10);
@@ -331,7 +331,7 @@ namespace EGAIS.Panels
       this.tabPageActSpec.Controls.Add(this.splitContainer1);
       this.tabPageActSpec.Controls.Add(this.panel2);
 
-      // Вкладка 2: акты сверки
+      // Tab 2: reconciliation acts
       this.tbFilter.Width = 300;
       this.tbFilter.KeyDown += new KeyEventHandler(this.tbFilter_KeyDown);
       this.panelFind.Controls.Add(this.tbFilter);

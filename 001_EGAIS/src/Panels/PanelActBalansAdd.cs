@@ -7,7 +7,7 @@ using talveRia.Utils;
 namespace EGAIS.Panels
 {
     /// <summary>
-    /// Новый акт сверки (ActBalans) с контрагентом и строками продукции (ActBalansPosition, по номеру акта).
+    /// New reconciliation act (ActBalans) with a contractor and product lines (ActBalansPosition, by act number).
     /// </summary>
     public class PanelActBalansAdd : Form
     {
@@ -29,7 +29,7 @@ namespace EGAIS.Panels
         }
 
         /// <summary>
-        /// Записать акт и строки с заполненным алкокодом; количество и цена - числа
+        /// Saves the act and the lines with an alcohol code; quantity and price are numbers
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {

@@ -665,7 +665,7 @@ namespace EGAIS.Panels {
                 Messages.Error(this, "Ошибка получения Instance или Type внешней библиотеки");
                 return false;
             }
-            // The address of Честный знак comes from the appSetting CrptUrl (on this machine, the stand-in stubs/Crpt).
+            // The address of Chestny ZNAK comes from the appSetting CrptUrl (on this machine, the stand-in stubs/Crpt).
             var crptUrl = System.Configuration.ConfigurationManager.AppSettings["CrptUrl"];
             if (!string.IsNullOrEmpty(crptUrl)) {
                 assembly.GetType("libCRPT.MarkUrl")?.GetField("UrlMark")?.SetValue(null, crptUrl.TrimEnd('/'));
@@ -750,7 +750,7 @@ namespace EGAIS.Panels {
         }
 
         /// <summary>
-        /// Signs in, creates the CONNECT_TAP document in Честный знак from the ConnectTap row and its marks, and keeps
+        /// Signs in, creates the CONNECT_TAP document in Chestny ZNAK from the ConnectTap row and its marks, and keeps
         /// the id it gets in [Identity] with the status SENDED; miCheckStatusDoc_Click later reads its state. Null when
         /// the library or the sign-in failed (the message is already shown).
         /// </summary>

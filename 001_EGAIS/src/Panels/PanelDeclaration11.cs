@@ -11,8 +11,8 @@ namespace EGAIS.Panels
     using talveRia.Utils;
 
     /// <summary>
-    /// Вкладка «Декларация» панели алкогольной декларации: декларации формы 11/12 текущего УТМ, расчёт оборота
-    /// по базе, правка строк и запись файла декларации.
+    /// The «Декларация» tab of the alcohol declaration panel: form 11/12 declarations of the current UTM, turnover
+    /// from the database, line editing and writing the declaration file.
     /// </summary>
     public class PanelDeclaration11 : talveRia.Panel.MainPanelClass
     {
@@ -46,7 +46,7 @@ namespace EGAIS.Panels
 
         public override bool Closing()
         {
-            // Правки строк записываются сразу.
+            // Line edits are saved at once.
             return true;
         }
 

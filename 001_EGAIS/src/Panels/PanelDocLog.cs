@@ -10,8 +10,8 @@ using talveRia.Panel;
 namespace EGAIS.Panels
 {
     /// <summary>
-    /// Журнал автоопераций текущего УТМ (DocToSendLog), новые сверху; можно оставить только ошибки.
-    /// Двойной щелчок показывает описание целиком.
+    /// Log of automatic operations of the current UTM (DocToSendLog), newest first; can show errors only.
+    /// A double-click shows the full description.
     /// </summary>
     public class PanelDocLog : MainPanelClass
     {

@@ -11,8 +11,8 @@ using talveRia.Utils;
 namespace EGAIS.Panels
 {
     /// <summary>
-    /// Очередь документов и запросов текущего УТМ на отправку (DocToSend): что, по какому документу,
-    /// значение и время, раньше которого не отправлять. Выделенные строки можно удалить из очереди.
+    /// Send queue of documents and queries of the current UTM (DocToSend): what, for which document,
+    /// the value and the time not to send before. Selected rows can be removed from the queue.
     /// </summary>
     public class PanelDocToSend : MainPanelClass
     {

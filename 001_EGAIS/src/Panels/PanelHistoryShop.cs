@@ -15,8 +15,8 @@ using talveRia.Utils;
 namespace EGAIS.Panels
 {
     /// <summary>
-    /// История движения алкопродукции между регистрами 1 и 2: ответы ЕГАИС на «Запрос истории движения между
-    /// регистрами» (HistoryShop) сверху и операции выбранного ответа (HistoryShopSpec) снизу
+    /// Movement history of alcohol products between registers 1 and 2: EGAIS replies to «Запрос истории движения между
+    /// регистрами» (HistoryShop) above and the operations of the selected reply (HistoryShopSpec) below
     /// </summary>
     public class PanelHistoryShop : MainPanelClass
     {
@@ -109,7 +109,7 @@ namespace EGAIS.Panels
         {
             if (e.KeyCode != Keys.Return) return;
             string text = tbFilter.Text.Trim();
-            // отсканированная марка старого образца заменяется её алкокодом
+            // a scanned old-style mark is replaced by its alcohol code
             if (text.Length == 68 && text.IndexOf(' ') == -1)
             {
                 text = Base36.DecodeAlcCode(text);

@@ -14,15 +14,15 @@ using talveRia.Utils;
 namespace EGAIS.Panels
 {
     /// <summary>
-    /// Загрузка декларации об обороте из данных RetailDeclaration связанной БД. Запрос (ExtQuery
-    /// RetailDeclaration, параметры: год, квартал) возвращает строки декларации; «Загрузить» пишет их в
-    /// декларацию текущего УТМ за выбранные год, квартал, форму и номер корректировки (Declaration,
-    /// DeclarationSpec), заменяя строки уже загруженной.
+    /// Loads a turnover declaration from RetailDeclaration data of the linked database. The query (ExtQuery
+    /// RetailDeclaration, parameters: year, quarter) returns the declaration lines; «Загрузить» writes them to
+    /// the current UTM's declaration for the chosen year, quarter, form and correction number (Declaration,
+    /// DeclarationSpec), replacing the lines of one already loaded.
     /// </summary>
     public class PanelImpFromRetailDec : MainPanelClass
     {
         /// <summary>
-        /// Поля запроса по порядку - колонки DeclarationSpec
+        /// Query fields in order are the DeclarationSpec columns
         /// </summary>
         private static readonly string[] SpecColumns = { "ProductVCode", "ProducerRegId", "GoodStart", "WIProducer", "WISupplier", "WIImport",
             "WIBuyer", "WIOther", "WIMove", "WIAll", "Sale", "WOOther", "WOReturn", "WOMove", "WOAll" };
@@ -62,7 +62,7 @@ namespace EGAIS.Panels
 
         public override void Init()
         {
-            // по умолчанию - прошедший квартал
+            // the previous quarter by default
             var date = DateTime.Today.AddMonths(-3);
             numericYear.Value = date.Year;
             numericQuarter.Value = (date.Month - 1) / 3 + 1;
@@ -78,7 +78,7 @@ namespace EGAIS.Panels
                 Messages.Error(this, Properties.Resources.ErrorGetExtQuery);
                 return;
             }
-            // текст запроса хранится в ExtQuery вместе с остальными запросами в связанную БД
+            // the query text is kept in ExtQuery with the other linked database queries
             var p = new[] { new SqlParameter("@id", (int)EnumExtQueryType.RetailDeclaration), new SqlParameter("@query", query) };
             if (DbFunc.ExecuteNonQuery("update ExtQuery set Query=@query where Id=@id", p) == 0)
             {

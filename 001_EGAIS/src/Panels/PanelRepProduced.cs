@@ -17,8 +17,8 @@ namespace EGAIS.Panels
     using talveRia.xsdV2;
 
     /// <summary>
-    /// «Отчёт о производстве продукции»: отчёты текущего УТМ (RepProduced), их позиции (RepProducedSpec) и марки
-    /// позиций (RepProducedMark); отправка в УТМ документом RepProducedProduct_v3.
+    /// «Отчёт о производстве продукции»: reports of the current UTM (RepProduced), their items (RepProducedSpec) and
+    /// item marks (RepProducedMark); sent to the UTM as RepProducedProduct_v3.
     /// </summary>
     public class PanelRepProduced : talveRia.Panel.MainPanelClass
     {
@@ -44,7 +44,7 @@ namespace EGAIS.Panels
 
         public override bool Closing()
         {
-            // Правки записываются сразу.
+            // Edits are saved at once.
             return true;
         }
 
@@ -68,7 +68,7 @@ namespace EGAIS.Panels
         }
 
         /// <summary>
-        /// Отчёт можно менять, пока он не отправлен или не зарегистрирован в ЕГАИС
+        /// The report can be changed until it is sent or registered in EGAIS
         /// </summary>
         private bool CanEdit()
         {
@@ -171,7 +171,7 @@ namespace EGAIS.Panels
                 return;
             }
 
-            // Без номера (автогенерация) номером становится Ид отчёта.
+            // Without a number (auto-generated), the report Id is the number.
             if (string.IsNullOrEmpty(header.NUMBER))
             {
                 DbFunc.ExecuteNonQuery("update RepProduced set Number=@number where [Identity]=@id", new SqlParameter("@number", Convert.ToInt32(id).ToString()), new SqlParameter("@id", Convert.ToInt32(id)));

@@ -11,8 +11,8 @@ using talveRia.Utils;
 namespace EGAIS.Panels
 {
     /// <summary>
-    /// Список отчётов (Reports: название и шаблон .frx из папки reports). «Сформировать» или двойной щелчок
-    /// строит выбранный отчёт по основной базе.
+    /// Report list (Reports: name and .frx template from the reports folder). «Сформировать» or a double-click
+    /// builds the selected report from the main database.
     /// </summary>
     public class PanelReport : MainPanelClass
     {

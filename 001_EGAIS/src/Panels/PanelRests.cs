@@ -20,8 +20,8 @@ using talveRia.xsdV2;
 namespace EGAIS.Panels
 {
     /// <summary>
-    /// Остатки регистра 1 (склад) текущего УТМ: ответы ЕГАИС на запрос остатков (ReplyRests) и их строки
-    /// (ReplyRestsSpec). Отбор: ById - один ответ, ByRegIds - строки справок А из списка "'a','b'".
+    /// Register 1 (warehouse) rests of the current UTM: EGAIS rests replies (ReplyRests) and their lines
+    /// (ReplyRestsSpec). Filter: ById - one reply, ByRegIds - lines of the forms A in the list "'a','b'".
     /// </summary>
     public class PanelRests : MainPanelClass
     {
@@ -76,7 +76,7 @@ namespace EGAIS.Panels
 
         public override void Find(Dictionary<EnumFilter, string> f)
         {
-            // Отбор другой панели заменяет прежний поиск по тексту.
+            // A filter from another panel replaces the earlier text search.
             filter = f;
             tbFilter.Text = string.Empty;
             FillTableRests();
@@ -93,7 +93,7 @@ namespace EGAIS.Panels
         }
 
         /// <summary>
-        /// Ответы на запрос остатков; дата ЕГАИС (московская) показывается и местной
+        /// Replies to the rests query; the EGAIS date (Moscow time) is also shown as local
         /// </summary>
         private void FillTableRests()
         {
@@ -108,7 +108,7 @@ namespace EGAIS.Panels
             }
             sql += " group by r.id, r.RestsDate, r.DenyDelete order by r.id desc";
             DbFunc.GetTable(tableRests, sql, pars.ToArray());
-            // Остаётся выбранным прежний ответ, иначе - последний полученный.
+            // The previous reply stays selected, else the last one received.
             int index = curId > 0 ? UtilsDataGrid.IndexOf(tableRests, colRestsId.Index, curId.ToString()) : -1;
             if (index == -1 && tableRests.RowCount > 0) index = 0;
             if (index != -1) tableRests.CurrentCell = tableRests.Rows[index].Cells[colRestsDate.Index];
@@ -117,7 +117,7 @@ namespace EGAIS.Panels
         }
 
         /// <summary>
-        /// Строки ответа id с отбором по алкокоду/наименованию (текст поиска) и по справкам А (ByRegIds)
+        /// Lines of reply id filtered by alcohol code/name (search text) and by forms A (ByRegIds)
         /// </summary>
         private void FillTableRestsSpec(int id)
         {
@@ -158,7 +158,7 @@ namespace EGAIS.Panels
 
         private void btnQueryRests_Click(object sender, EventArgs e)
         {
-            // ЕГАИС принимает запрос остатков не чаще раза в час.
+            // EGAIS accepts a rests query at most once an hour.
             if (!DbFunc.CheckLastQueryRests(ItemChoiceType.QueryRests_v2))
             {
                 Messages.Warning(this, "Запрос остатков можно отправлять в ЕГАИС не чаще, чем раз в час");
@@ -180,7 +180,7 @@ namespace EGAIS.Panels
         }
 
         /// <summary>
-        /// Удалить ответ; запрещённый к удалению (по нему есть инвентаризация) или при DelWithPass - по паролю
+        /// Deletes a reply; a protected one (it has an inventory) or any with DelWithPass needs the password
         /// </summary>
         private void btnDelRests_Click(object sender, EventArgs e)
         {
@@ -199,7 +199,7 @@ namespace EGAIS.Panels
 
         private void btnSearch_Click(object sender, EventArgs e)
         {
-            // Код марки (68 символов) заменяется её алкокодом.
+            // A mark code (68 characters) is replaced by its alcohol code.
             if (tbFilter.Text.Trim().Length == 68 && tbFilter.Text.IndexOf(' ') == -1)
             {
                 tbFilter.Text = Base36.DecodeAlcCode(tbFilter.Text.Trim());
@@ -238,7 +238,7 @@ namespace EGAIS.Panels
                 MainForm.ExecCreateNewTab(new Dictionary<EnumFilter, string> { { EnumFilter.ByRegId, row.Cells[colSpecProducerId.Index].Value + string.Empty } }, EnumTabType.Kontragent);
         }
 
-        #region Элементы управления
+        #region Controls
 
         private FlowLayoutPanel panelButtons;
         private Button btnQueryRests;

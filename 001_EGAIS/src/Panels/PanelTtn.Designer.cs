@@ -2,12 +2,12 @@ namespace EGAIS.Panels
 {
 	partial class PanelTtn
 	{
-		#region Код, автоматически созданный в конструкторе компонентов
+		#region Component Designer generated code
 
 		/// <summary>
-		/// Список ТТН с отбором (страница 0 tabControlMain) и открытый документ (страница 1): заголовок,
-		/// строки, марки, накладная учётной системы; квитанции, акты, запросы на отмену и маршруты - под списком.
-		/// Колонки таблиц идут в порядке полей запросов, которыми DbFunc.GetTable их заполняет.
+		/// Filtered waybill (TTN) list (page 0 of tabControlMain) and the open document (page 1): header,
+		/// lines, marks, accounting system waybill; tickets, acts, cancellation queries and routes below the list.
+		/// Table columns follow the field order of the queries DbFunc.GetTable fills them with.
 		/// </summary>
 		private void InitializeComponent()
 		{

@@ -157,7 +157,16 @@ namespace EGAIS.Utils
         protected override void Dispose(bool disposing)
         {
             this.SaveColumnOrder();
+            // Mono clears the selection while disposing; the panel, half disposed, must not react to it.
+            this.disposingGrid = true;
             base.Dispose(disposing);
+        }
+
+        private bool disposingGrid;
+
+        protected override void OnSelectionChanged(EventArgs e)
+        {
+            if (!this.disposingGrid) base.OnSelectionChanged(e);
         }
 
         #endregion

@@ -4,7 +4,7 @@ using System.IO.Hashing;
 namespace UtilsUpdater
 {
     /// <summary>
-    /// Контрольная сумма файла для сравнения с update.xml
+    /// File checksum to compare with update.xml
     /// </summary>
     public static class CRC32
     {

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace UtilsUpdater
 {
     /// <summary>
-    /// Описание обновления (update.xml): файлы программы с версией или контрольной суммой
+    /// Update description (update.xml): program files with a version or checksum
     /// </summary>
     [Serializable]
     public class MainUpdFileInfo

@@ -3,7 +3,7 @@ using System;
 namespace UtilsUpdater
 {
     /// <summary>
-    /// Файл программы в update.xml: путь, версия или контрольная сумма CRC32
+    /// Program file in update.xml: path, version or CRC32 checksum
     /// </summary>
     [Serializable]
     public class UpdFileInfo

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace talveRia.CTabControl
 {
     /// <summary>
-    /// TabControl главного окна: заголовки рисуются сами (цвета из DisplayStyleProvider), вкладку
-    /// закрывают крестиком на ней или средней кнопкой мыши. Перед закрытием поднимается
-    /// TabClosing; если обработчик не отменил и не убрал вкладку сам, она убирается.
+    /// TabControl of the main window: it draws its own headers (colours from DisplayStyleProvider),
+    /// and a tab is closed by its closer or the middle mouse button. TabClosing is raised first;
+    /// unless the handler cancels or removes the tab itself, the tab is removed.
     /// </summary>
     public class CustomTabControl : TabControl
     {
@@ -30,7 +30,7 @@ namespace talveRia.CTabControl
         public TabStyleProvider DisplayStyleProvider { get; }
 
         /// <summary>
-        /// None - обычные заголовки системы без крестика; любой другой стиль - свои.
+        /// None - plain system headers without a closer; any other style - own drawing.
         /// </summary>
         public TabStyle DisplayStyle
         {
@@ -45,7 +45,7 @@ namespace talveRia.CTabControl
         }
 
         /// <summary>
-        /// Первый элемент выбранной вкладки (панель раздела) или null.
+        /// First control of the selected tab (the section panel), or null.
         /// </summary>
         public Control GetSelectedComponent()
         {
@@ -54,7 +54,7 @@ namespace talveRia.CTabControl
         }
 
         /// <summary>
-        /// Выбрать вкладку, на которой лежит component.
+        /// Selects the tab that holds component.
         /// </summary>
         public void SetSelectedComponent(Control component)
         {
@@ -87,8 +87,8 @@ namespace talveRia.CTabControl
         }
 
         /// <summary>
-        /// Вкладка, на которой ещё нет панели, о смене не сообщает: Mono выбирает первую добавленную
-        /// вкладку сразу при добавлении, до того как на неё положат панель.
+        /// A tab without a panel yet reports no change: Mono selects the first added tab as soon as
+        /// it is added, before the panel is put on it.
         /// </summary>
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
@@ -213,6 +213,12 @@ namespace talveRia.CTabControl
             if (!args.Cancel && TabPages.Contains(page))
             {
                 TabPages.Remove(page);
+            }
+            // Mono keeps the index when the selected tab goes: the tab now at it is neither shown nor reported.
+            if (!args.Cancel && index == SelectedIndex && index < TabCount)
+            {
+                SelectedIndex = -1;
+                SelectedIndex = index;
             }
             hotIndex = -1;
             closerHot = false;

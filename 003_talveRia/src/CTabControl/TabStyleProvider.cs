@@ -4,7 +4,7 @@ using System.Drawing;
 namespace talveRia.CTabControl
 {
     /// <summary>
-    /// Цвета и размеры, которыми CustomTabControl рисует заголовки вкладок.
+    /// Colours and sizes that CustomTabControl draws the tab headers with.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class TabStyleProvider
@@ -28,17 +28,17 @@ namespace talveRia.CTabControl
         public Color TextColorDisabled { get; set; } = SystemColors.ControlDark;
 
         /// <summary>
-        /// Подсвечивать рамку вкладки под мышью цветом BorderColorHot.
+        /// Highlight the hovered tab's border with BorderColorHot.
         /// </summary>
         public bool HotTrack { get; set; } = true;
 
         /// <summary>
-        /// Выделять вкладку с фокусом линией цвета BorderColorSelected.
+        /// Mark the focused tab with a line of BorderColorSelected.
         /// </summary>
         public bool FocusTrack { get; set; }
 
         /// <summary>
-        /// Непрозрачность заливки заголовков, 0..1.
+        /// Opacity of the header fill, 0..1.
         /// </summary>
         public float Opacity { get; set; } = 1f;
 
@@ -51,7 +51,7 @@ namespace talveRia.CTabControl
         public ContentAlignment ImageAlign { get; set; } = ContentAlignment.MiddleLeft;
 
         /// <summary>
-        /// Поля текста в заголовке; при ShowTabCloser справа добавляется место под крестик.
+        /// Text margins in the header; ShowTabCloser adds room for the closer on the right.
         /// </summary>
         public Point Padding
         {
@@ -64,7 +64,7 @@ namespace talveRia.CTabControl
         }
 
         /// <summary>
-        /// Рисовать на вкладках крестик закрытия.
+        /// Draw a close button on the tabs.
         /// </summary>
         public bool ShowTabCloser
         {

@@ -4,10 +4,10 @@ using System.Windows.Forms;
 namespace talveRia.Dialog
 {
     /// <summary>
-    /// Подтверждение отправки акта к ТТН с комментарием. type: 0 - приём ТТН полностью, 1 - ответ на акт
-    /// расхождения покупателя, 2 - ответ на запрос отмены проведения, 3 - акт отказа от исходящей ТТН,
-    /// 4 - отказ от входящей ТТН, 5 - акт расхождения. Для 1 и 2: Yes - подтвердить, No - отказать;
-    /// для остальных Yes - отправить. При приёме (0, 5) можно создать перемещение в торговый зал.
+    /// Confirms sending an act for a TTN, with a comment. type: 0 - accept the TTN in full, 1 - reply
+    /// to the buyer's discrepancy act, 2 - reply to a query to cancel posting, 3 - rejection act for
+    /// an outgoing TTN, 4 - rejection of an incoming TTN, 5 - discrepancy act. For 1 and 2: Yes -
+    /// confirm, No - reject; others Yes - send. Accepting (0, 5) may create a transfer to the shop floor.
     /// </summary>
     public class ActBias : Form
     {
@@ -27,7 +27,7 @@ namespace talveRia.Dialog
         }
 
         /// <summary>
-        /// autoTransToShop - перемещение в торговый зал отмечено сразу, forciblyTransToShop - его нельзя снять
+        /// autoTransToShop - transfer to the shop floor ticked at once, forciblyTransToShop - cannot be unticked
         /// </summary>
         public ActBias(bool autoTransToShop, bool forciblyTransToShop, int type, string message)
         {
@@ -57,7 +57,7 @@ namespace talveRia.Dialog
         }
 
         /// <summary>
-        /// Комментарий к акту
+        /// Comment to the act
         /// </summary>
         public string GetNote()
         {
@@ -65,7 +65,7 @@ namespace talveRia.Dialog
         }
 
         /// <summary>
-        /// Создать перемещение принятого товара в торговый зал (Регистр2)
+        /// Create a transfer of the accepted goods to the shop floor (register 2)
         /// </summary>
         public bool GetIsCreateDocToShop()
         {

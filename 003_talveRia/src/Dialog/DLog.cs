@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace talveRia.Dialog
 {
     /// <summary>
-    /// Просмотр длинного текста (журнала ошибок, комментария квитанции) без правки.
+    /// Read-only view of a long text (error log, ticket comment).
     /// </summary>
     public class DLog : Form
     {

@@ -6,8 +6,8 @@ using talveRia.xsd_V2.v4;
 namespace talveRia.Dialog
 {
     /// <summary>
-    /// Маршрут (транспортная накладная) к ТТН: номер, дата, переход права собственности и данные
-    /// перевозки. Родительские маршруты, количество и ТТН берутся из переданного маршрута.
+    /// Route (transport waybill) for a TTN: number, date, change of ownership and transport data.
+    /// Parent routes, quantity and TTN are taken from the route passed in.
     /// </summary>
     public class DNewRoute : Form
     {

@@ -6,7 +6,7 @@ using talveRia.Utils;
 namespace talveRia.Dialog
 {
     /// <summary>
-    /// Выбор периода (с, по); по умолчанию - сегодняшний день.
+    /// Picks a period (from, to); today by default.
     /// </summary>
     public class DPeriod : Form
     {

@@ -8,7 +8,7 @@ using talveRia.xsdV2;
 namespace talveRia.Dialog
 {
     /// <summary>
-    /// Ввод акцизной марки для запроса по маркам: тип марки, серия, номер и комментарий строки.
+    /// Entry of an excise mark for a query by marks: mark type, series, number and line comment.
     /// </summary>
     public class DQueryQr : Form
     {
@@ -26,8 +26,8 @@ namespace talveRia.Dialog
         private readonly string[] types = Enum.GetNames(typeof(TypeEnum));
 
         /// <summary>
-        /// markType - числовое значение типа последней введённой марки; 0 или неизвестное значение
-        /// оставляет первый тип.
+        /// markType - numeric type of the last entered mark; 0 or an unknown value keeps the
+        /// first type.
         /// </summary>
         public DQueryQr(int markType)
         {
@@ -42,7 +42,7 @@ namespace talveRia.Dialog
         }
 
         /// <summary>
-        /// Марка без номера строки (его назначает панель).
+        /// Mark without a line number (the panel assigns it).
         /// </summary>
         public MarkType GetMark()
         {
@@ -60,7 +60,7 @@ namespace talveRia.Dialog
         }
 
         /// <summary>
-        /// Серия - 3 цифры, номер - 8 или 9 цифр, как их читает загрузка марок из файла.
+        /// Series - 3 digits, number - 8 or 9 digits, as loading marks from a file reads them.
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {

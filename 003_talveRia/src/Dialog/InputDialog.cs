@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace talveRia.Dialog
 {
     /// <summary>
-    /// Запрос одной строки: пароля (ввод скрыт) или значения, например номера документа.
+    /// Asks for one line: a password (input hidden) or a value, such as a document number.
     /// </summary>
     public class InputDialog : Form
     {
@@ -40,7 +40,7 @@ namespace talveRia.Dialog
         }
 
         /// <summary>
-        /// Введённый текст (пароль или значение), как он набран.
+        /// The entered text (password or value), as typed.
         /// </summary>
         public string GetPassword()
         {

@@ -1,8 +1,8 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Отложенная замена идентификатора производителя (isSupp = false) или поставщика
-    /// (isSupp = true) при объединении деклараций.
+    /// Pending change of the producer id (isSupp = false) or supplier id
+    /// (isSupp = true) when declarations are merged.
     /// </summary>
     public class ChangeId
     {

@@ -3,7 +3,7 @@ using System;
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Заголовок чека (таблица Checks). Смена и номер 0 - определить по базе при сохранении.
+    /// Cheque header (table Checks). Shift and number 0 - taken from the database on save.
     /// </summary>
     public class CheckInfo
     {

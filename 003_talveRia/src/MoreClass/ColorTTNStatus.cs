@@ -3,7 +3,7 @@ using System.Drawing;
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Пункт фильтра по состоянию документа: цвет, которым помечаются такие документы, и подпись.
+    /// Document state filter item: the colour such documents are marked with, and the caption.
     /// </summary>
     public class ColorTTNStatus
     {

@@ -1,8 +1,8 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Реквизиты декларанта для алкогольной декларации: адрес, контакты, руководитель и
-    /// главный бухгалтер.
+    /// Declarant details for the alcohol declaration: address, contacts, director and
+    /// chief accountant.
     /// </summary>
     public class DeclarationRequisites
     {

@@ -1,8 +1,8 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Открытый в панели документ: ключ строки и поля, от которых зависит работа с ним. Поля, а не
-    /// свойства, потому что панели заполняют их через int.TryParse(..., out doc.Id).
+    /// Document open in a panel: row key and the fields its handling depends on. Fields, not
+    /// properties, because panels fill them through int.TryParse(..., out doc.Id).
     /// </summary>
     public class DocIdNumberType
     {
@@ -13,7 +13,7 @@ namespace talveRia.MoreClass
         public int TypeAp;
         public int XsdVersion;
         /// <summary>
-        /// Тип документа учётной системы (WI, IW ...), из которого создана накладная.
+        /// Accounting system document type (WI, IW ...) the waybill was made from.
         /// </summary>
         public string SmDocType;
     }

@@ -1,8 +1,8 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Строка спецификации, передаваемая в запись документа: позиция, артикул учётной системы,
-    /// количество и цена.
+    /// Specification line passed to the document writer: position, accounting system article,
+    /// quantity and price.
     /// </summary>
     public class DocSpec
     {

@@ -1,7 +1,7 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Тип акта ActChargeOn.Type: 0 - постановка на баланс (приход), 1 - списание (расход).
+    /// Act type ActChargeOn.Type: 0 - putting on balance (receipt), 1 - write-off (expense).
     /// </summary>
     public enum DocType
     {

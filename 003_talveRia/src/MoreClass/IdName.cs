@@ -1,7 +1,7 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Ключ и наименование выбранной в справочнике записи.
+    /// Key and name of the record picked in a catalogue.
     /// </summary>
     public class IdName<T>
     {

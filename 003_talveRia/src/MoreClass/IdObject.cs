@@ -1,7 +1,7 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Id созданного документа и сопутствующие данные (например, журнал строк).
+    /// Id of the created document and related data (e.g. a log of lines).
     /// </summary>
     public class IdObject
     {

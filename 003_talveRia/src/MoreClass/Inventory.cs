@@ -3,7 +3,7 @@ using System;
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Заголовок документа инвентаризации (таблица Invent).
+    /// Stocktaking document header (table Invent).
     /// </summary>
     public class Inventory
     {

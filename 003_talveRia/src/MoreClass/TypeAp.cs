@@ -1,8 +1,8 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// ActChargeOn.TypeAp: 0 - неакцизный товар, учитываемый по номенклатуре (пиво и т.п.),
-    /// 1 - акцизный товар с марками.
+    /// ActChargeOn.TypeAp: 0 - non-excise goods counted by item (beer etc.),
+    /// 1 - excise goods with marks.
     /// </summary>
     public enum TypeAp
     {

@@ -1,7 +1,7 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Строка списка ссылок УТМ (opt/in, opt/out): &lt;url replyId=".."&gt;адрес&lt;/url&gt;.
+    /// Line of a UTM link list (opt/in, opt/out): &lt;url replyId=".."&gt;address&lt;/url&gt;.
     /// </summary>
     public class UtmLink
     {

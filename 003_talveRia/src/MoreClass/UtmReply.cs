@@ -1,8 +1,8 @@
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Ответ УТМ на отправленный документ или запрос: &lt;A&gt;&lt;url&gt;..&lt;/url&gt;&lt;sign&gt;..&lt;/sign&gt;&lt;/A&gt;.
-    /// Url пуст, если УТМ вернул ошибку или ответ не прочитан; тогда Sign_ReplyId содержит текст ошибки.
+    /// UTM reply to a sent document or query: &lt;A&gt;&lt;url&gt;..&lt;/url&gt;&lt;sign&gt;..&lt;/sign&gt;&lt;/A&gt;.
+    /// Url is empty if UTM returned an error or the reply was not read; Sign_ReplyId then holds the error.
     /// </summary>
     public class UtmReply
     {

@@ -3,7 +3,7 @@ using System;
 namespace talveRia.MoreClass
 {
     /// <summary>
-    /// Подключение к УТМ и его настройки (строка таблицы Utms).
+    /// UTM connection and its settings (a row of table Utms).
     /// </summary>
     public class Utms
     {
@@ -13,20 +13,20 @@ namespace talveRia.MoreClass
         public string Comment;
         public int GroupId;
         /// <summary>
-        /// Автоматический опрос УТМ с периодом Period.
+        /// Polls UTM automatically every Period.
         /// </summary>
         public bool Active;
         public int Period;
         public bool DeleteLinks;
         public bool QueryFormAB;
         /// <summary>
-        /// Часы, в которые разрешена продажа; -1 в обоих полях - без ограничения.
+        /// Hours when sale is allowed; -1 in both fields - no limit.
         /// </summary>
         public int LimTimeFrom;
         public int LimTimeTo;
         public int DelRestsByDay;
         /// <summary>
-        /// Связанная БД учётной системы: 0 - OLE DB, 1 - ODBC.
+        /// Linked accounting database: 0 - OLE DB, 1 - ODBC.
         /// </summary>
         public int ExtConnType;
         public string ExtConnStr;
@@ -46,7 +46,7 @@ namespace talveRia.MoreClass
         public bool isActXsd4;
         public bool isHoReCa;
         /// <summary>
-        /// Токен ЦРПТ и время его получения.
+        /// CRPT token and the time it was received.
         /// </summary>
         public string CrptToken;
         public DateTime CrptTokenStart;

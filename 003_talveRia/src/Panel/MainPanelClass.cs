@@ -7,24 +7,24 @@ using talveRia.Utils;
 namespace talveRia.Panel
 {
     /// <summary>
-    /// Основа панелей главного окна. Окно кладёт панель на свою вкладку, вызывает Init перед
-    /// показом, берёт у неё заголовок вкладки, пункты меню «Действия» и поле для сканера,
-    /// обновляет её из фоновых потоков и спрашивает Closing перед закрытием.
+    /// Base of the main window panels. The window puts a panel on its tab, calls Init before
+    /// showing it, takes from it the tab caption, the «Действия» menu items and the scanner field,
+    /// refreshes it from background threads and asks Closing before closing.
     /// </summary>
     public class MainPanelClass : UserControl
     {
         /// <summary>
-        /// Открытый в панели документ.
+        /// Document open in the panel.
         /// </summary>
         protected DocIdNumberType currentAct = new DocIdNumberType();
 
         /// <summary>
-        /// В открытом документе есть несохранённые изменения.
+        /// The open document has unsaved changes.
         /// </summary>
         protected bool isModify;
 
         /// <summary>
-        /// Первое заполнение панели, до её показа на вкладке.
+        /// First fill of the panel, before it is shown on a tab.
         /// </summary>
         public virtual void Init()
         {
@@ -32,7 +32,7 @@ namespace talveRia.Panel
         }
 
         /// <summary>
-        /// Перечитать данные панели; noCloseDoc - не закрывать открытый документ.
+        /// Reloads the panel data; noCloseDoc - keep the open document.
         /// </summary>
         public virtual void UpdatePanel(bool noCloseDoc = false)
         {
@@ -40,8 +40,8 @@ namespace talveRia.Panel
         }
 
         /// <summary>
-        /// Можно ли закрыть панель; несохранённые изменения закрываются только с согласия
-        /// пользователя.
+        /// Whether the panel can close; unsaved changes are dropped only with the user's
+        /// consent.
         /// </summary>
         public virtual bool Closing()
         {
@@ -49,7 +49,7 @@ namespace talveRia.Panel
         }
 
         /// <summary>
-        /// Заголовок вкладки и окна.
+        /// Tab and window caption.
         /// </summary>
         public virtual string GetTip()
         {
@@ -57,7 +57,7 @@ namespace talveRia.Panel
         }
 
         /// <summary>
-        /// Собственные пункты меню «Действия»; null - их нет.
+        /// Own items of the «Действия» menu; null - none.
         /// </summary>
         public virtual ToolStripItem[] GetMenu()
         {
@@ -65,7 +65,7 @@ namespace talveRia.Panel
         }
 
         /// <summary>
-        /// Раздел, который показывает панель; 0 - раздел без документов.
+        /// Section the panel shows; 0 - a section without documents.
         /// </summary>
         public virtual EnumTabType GetTabType()
         {
@@ -73,7 +73,7 @@ namespace talveRia.Panel
         }
 
         /// <summary>
-        /// Id текущего документа; -1 - документ не выбран.
+        /// Id of the current document; -1 - no document selected.
         /// </summary>
         public virtual int GetDocId()
         {
@@ -81,8 +81,8 @@ namespace talveRia.Panel
         }
 
         /// <summary>
-        /// Показать записи по фильтру (при открытии раздела с отбором); без своего отбора панель
-        /// просто перечитывается.
+        /// Shows records by the filter (when a section opens filtered); a panel without its own
+        /// filter just reloads.
         /// </summary>
         public virtual void Find(Dictionary<EnumFilter, string> filter)
         {
@@ -90,7 +90,7 @@ namespace talveRia.Panel
         }
 
         /// <summary>
-        /// Поле, в которое идёт ввод со сканера; null - нет.
+        /// Field that takes scanner input; null - none.
         /// </summary>
         public virtual Control GetBarcodeControl()
         {

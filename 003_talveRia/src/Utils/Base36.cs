@@ -1,16 +1,16 @@
 namespace talveRia.Utils
 {
     /// <summary>
-    /// Алкокод в коде PDF417 акцизной марки старого образца.
+    /// Alcohol code in the PDF417 code of an old-style excise mark.
     /// </summary>
     public static class Base36
     {
         private const string Digits = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 
         /// <summary>
-        /// Символы 4-19 (16 знаков) 68-символьной марки - алкокод в 36-ричной записи; результат -
-        /// 19 цифр с ведущими нулями. Для строки другой длины (DataMatrix нового образца алкокода
-        /// не содержит) - null; для 68 символов, из которых алкокод не получается, - пустая строка.
+        /// Characters 4-19 (16) of a 68-character mark are the alcohol code in base 36; the result is
+        /// 19 digits with leading zeros. For another length (new-style DataMatrix holds no alcohol
+        /// code) - null; for 68 characters that yield no alcohol code - an empty string.
         /// </summary>
         public static string DecodeAlcCode(string code)
         {

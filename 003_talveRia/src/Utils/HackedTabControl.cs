@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace talveRia.Utils
 {
     /// <summary>
-    /// TabControl без заголовков вкладок: страницы переключает код (список / документ), а
-    /// страница занимает всю область. В дизайнере заголовки видны.
+    /// TabControl without tab headers: code switches the pages (list / document), and a
+    /// page fills the whole area. The headers show in the designer.
     /// </summary>
     public class HackedTabControl : TabControl
     {

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 namespace talveRia.Utils
 {
     /// <summary>
-    /// Текстовый журнал программы: файл log.txt рядом с программой.
+    /// Text log of the program: file log.txt next to the program.
     /// </summary>
     public static class Log
     {

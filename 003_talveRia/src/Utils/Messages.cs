@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace talveRia.Utils
 {
     /// <summary>
-    /// Сообщения пользователю
+    /// Messages to the user
     /// </summary>
     public static class Messages
     {

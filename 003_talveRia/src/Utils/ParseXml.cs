@@ -10,12 +10,12 @@ using talveRia.MoreClass;
 namespace talveRia.Utils
 {
     /// <summary>
-    /// Чтение XML-файлов: документ в класс T (XmlSerializer) и ответы УТМ (корень &lt;A&gt;), для которых T не важен.
+    /// Reads XML files: a document into class T (XmlSerializer) and UTM replies (root &lt;A&gt;), where T is unused.
     /// </summary>
     public static class ParseXml<T>
     {
         /// <summary>
-        /// Документ из файла; null (default) при ошибке, ошибка пишется в журнал.
+        /// Document from the file; null (default) on error, the error goes to the log.
         /// </summary>
         public static T Parse(string file)
         {
@@ -35,8 +35,8 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Ответ УТМ на отправку: url и sign. При ответе &lt;error&gt; или нечитаемом файле Url пуст,
-        /// а в Sign_ReplyId текст ошибки.
+        /// UTM reply to a send: url and sign. On an &lt;error&gt; reply or an unreadable file Url is empty,
+        /// and Sign_ReplyId holds the error text.
         /// </summary>
         public static UtmReply GetReturnQueryClient(string file)
         {
@@ -59,7 +59,7 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Ссылки из списка УТМ &lt;A&gt;&lt;url replyId=".."&gt;..&lt;/url&gt;..&lt;/A&gt;; пустой список, если файл не такой список.
+        /// Links from a UTM list &lt;A&gt;&lt;url replyId=".."&gt;..&lt;/url&gt;..&lt;/A&gt;; an empty list if the file is not such a list.
         /// </summary>
         public static List<UtmLink> GetReturnQueryList(string file)
         {

@@ -3,7 +3,7 @@ namespace talveRia.Utils
     public static class StringExtensions
     {
         /// <summary>
-        /// string.IsNullOrEmpty в виде метода самой строки: value.IsNullOrEmpty().
+        /// string.IsNullOrEmpty as a method of the string itself: value.IsNullOrEmpty().
         /// </summary>
         public static bool IsNullOrEmpty(this string value)
         {

@@ -53,9 +53,9 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Новая строка таблицы уже со значениями: под Mono Rows.Add(values) вызывает RowsAdded до записи
-        /// значений, а обработчики панелей читают ячейки добавленной строки. Кнопке с текстом колонки
-        /// значение не задаётся.
+        /// New grid row already holding its values: under Mono Rows.Add(values) raises RowsAdded before the
+        /// values are written, while panel handlers read the cells of the added row. A button that shows
+        /// the column text gets no value.
         /// </summary>
         public static DataGridViewRow NewRow(this DataGridView dataGrid, object[] values)
         {

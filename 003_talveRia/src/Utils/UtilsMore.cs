@@ -9,7 +9,7 @@ namespace talveRia.Utils
     public static class UtilsMore
     {
         /// <summary>
-        /// Создаёт папку файла, если её нет.
+        /// Creates the file's folder if missing.
         /// </summary>
         public static void CheckPath(string fileName)
         {
@@ -21,7 +21,7 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Сравнивает содержимое двух файлов побайтно.
+        /// Compares the contents of two files byte by byte.
         /// </summary>
         public static bool EqualsFiles(string fileName1, string fileName2)
         {
@@ -29,9 +29,9 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Код акцизной марки: PDF417 старого образца (68 символов) или DataMatrix нового образца
-        /// (150 символов), только латинские заглавные буквы и цифры. В PDF417 символы 4-19 несут
-        /// алкокод, который должен раскодироваться не более чем в 19 цифр.
+        /// Excise mark code: old-style PDF417 (68 characters) or new-style DataMatrix
+        /// (150 characters), Latin capitals and digits only. In PDF417, characters 4-19 carry
+        /// the alcohol code, which must decode to at most 19 digits.
         /// </summary>
         public static bool CheckMarkCode(string code)
         {
@@ -50,9 +50,9 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Содержимое DataMatrix марки старого образца: тип (3 цифры), '-', серия (3 цифры), номер
-        /// (8 или 9 цифр) и, возможно, ещё 18 цифр. Длины 15, 16, 33 и 34, как их разбирает
-        /// загрузка в запрос по маркам.
+        /// DataMatrix content of an old-style mark: type (3 digits), '-', series (3 digits), number
+        /// (8 or 9 digits) and maybe 18 more digits. Lengths 15, 16, 33 and 34, as loading into
+        /// a query by marks parses them.
         /// </summary>
         public static bool CheckDataMatrix(string code)
         {
@@ -60,7 +60,7 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Заменяет на '_' символы, недопустимые в имени файла (в Windows и в текущей системе).
+        /// Replaces characters not allowed in file names (on Windows and this system) with '_'.
         /// </summary>
         public static string CheckFileName(string fileName)
         {
@@ -81,8 +81,8 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Шаблоны отчётов открываются по пути "reports/...", считая от текущей папки, а если там их
-        /// нет - от папки программы (ReportFR, ReportPreview); каталог работы программы не меняется.
+        /// Report templates open by the path "reports/...", from the current folder or, if they are not
+        /// there, from the program folder (ReportFR, ReportPreview); the working directory is not changed.
         /// </summary>
         public static bool CheckFilesReport()
         {
@@ -101,7 +101,7 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Удаляет файл, если он есть; ошибка удаления пишется в журнал.
+        /// Deletes the file if it exists; a deletion error goes to the log.
         /// </summary>
         public static void DeleteFile(string fileName)
         {
@@ -120,7 +120,7 @@ namespace talveRia.Utils
         }
 
         /// <summary>
-        /// Открывает файл программой, связанной с ним в системе.
+        /// Opens the file with its associated program.
         /// </summary>
         public static void OpenFile(string fileName)
         {

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Позиция акта и её справки 1 и 2.</summary>
+    /// <summary>Act position and its forms A and B.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

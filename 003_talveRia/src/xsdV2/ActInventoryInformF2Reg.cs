@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Справки 1 и 2, присвоенные позициям акта постановки на баланс (ActInventoryInformF2Reg).</summary>
+    /// <summary>Forms A and B given to positions of an act of putting on balance (ActInventoryInformF2Reg).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Списываемый объём: Quantity - количество или volume - объём в мл (общепит).</summary>
+    /// <summary>Volume written off: Quantity - quantity, or volume - volume in ml (catering).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

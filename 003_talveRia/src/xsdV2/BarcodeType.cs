@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Марка ответа: тип, серия, номер и штрихкод.</summary>
+    /// <summary>Mark in a reply: type, series, number and barcode.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Позиция чека ChequeV4: маркированная продукция наливом, Volume в мл.</summary>
+    /// <summary>ChequeV4 position: marked draught product, Volume in ml.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -11,7 +11,7 @@ namespace talveRia.xsdV2
     [System.Xml.Serialization.XmlRootAttribute(Namespace = "http://fsrar.ru/WEGAIS/WB_DOC_SINGLE_01", IsNullable = false)]
     public partial class Documents
     {
-        /// <summary>Префиксы пространств имён ЕГАИС в корне документа.</summary>
+        /// <summary>EGAIS namespace prefixes in the document root.</summary>
         [XmlNamespaceDeclarations]
         public XmlSerializerNamespaces Xmlns { get; set; } = new XmlSerializerNamespaces(new[]
         {

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Информирование о версии используемой ТТН (InfoVersionTTN), WBTypeUsed - WayBill_v3, WayBill_v4.</summary>
+    /// <summary>Notice of the TTN version in use (InfoVersionTTN), WBTypeUsed - WayBill_v3, WayBill_v4.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Позиция уведомления: справка 2, присвоенная позиции ТТН.</summary>
+    /// <summary>Notice position: form B assigned to a TTN position.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -23,7 +23,7 @@ namespace talveRia.xsdV2
 
         ActChargeOn_v2,
 
-        /// <remarks>Запрос справки 2 (QueryFormF2) по номеру FB-.</remarks>
+        /// <remarks>Query of form B (QueryFormF2) by FB- number.</remarks>
         [XmlEnum("QueryFormF2")]
         query_form_1,
 
@@ -31,7 +31,7 @@ namespace talveRia.xsdV2
 
         TransferToShop,
 
-        /// <remarks>Запрос остатков в торговом зале (QueryRestsShop_v2).</remarks>
+        /// <remarks>Query of rests on the shop floor (QueryRestsShop_v2).</remarks>
         [XmlEnum("QueryRestsShop_v2")]
         RequestShopRests,
 

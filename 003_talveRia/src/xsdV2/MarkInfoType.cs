@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Диапазоны марок справки: тип марки и диапазоны серий и номеров.</summary>
+    /// <summary>Mark ranges of a form: mark type and ranges of series and numbers.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

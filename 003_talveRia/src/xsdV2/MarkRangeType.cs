@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Диапазон марок: серия (Rank), первый и последний номер.</summary>
+    /// <summary>Mark range: series (Rank), first and last number.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

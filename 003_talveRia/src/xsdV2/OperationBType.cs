@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Операция по справке 2: документ, операция, количество, дата.</summary>
+    /// <summary>Operation on form B: document, operation, quantity, date.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

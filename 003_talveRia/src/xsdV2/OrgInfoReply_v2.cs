@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Организация в ответах ЕГАИС: элементы UL/FL/FO/TS того же состава, что в OrgInfo_v2.</summary>
+    /// <summary>Organisation in EGAIS replies: elements UL/FL/FO/TS made up as in OrgInfo_v2.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Организация: UL - юрлицо, FL - ИП, FO - иностранная, TS - из таможенного союза.</summary>
+    /// <summary>Organisation: UL - legal entity, FL - sole trader, FO - foreign, TS - customs union.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

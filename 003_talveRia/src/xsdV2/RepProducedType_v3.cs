@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 namespace talveRia.xsdV2
 {
     /// <summary>
-    /// Отчёт о производстве продукции (документ RepProducedProduct_v3): заголовок RepProducedTypeHeader и позиции.
+    /// Production report (document RepProducedProduct_v3): header RepProducedTypeHeader and positions.
     /// </summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Справочник алкогольной продукции (ответ на QueryAP).</summary>
+    /// <summary>Alcohol product catalogue (reply to QueryAP).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

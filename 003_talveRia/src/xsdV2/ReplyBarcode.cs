@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Сведения о марках по их сериям и номерам (ответ на QueryBarcode).</summary>
+    /// <summary>Mark data by series and number (reply to QueryBarcode).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Справочник организаций (ответ на QueryClients_v2).</summary>
+    /// <summary>Organisation catalogue (reply to QueryClients_v2).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

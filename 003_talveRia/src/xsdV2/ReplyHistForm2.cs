@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>История движения по справке 2 (ответ на запрос истории справки 2).</summary>
+    /// <summary>Movement history of form B (reply to the form B history query).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

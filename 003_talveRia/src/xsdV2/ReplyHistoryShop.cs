@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Движение алкокода между регистрами за месяц (ответ на QueryHistoryRestShop).</summary>
+    /// <summary>Alcohol code movement between registers for a month (reply to QueryHistoryRestShop).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

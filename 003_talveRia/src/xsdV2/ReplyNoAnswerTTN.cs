@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Необработанные ТТН получателя (ответ ReplyNATTN на QueryNATTN).</summary>
+    /// <summary>Unprocessed TTNs of the consignee (reply ReplyNATTN to QueryNATTN).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

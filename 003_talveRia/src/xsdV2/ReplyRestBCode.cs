@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Марки на остатке регистра 3 по справке 2 (ответ на QueryRestBCode).</summary>
+    /// <summary>Marks in register 3 rests by form B (reply to QueryRestBCode).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Остатки регистра 2, торговый зал (ответ на QueryRestsShop_v2).</summary>
+    /// <summary>Rests of register 2, shop floor (reply to QueryRestsShop_v2).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

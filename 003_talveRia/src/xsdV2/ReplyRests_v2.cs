@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Остатки регистра 1 (ответ на QueryRests_v2).</summary>
+    /// <summary>Rests of register 1 (reply to QueryRests_v2).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

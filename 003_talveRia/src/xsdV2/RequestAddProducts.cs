@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Запрос на добавление новой продукции в справочник ЕГАИС (RequestAddProducts).</summary>
+    /// <summary>Query to add new products to the EGAIS catalogue (RequestAddProducts).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Запрос на отмену акта постановки на баланс (RequestRepealACO).</summary>
+    /// <summary>Query to cancel an act of putting on balance (RequestRepealACO).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Запрос на отмену акта списания (RequestRepealAWO).</summary>
+    /// <summary>Query to cancel a write-off act (RequestRepealAWO).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

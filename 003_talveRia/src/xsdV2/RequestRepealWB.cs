@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Запрос на отмену проведения ТТН (RequestRepealWB).</summary>
+    /// <summary>Query to cancel posting of a TTN (RequestRepealWB).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

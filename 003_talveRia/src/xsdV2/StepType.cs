@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Шаг истории справки 2: уровень, справка и родительская справка, отправитель, получатель, ТТН, количество.</summary>
+    /// <summary>Form B history step: level, form and parent form, shipper, consignee, TTN, quantity.</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>История справок 2 позиций ТТН по цепочке поставок (TTNHistoryF2Reg).</summary>
+    /// <summary>Form B history of TTN positions along the supply chain (TTNHistoryF2Reg).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace talveRia.xsdV2
 {
-    /// <summary>Уведомление о регистрации движения ТТН и справки 2 её позиций (TTNInformF2Reg).</summary>
+    /// <summary>Notice of TTN movement registration and the forms B of its positions (TTNInformF2Reg).</summary>
     [GeneratedCode("System.Xml", "4.6.81.0")]
     [Serializable]
     [DebuggerStepThrough]

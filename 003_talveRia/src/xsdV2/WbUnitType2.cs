@@ -9,7 +9,7 @@ namespace talveRia.xsdV2
     {
         Packed,
 
-        /// <remarks>Нефасованная продукция, учитываемая в декалитрах.</remarks>
+        /// <remarks>Unpackaged product counted in decalitres.</remarks>
         [System.Xml.Serialization.XmlEnumAttribute("Unpacked")]
         Decalitre,
     }

@@ -8,12 +8,12 @@ using talveRia.Utils;
 namespace libMain.Database
 {
     /// <summary>
-    /// Чеки и проданные марки
+    /// Cheques and sold marks
     /// </summary>
     public static partial class DbFunc
     {
         /// <summary>
-        /// Заголовок чека по Ид; null, если чека нет
+        /// Cheque header by Id; null if none
         /// </summary>
         public static CheckInfo GetCheck(string id)
         {
@@ -32,7 +32,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Проданные марки из csv (марка - первое поле строки) снимаются с остатков регистра 3 текущего УТМ
+        /// Sold marks from csv (mark - first field of a line) leave the register 3 rests of the current UTM
         /// </summary>
         public static ResultFunc LoadSaleMarkFromCsv(string fileName)
         {

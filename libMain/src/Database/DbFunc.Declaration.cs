@@ -13,12 +13,12 @@ using talveRia.Utils;
 namespace libMain.Database
 {
     /// <summary>
-    /// Алкогольная декларация (формы 11 и 12): реквизиты декларанта, расчёт оборота по базе и файл формата Decl2021
+    /// Alcohol declaration (forms 11 and 12): declarant requisites, turnover from the database, Decl2021 file
     /// </summary>
     public static partial class DbFunc
     {
         /// <summary>
-        /// Столбцы движения DeclarationSpec, которые можно править; итоги WIAll и WOAll считаются из них
+        /// Editable movement columns of DeclarationSpec; the WIAll and WOAll totals come from them
         /// </summary>
         public static readonly string[] DeclarationSpecValues =
             { "GoodStart", "WIProducer", "WISupplier", "WIImport", "WIBuyer", "WIOther", "WIMove", "Sale", "WOOther", "WOReturn", "WOMove" };
@@ -27,7 +27,7 @@ namespace libMain.Database
                                                  "WOAll=coalesce(Sale,0)+coalesce(WOOther,0)+coalesce(WOReturn,0)+coalesce(WOMove,0)";
 
         /// <summary>
-        /// Реквизиты декларанта текущего УТМ (пустые, если ещё не сохранены); Obj - DeclarationRequisites
+        /// Declarant requisites of the current UTM (empty if not saved yet); Obj - DeclarationRequisites
         /// </summary>
         public static ResultFunc GetDeclarationReq()
         {
@@ -57,7 +57,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Сохранить реквизиты декларанта текущего УТМ
+        /// Saves the declarant requisites of this UTM
         /// </summary>
         public static ResultFunc SaveDeclarationReq(DeclarationRequisites req)
         {
@@ -80,7 +80,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Новая декларация текущего УТМ (форма 11 - алкоголь, 12 - пиво); Obj - её Ид
+        /// New declaration of the current UTM (form 11 - alcohol, 12 - beer); Obj - Id
         /// </summary>
         public static ResultFunc CreateDeclaration(int year, int quarter, int correctNumber, int form)
         {
@@ -97,9 +97,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Расчёт оборота декларации по базе текущего УТМ: остаток на начало - остаток на конец предыдущего квартала
-        /// (последняя корректировка), поступление и возврат поставщику - принятые входящие и исходящие ТТН квартала,
-        /// продажа - проданные марки (DeclarationSaleSpec). Объёмы в декалитрах. Прежний расчёт заменяется
+        /// Declaration turnover from the current UTM's database: opening rest - closing rest of the previous quarter
+        /// (latest correction), receipts / supplier returns - accepted incoming / outgoing waybills of the quarter,
+        /// sales - sold marks (DeclarationSaleSpec). Volumes in decalitres. Replaces the old calculation
         /// </summary>
         public static ResultFunc FillDeclaration(int id)
         {
@@ -118,7 +118,7 @@ namespace libMain.Database
                 return v;
             };
 
-            // Остаток на конец предыдущего квартала
+            // Closing rest of the previous quarter
             int prevYear = quarter == 1 ? year - 1 : year, prevQuarter = quarter == 1 ? 4 : quarter - 1;
             var prev = GetObjects("select s.ProductVCode, s.ProducerRegId, coalesce(s.GoodStart,0)+coalesce(s.WIAll,0)-coalesce(s.WOAll,0) from DeclarationSpec s " +
                                   "inner join Declaration d on d.Id=s.BaseId where d.UtmId=@utmId and d.Form=@form and d.[Year]=@year and d.Quarter=@quarter and " +
@@ -128,7 +128,7 @@ namespace libMain.Database
             foreach (var r in prev)
                 line(r[0].ToString(), r[1].ToString())[0] += Convert.ToDecimal(r[2]);
 
-            // Принятые ТТН квартала: входящие - поступление, исходящие - возврат поставщику
+            // Accepted quarter waybills: incoming - receipts, outgoing - supplier returns
             var wbs = GetObjects("select coalesce(a.ProductVCode, s.ProductVCode), coalesce(a.ClientRegIdImp, a.ClientRegIdProducer, s.ClientRegIdImp, s.Producer), " +
                                  "w.DocType, w.ClientRegIdSender, w.ClientRegIdReceiver, w.Date, w.Number, s.RealQuantity, coalesce(a.Capacity, s.Capacity, 0), a.ClientRegIdProducer " +
                                  "from WayBill w inner join DocSpec s on s.DocId=w.id left join Ap a on a.AlcCode=s.AlcCode " +
@@ -151,7 +151,7 @@ namespace libMain.Database
                 moves.Add(new object[] { income, r[0].ToString(), producer, client, Convert.ToDateTime(r[5]), r[6] + string.Empty, volume });
             }
 
-            // Проданные марки
+            // Sold marks
             var sales = GetObjects("select a.ProductVCode, coalesce(a.ClientRegIdImp, a.ClientRegIdProducer), coalesce(a.Capacity, 0), count(d.id) " +
                                    "from DeclarationSaleSpec d inner join Ap a on a.AlcCode=d.AlcCode where d.UtmId=@utmId " +
                                    "group by a.ProductVCode, a.ClientRegIdImp, a.ClientRegIdProducer, a.Capacity", new[] { Param("@utmId", utmId) });
@@ -189,7 +189,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Изменить значение движения строки декларации (столбец из DeclarationSpecValues) и пересчитать её итоги
+        /// Sets a movement value of a declaration line (column of DeclarationSpecValues), recomputes its totals
         /// </summary>
         public static ResultFunc SetDeclarationSpecValue(int id, string productVCode, string producerRegId, string column, decimal value)
         {
@@ -210,7 +210,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// ИНН, КПП и наименование организации из справочника контрагентов
+        /// INN, KPP and organisation name from the contractor directory
         /// </summary>
         private static string[] DeclClient(string clientRegId)
         {
@@ -220,7 +220,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Декларация как документ формата Decl2021 (Файл); Obj - Файл
+        /// The declaration as a Decl2021 document (Файл); Obj - Файл
         /// </summary>
         public static ResultFunc GetDeclarationFile(int id)
         {
@@ -245,7 +245,7 @@ namespace libMain.Database
                 НаселПункт = req.Place, Улица = req.Street, Дом = req.House, Корпус = req.Korpus, Кварт = req.Room
             };
 
-            // Справочники производителей/импортёров и поставщиков: Ид - порядковый номер
+            // Producer/importer and supplier directories: Id - sequence number
             var producers = spec.Select(r => r[1].ToString()).Distinct().ToList();
             var suppliers = moves.Select(r => r[3].ToString()).Distinct().ToList();
             var imps = producers.Select((p, i) =>
@@ -364,7 +364,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Записать декларацию в файл xml (windows-1251)
+        /// Saves the declaration as xml (windows-1251)
         /// </summary>
         public static ResultFunc SaveDeclarationFile(int id, string fileName)
         {

@@ -11,13 +11,13 @@ using talveRia.xsdV2;
 namespace libMain.Database
 {
     /// <summary>
-    /// Справочники и служебные документы: справки 1 и 2, контрагенты, алкопродукция, регистрация
-    /// движения, запросы по акцизным маркам.
+    /// Directories and service documents: forms A and B, contractors, alcohol products, movement
+    /// registration, excise mark queries.
     /// </summary>
     public static partial class DbFunc
     {
         /// <summary>
-        /// Удалить справку 1 с её диапазонами марок; прикреплённые файлы удаляются каскадом
+        /// Deletes form A with its mark ranges; attached files are deleted by cascade
         /// </summary>
         public static void DeleteForm1(string id)
         {
@@ -25,7 +25,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить справку 2 с её диапазонами марок
+        /// Deletes form B with its mark ranges
         /// </summary>
         public static void DeleteForm2(string id)
         {
@@ -33,7 +33,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// MarkInfo.DocType хранит номер вкладки справки: 8 - справка 1, 4 - справка 2.
+        /// MarkInfo.DocType holds the tab number of the form: 8 - form A, 4 - form B.
         /// </summary>
         private static void DeleteFormWithMarks(string table, EnumTabType docType, string id)
         {
@@ -45,7 +45,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить уведомление о регистрации движения вместе с его позициями
+        /// Deletes a movement registration notice with its positions
         /// </summary>
         public static void DeleteInformBReg(string id)
         {
@@ -56,7 +56,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить контрагента, на которого не ссылаются ТТН, справки и алкопродукция
+        /// Deletes a contractor not referenced by waybills, forms or alcohol products
         /// </summary>
         public static bool DelKontragent(string clientRegId)
         {
@@ -72,8 +72,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Цены алкопродукции из CSV: в строке алкокод и цена через ';' (или ',', или табуляцию).
-        /// Первая строка без цены считается заголовком.
+        /// Product prices from CSV: a line holds alcohol code and price split by ';', ',' or tab.
+        /// A first line without a price is a header.
         /// </summary>
         public static ResultFunc LoadPriceFromCsv(string fileName)
         {
@@ -117,7 +117,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Новый запрос по акцизным маркам текущего УТМ; номер - следующий за последним
+        /// New excise mark query of the current UTM; its number follows the last one
         /// </summary>
         public static DocIdNumberType CreateNewQueryQr()
         {
@@ -144,7 +144,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Сохранить шапку и марки запроса; комментарий марки берётся из specs (Id - номер строки, Article - комментарий)
+        /// Saves the query header and marks; a mark's comment comes from specs (Id - line number, Article - comment)
         /// </summary>
         public static bool SaveQueryBarcode(QueryBarcode query, int id, string note, List<DocSpec> specs)
         {
@@ -172,7 +172,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Копия запроса с новым номером и его марками, не отправленная
+        /// Unsent copy of the query with a new number and its marks
         /// </summary>
         public static DocIdNumberType CopyQueryBarcode(int id)
         {
@@ -193,7 +193,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Марки запроса по порядку строк; null при ошибке
+        /// Query marks in line order; null on error
         /// </summary>
         public static List<MarkType> GetDataMatrixCodes(int id)
         {
@@ -215,7 +215,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Запрос для отправки в ЕГАИС (QueryBarcode) или null
+        /// Query to send to EGAIS (QueryBarcode), or null
         /// </summary>
         public static QueryBarcode GetQueryQr(int id)
         {
@@ -227,7 +227,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить запрос; марки удаляются каскадом
+        /// Deletes a query; cascades to its marks
         /// </summary>
         public static bool DelQueryQr(int id)
         {

@@ -7,15 +7,15 @@ using talveRia.MoreClass;
 namespace libMain.Database
 {
     /// <summary>
-    /// Обмен с УТМ: списки ссылок УТМ (QueryList), очередь документов на отправку (DocToSend), журнал
-    /// автоопераций (DocToSendLog), расписание заданий (Schedule) и состояние опроса УТМ (Utms.State, EndQuery).
+    /// Exchange with UTM: UTM link lists (QueryList), queue of documents to send (DocToSend), log of
+    /// auto operations (DocToSendLog), task schedule (Schedule) and UTM poll state (Utms.State, EndQuery).
     /// </summary>
     public static partial class DbFunc
     {
         /// <summary>
-        /// Список ссылок УТМ в QueryList: новые ссылки добавляются, ссылки, которых в УТМ больше нет, удаляются
+        /// UTM link list in QueryList: new links are added, links no longer in UTM are deleted
         /// </summary>
-        /// <param name="isLink">0 - запросы, отправленные в ЕГАИС (opt/in), 1 - входящие документы (opt/out)</param>
+        /// <param name="isLink">0 - queries sent to EGAIS (opt/in), 1 - incoming documents (opt/out)</param>
         public static bool SaveQueryList(List<UtmLink> links, int isLink, int utmId)
         {
             var rows = GetQueryList(isLink, utmId);
@@ -38,7 +38,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Строки QueryList: ReplyId, Url, IsReceived, IsError, fname, Attempt
+        /// QueryList rows: ReplyId, Url, IsReceived, IsError, fname, Attempt
         /// </summary>
         public static object[][] GetQueryList(int isLink, int utmId)
         {
@@ -47,7 +47,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Файл, в который получен входящий документ по ссылке
+        /// File holding the incoming document of the link
         /// </summary>
         public static void SetLinkFileName(string url, int utmId, string fname)
         {
@@ -56,7 +56,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Отметка о приёме входящего документа: получен или ошибка с её описанием, время и число попыток приёма
+        /// Marks an incoming document received or failed with the error text; sets time and attempt count
         /// </summary>
         public static void UpdateTableListLinkReceived(string replyId, string url, bool result, int utmId, string error)
         {
@@ -68,7 +68,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить ссылку из списка QueryList
+        /// Delete a link from the QueryList
         /// </summary>
         public static void DelLink(string url, int utmId, int isLink)
         {
@@ -77,7 +77,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Дата ответа у запроса, на который пришёл ответ (Requests.Url - идентификатор запроса в УТМ)
+        /// Reply date of the query that got a reply (Requests.Url is the query id in UTM)
         /// </summary>
         public static void SetRequestReplied(string replyId, int utmId)
         {
@@ -87,7 +87,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Итог опроса УТМ: State=1 - ошибка, EndQuery - время окончания опроса
+        /// UTM poll result: State=1 - error, EndQuery - poll end time
         /// </summary>
         public static void SetUtmState(int utmId, bool isError)
         {
@@ -96,7 +96,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Итог последнего опроса УТМ: State, EndQuery; null, если УТМ не найден
+        /// Last UTM poll result: State, EndQuery; null if the UTM is not found
         /// </summary>
         public static object[] GetUtmState(int utmId)
         {
@@ -104,7 +104,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Документы очереди УТМ, срок отправки которых наступил: id, DocType, DocId, Value
+        /// UTM queue documents due to be sent: id, DocType, DocId, Value
         /// </summary>
         public static object[][] GetDocToSend(int utmId)
         {
@@ -113,7 +113,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Документ отправлен: убрать из очереди
+        /// Document sent: remove from the queue
         /// </summary>
         public static void DelDocToSend(int id)
         {
@@ -121,7 +121,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Отложить отправку документа очереди до времени afterDate
+        /// Postpone sending a queued document until afterDate
         /// </summary>
         public static void PostponeDocToSend(int id, DateTime afterDate)
         {
@@ -129,7 +129,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Запись журнала автоопераций
+        /// Auto operation log entry
         /// </summary>
         public static void AddDocToSendLog(int utmId, string operation, ResultFunc result, string description)
         {
@@ -140,7 +140,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Задания УТМ: Type, PeriodDay, LastStart, FromTime, ToTime
+        /// UTM tasks: Type, PeriodDay, LastStart, FromTime, ToTime
         /// </summary>
         public static object[][] GetSchedule(int utmId)
         {
@@ -149,7 +149,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Время запуска задания; при ошибке также время ошибки
+        /// Task start time; on error also the error time
         /// </summary>
         public static void SetScheduleStart(int utmId, int type, bool isError)
         {
@@ -158,8 +158,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Входящие ТТН УТМ для автоподтверждения: зарегистрированы, без статуса и без акта, не в помарочном сканировании,
-        /// получены не раньше Utms.TimeOutActAccept часов назад; при приёме помарочным сканированием - только ТТН без марок
+        /// Incoming UTM waybills to auto-accept: registered, with no status and no act, not in mark scanning,
+        /// received at least Utms.TimeOutActAccept hours ago; with mark scan acceptance only waybills without marks
         /// </summary>
         public static int[] GetTtnToAutoAccept(int utmId, bool isMarkScan)
         {
@@ -172,8 +172,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Входящая ТТН без акта, соответствующая документу учётной системы (ИНН и КПП поставщика, номер и дата ТТН
-        /// поставщика), связывается с ним (ExtTtn); возвращает id ТТН или null
+        /// An incoming waybill without an act matching an accounting system document (supplier INN and KPP, waybill
+        /// number and date) is linked to it (ExtTtn); returns the waybill id or null
         /// </summary>
         public static int? LinkIncomingTtnToExtDoc(string extId, string inn, string kpp, string number, DateTime date, int utmId)
         {

@@ -6,7 +6,7 @@ namespace libMain.Database
     public static partial class DbFunc
     {
         /// <summary>
-        /// Текст запроса в связанную БД из ExtQuery; пустая строка, если его нет
+        /// Linked database query text from ExtQuery; empty string if none
         /// </summary>
         public static string GetExtSQL(EnumExtQueryType type)
         {

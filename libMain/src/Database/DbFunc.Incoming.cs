@@ -10,18 +10,18 @@ using talveRia.xsd_V2.v4;
 namespace libMain.Database
 {
     /// <summary>
-    /// Входящие документы ЕГАИС: запись в таблицы, из которых их показывают панели. Уже записанный документ
-    /// повторно не записывается (результат - успех). Смена статуса документа пишется в LogDoc (DocType - вкладка
-    /// EnumTabType), каждый разобранный файл - в LogIncoming.
+    /// Incoming EGAIS documents: saved to the tables the panels show them from. A document already saved
+    /// is not saved again (the result is success). A status change goes to LogDoc (DocType is the tab
+    /// EnumTabType), each parsed file to LogIncoming.
     /// </summary>
     public static partial class DbFunc
     {
-        #region Квитанции
+        #region Tickets
 
         /// <summary>
-        /// Квитанция ЕГАИС: запись в Tickets со ссылкой на документ (BaseID) и смена статуса документа. Документ
-        /// ищется по TransportId (идентификатор отправки в УТМ) или регистрационному номеру. Квитанция на акт
-        /// фиксации, не найденный в базе, - сообщение о пересорте (BaseID=0), прочие ненайденные - BaseID=-1.
+        /// EGAIS ticket: saved to Tickets linked to the document (BaseID), and the document status changes. The
+        /// document is found by TransportId (UTM sending id) or registration number. A ticket for a fixation
+        /// act not found in the database is a re-sort message (BaseID=0), other unfound tickets get BaseID=-1.
         /// </summary>
         public static ResultFunc SaveTicket(TicketType ticket, string fname, int utmId)
         {
@@ -38,7 +38,7 @@ namespace libMain.Database
             bool? conclusion = ticket.Result == null ? (bool?)null : ticket.Result.Conclusion == ConclusionType1.Accepted;
             bool? operation = ticket.OperationResult == null ? (bool?)null : ticket.OperationResult.OperationResult == ConclusionType1.Accepted;
             bool accepted = operation ?? conclusion ?? false;
-            // Состояния документа: результат регистрации (принят, отклонён), результат проведения (проведён, не проведён).
+            // Document states: registration result (accepted, rejected), posting result (posted, not posted).
             int[] stateTtn = { (int)EnumStatusTtn.TTNResultAccepted, (int)EnumStatusTtn.TTNResultRejected, (int)EnumStatusTtn.TTNOperationAccepted, (int)EnumStatusTtn.TTNOperationReject };
             int[] stateAct = { (int)EnumStatusActCharge.ActAccepted, (int)EnumStatusActCharge.ActReject, (int)EnumStatusActCharge.ActOperationAccepted, (int)EnumStatusActCharge.ActOperationReject };
             int[] stateDoc = { (int)EnumStatusDocument.ResultAccepted, (int)EnumStatusDocument.ResultRejected, (int)EnumStatusDocument.OperationAccepted, (int)EnumStatusDocument.OperationReject };
@@ -113,7 +113,7 @@ namespace libMain.Database
             {
                 string utmColumn = table == "TransferToFromShop" || table == "QueryQrCode" ? "UtmId" : "utmid";
                 string idColumn = table == "ActBalansShop" || table == "ActBarcode" ? "Id" : "id";
-                // Ответ на запрос марок (QueryQrCode с Type=1) хранит тот же TransportId, квитанция - к самому запросу
+                // Reply to a mark query (QueryQrCode, Type=1) has the same TransportId; the ticket belongs to the query
                 baseId = GetObject("select max(" + idColumn + ") from " + table + " where TransportId=@tid and " + utmColumn + "=@utmid" +
                                    (table == "QueryQrCode" ? " and Type=" + (int)EnumTypeActCharge.Query : ""), new[] { transportId, utm });
                 if (baseId == null && setRegId && !string.IsNullOrEmpty(ticket.RegID))
@@ -140,7 +140,7 @@ namespace libMain.Database
                     new SqlParameter("@utmid", utmId), new SqlParameter("@fname", (object)fname ?? DBNull.Value), new SqlParameter("@baseid", id)) == -2)
                 return new ResultFunc("Ошибка записи квитанции " + ticket.DocType + " " + ticket.TransportId);
 
-            // Результат регистрации ТТН относится к её отправителю: статус входящей ТТН меняет только проведение.
+            // Waybill registration result belongs to its sender: only posting changes an incoming waybill status.
             if (table != null && id > 0 && newState.HasValue &&
                 !(table == "WayBill" && newState < 2 && Convert.ToInt32(GetObject("select DocType from WayBill where id=@id", new[] { new SqlParameter("@id", id) }) ?? 0) == 0))
                 SetDocState(table, table == "ActBalansShop" || table == "ActBarcode" ? "Id" : "id", id, tab, states[newState.Value], newState.Value < 2 ? 1 : 2, fname);
@@ -150,8 +150,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Проведённая входящая ТТН, к которой акт отправлен с «Создать перемещение в торговый зал» (IsToShop): перемещение
-        /// принятого в Регистр2 (без пива / без алкоголя по настройкам УТМ), отправляется сразу при AutoSendTransToShop
+        /// A posted incoming waybill whose act was sent with «Создать перемещение в торговый зал» (IsToShop): a transfer
+        /// of accepted goods to register 2 (no beer / no alcohol per UTM settings), sent at once with AutoSendTransToShop
         /// </summary>
         private static void TransferToShopOnAccept(int wbId, int utmId)
         {
@@ -171,8 +171,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Квитанция на запрос отмены проведения ТТН или на ответ на такой запрос: статус запроса; для нашего ответа
-        /// на запрос контрагента проведённый ответ меняет статус ТТН (приём - ТТН не проведена, отказ - прежний статус)
+        /// Ticket for a query to cancel a waybill posting or for a reply to one: the query status; for our reply
+        /// to a contractor's query a posted reply changes the waybill status (accept - not posted, reject - old status)
         /// </summary>
         private static void TicketRepealWB(int repealId, bool isRequest, int state, bool accepted, string fname)
         {
@@ -198,8 +198,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Новый статус документа (колонка Status) с записью в LogDoc. rule: 0 - всегда; 1 - статус регистрации,
-        /// только документу без статуса или отправленному; 2 - статус проведения, кроме ТТН с запросом на отмену.
+        /// New document status (Status column) with a LogDoc entry. rule: 0 - always; 1 - registration status,
+        /// only for a document with no status or sent; 2 - posting status, except a waybill with a cancel query.
         /// </summary>
         private static void SetDocState(string table, string idColumn, int id, int tab, int newState, int rule, string fname)
         {
@@ -214,7 +214,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Запись истории статусов документа
+        /// Document status history entry
         /// </summary>
         private static void AddLogDoc(int docType, int docId, int? oldState, int newState, string fname)
         {
@@ -224,7 +224,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Журнал принятых файлов
+        /// Log of received files
         /// </summary>
         public static void AddLogIncoming(string docType, int utmId, string transportId, string fname, ResultFunc result)
         {
@@ -238,10 +238,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region ТТН и акты к ТТН
+        #region Waybills and their acts
 
         /// <summary>
-        /// Позиция входящей ТТН версий 3 и 4
+        /// Incoming waybill position, v3 and v4
         /// </summary>
         private class IncomingWbPosition
         {
@@ -255,9 +255,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Входящая ТТН версии 4: WayBill (DocType=0), DocSpec, марки ТТН в WayBillMark, дерево упаковок в WayBillBoxInfo.
-        /// Организации и продукция, которых нет в справочниках, добавляются, алкокоды новой продукции - в newAlcCodes.
-        /// Obj - id ТТН.
+        /// Incoming waybill v4: WayBill (DocType=0), DocSpec, waybill marks in WayBillMark, box tree in WayBillBoxInfo.
+        /// Organizations and products missing from catalogues are added, new products' alcohol codes to newAlcCodes.
+        /// Obj - waybill id.
         /// </summary>
         public static ResultFunc SaveIncomingWayBill(WayBillType_v4 wb, string transportId, string fname, int utmId, List<string> newAlcCodes)
         {
@@ -281,7 +281,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Входящая ТТН версии 3, как SaveIncomingWayBill версии 4
+        /// Incoming waybill v3, as SaveIncomingWayBill for v4
         /// </summary>
         public static ResultFunc SaveIncomingWayBill(WayBillType_v3 wb, string transportId, string fname, int utmId, List<string> newAlcCodes)
         {
@@ -374,7 +374,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Дерево упаковок позиции: ParentId - Id упаковки, в которую вложена упаковка, 0 - верхний уровень
+        /// Box tree of a position: ParentId is the Id of the enclosing box, 0 - top level
         /// </summary>
         private static bool SaveBoxInfo(int wbId, string posId, boxtype[] boxes, int parentId)
         {
@@ -388,9 +388,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Уведомление о регистрации движения ТТН (TTNInformF2Reg): TTNInformBReg и справки 2 позиций в TTNInformBRegContent.
-        /// ТТН ищется по идентификатору, номеру, дате и отправителю. Для входящей ТТН в formA и formB - справки 1 и 2 её
-        /// позиций, которых нет в базе. Obj - Id записи TTNInformBReg.
+        /// Waybill movement registration notice (TTNInformF2Reg): TTNInformBReg and position forms B in TTNInformBRegContent.
+        /// The waybill is found by id, number, date and sender. For an incoming one formA and formB get the forms A and B
+        /// of its positions missing from the database. Obj - TTNInformBReg row Id.
         /// </summary>
         public static ResultFunc SaveTtnInformBReg(WayBillInformF2RegType reg, string transportId, string fname, int utmId, List<string> formA, List<string> formB)
         {
@@ -440,7 +440,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// ТТН с регистрацией движения wbRegId: id, DocType, Status; null, если не найдена
+        /// Waybill with movement registration wbRegId: id, DocType, Status; null if none
         /// </summary>
         private static object[] FindWayBillByRegId(string wbRegId, int utmId)
         {
@@ -450,11 +450,11 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт получателя к исходящей ТТН (WayBillAct): запись в WayBillAct (IsAccepted хранится обратным: 1 - отказ или
-        /// расхождение), фактическое количество позиций при расхождении, статус акта ТТН.
+        /// Recipient's act for an outgoing waybill (WayBillAct): saved to WayBillAct (IsAccepted is inverted: 1 - reject or
+        /// discrepancy), actual position quantities on discrepancy, the waybill act status.
         /// </summary>
-        /// <param name="isAccept">0 - принят, 1 - отказ, 2 - расхождения</param>
-        /// <param name="positions">Позиция (Identity) и фактическое количество</param>
+        /// <param name="isAccept">0 - accept, 1 - reject, 2 - discrepancies</param>
+        /// <param name="positions">Position (Identity) and actual quantity</param>
         public static ResultFunc SaveWayBillActIn(string actNumber, DateTime actDate, string wbRegId, string note, int isAccept, int? changeOwnership,
             List<KeyValuePair<string, decimal>> positions, string transportId, string fname, int utmId)
         {
@@ -487,7 +487,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Подтверждение (отказ) отправителя на наш акт расхождения: ConfirmTicket и статус акта входящей ТТН
+        /// Sender's confirmation (rejection) of our discrepancy act: ConfirmTicket and incoming waybill act status
         /// </summary>
         public static ResultFunc SaveConfirmTicket(ConfirmTicketType ticket, string transportId, string fname, int utmId)
         {
@@ -512,8 +512,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Запрос контрагента на отмену проведения ТТН: RequestRepealWB (Type=0) с прежним статусом ТТН, ТТН - в статус
-        /// «Запрос на отмену проведения»
+        /// Contractor's query to cancel waybill posting: RequestRepealWB (Type=0) with the old waybill status; waybill
+        /// gets status TTNRepealWB
         /// </summary>
         public static ResultFunc SaveRequestRepealWB(RequestRepealWB request, string transportId, string fname, int utmId)
         {
@@ -533,8 +533,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Ответ контрагента на наш запрос отмены проведения: RequestRepealWB (Type=1, Status 1 - приём, 0 - отказ), статус
-        /// запроса; при приёме ТТН не проведена, при отказе - прежний статус ТТН
+        /// Contractor's reply to our query to cancel posting: RequestRepealWB (Type=1, Status 1 - accept, 0 - reject), the
+        /// query status; accept - waybill not posted, reject - old waybill status
         /// </summary>
         public static ResultFunc SaveConfirmRepealWB(ConfirmRepealWB confirm, string transportId, string fname, int utmId)
         {
@@ -564,10 +564,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region Справочники
+        #region Catalogues
 
         /// <summary>
-        /// ФСРАР ид организации (UL, FL, FO, TS) или null
+        /// Organization FSRAR id (UL, FL, FO, TS) or null
         /// </summary>
         private static string OrgRegId(object org)
         {
@@ -582,8 +582,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Организация из документа ЕГАИС в Clients. Новая добавляется; существующая при update обновляется, её
-        /// прежние данные - в ClientChanges. Возвращает ФСРАР ид или null.
+        /// EGAIS document organization into Clients. New ones are added; existing ones are updated if update, their
+        /// old data going to ClientChanges. Returns the FSRAR id or null.
         /// </summary>
         private static string SaveIncomingClient(object org, bool update)
         {
@@ -639,8 +639,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Продукция из документа ЕГАИС в Ap (и её производитель и импортёр в Clients). Новая добавляется; существующая
-        /// при update обновляется, её прежние данные - в ApChanges. true - продукция добавлена.
+        /// EGAIS document product into Ap (its producer and importer into Clients). New ones are added; existing ones
+        /// are updated if update, their old data going to ApChanges. true - the product was added.
         /// </summary>
         private static bool SaveIncomingProduct(ProductInfo_v2 p, bool update)
         {
@@ -695,7 +695,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Ответ на запрос справочника алкопродукции: продукция добавляется или обновляется
+        /// Reply to the alcohol product catalogue query: products are added or updated
         /// </summary>
         public static ResultFunc SaveReplyAP(ReplyAP_v2 reply)
         {
@@ -707,7 +707,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Ответ на запрос справочника организаций: организации добавляются или обновляются
+        /// Reply to the organization catalogue query: organizations are added or updated
         /// </summary>
         public static ResultFunc SaveReplyClients(ReplyClient_v2 reply)
         {
@@ -720,10 +720,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region Ответы на запросы
+        #region Replies to queries
 
         /// <summary>
-        /// Остатки регистра 1: ReplyRests и ReplyRestsSpec; последние по дате остатки УТМ - в RestsTmp
+        /// Register 1 rests: ReplyRests and ReplyRestsSpec; the latest UTM rests by date go to RestsTmp
         /// </summary>
         public static ResultFunc SaveReplyRests(ReplyRests_v2 reply, int utmId)
         {
@@ -762,7 +762,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Остатки регистра 2 (торговый зал): RestsShop и RestsShopSpec; последние по дате остатки УТМ - в RestsShopTmp
+        /// Register 2 (sales floor) rests: RestsShop and RestsShopSpec; the latest UTM rests by date go to RestsShopTmp
         /// </summary>
         public static ResultFunc SaveReplyRestsShop(ReplyRestsShop_v2 reply, int utmId)
         {
@@ -798,7 +798,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Справка 1: Form1 (новая или обновлённая по регистрационному номеру) и диапазоны марок в MarkInfo (DocType=EnumTabType.Form1)
+        /// Form A: Form1 (new or updated by registration number) and mark ranges in MarkInfo (DocType=EnumTabType.Form1)
         /// </summary>
         public static ResultFunc SaveReplyForm1(ReplyForm1 reply)
         {
@@ -828,7 +828,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Справка 2: FormAB (новая или обновлённая по регистрационному номеру) и диапазоны марок в MarkInfo (DocType=EnumTabType.Form2)
+        /// Form B: FormAB (new or updated by registration number) and mark ranges in MarkInfo (DocType=EnumTabType.Form2)
         /// </summary>
         public static ResultFunc SaveReplyForm2(ReplyForm2 reply)
         {
@@ -868,7 +868,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// История движения по справке 2: HistoryFormB и HistoryFormBSpec
+        /// Movement history by form B: HistoryFormB and HistoryFormBSpec
         /// </summary>
         public static ResultFunc SaveReplyHistFormB(ReplyHistForm2 reply, string transportId, string fname, int utmId)
         {
@@ -889,7 +889,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Необработанные ТТН: NoAnswerTTN и NoAnswerTTNSpec
+        /// Unprocessed waybills: NoAnswerTTN and NoAnswerTTNSpec
         /// </summary>
         public static ResultFunc SaveReplyNoAnswerTTN(ReplyNoAnswerTTN reply, int utmId)
         {
@@ -908,7 +908,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Ответ на запрос сведений о марках: QueryQrCode с типом «ответ» и марки в QueryQrCodeSpec
+        /// Reply to a mark info query: QueryQrCode of the reply type and the marks in QueryQrCodeSpec
         /// </summary>
         public static ResultFunc SaveReplyBarcode(ReplyBarcode reply, string transportId, string fname, int utmId)
         {
@@ -933,7 +933,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Марки на остатке по справке 2: RestsBarCode (алкокод - из справки 2) и RestsBarCodeSpec
+        /// Marks on rests by form B: RestsBarCode (alcohol code from form B) and RestsBarCodeSpec
         /// </summary>
         public static ResultFunc SaveReplyRestBCode(ReplyRestBCode reply, string transportId, string fname, int utmId)
         {
@@ -960,7 +960,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// История справок 2 позиций ТТН: TTNHistoryF2Reg (по регистрации движения ТТН, прежняя история заменяется) и
+        /// Forms B of waybill positions: TTNHistoryF2Reg (by waybill movement registration, old history is replaced) and
         /// TTNHistoryF2RegSpec
         /// </summary>
         public static ResultFunc SaveTtnHistoryF2(TTNHistoryF2Reg reply, string transportId, string fname, int utmId)
@@ -989,8 +989,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Справки 1 и 2 позиций акта постановки на баланс: ActInventoryInformBReg и ActInventoryInformBRegSpec; акт ищется по
-        /// регистрационному номеру или номеру акта, регистрационный номер записывается в акт
+        /// Act of putting on balance forms A and B: ActInventoryInformBReg and ActInventoryInformBRegSpec; the act is found by
+        /// registration number or act number, and the registration number is written to the act
         /// </summary>
         public static ResultFunc SaveActInventoryInformBReg(ActInventoryInformF2Reg reply, string transportId, string fname, int utmId)
         {
@@ -1016,7 +1016,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Движение алкокода между регистрами за месяц: HistoryShop и HistoryShopSpec
+        /// Alcohol code movement between registers for a month: HistoryShop and HistoryShopSpec
         /// </summary>
         public static ResultFunc SaveReplyHistoryShop(ReplyHistoryShop reply, string transportId, string fname, int utmId)
         {
@@ -1043,7 +1043,7 @@ namespace libMain.Database
         #endregion
 
         /// <summary>
-        /// Дата документа для параметра: отсутствующая в документе (меньше допустимой в SQL Server) - NULL
+        /// Document date as a parameter: missing in the document (below the SQL Server minimum) - NULL
         /// </summary>
         private static object IncDate(DateTime date)
         {

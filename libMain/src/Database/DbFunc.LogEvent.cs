@@ -8,7 +8,7 @@ namespace libMain.Database
     public static partial class DbFunc
     {
         /// <summary>
-        /// Запись в журнал изменений объекта (LogEvent); source - кто пишет, для журнала ошибок
+        /// Entry in an object's change log (LogEvent); source - the writer, for the error log
         /// </summary>
         public static void AddToLogEvent(EnumTabType objectType, int objectId, string comment, string source)
         {

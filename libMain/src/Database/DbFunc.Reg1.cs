@@ -11,17 +11,17 @@ using talveRia.xsdV2;
 namespace libMain.Database
 {
     /// <summary>
-    /// Регистр 1 (склад): акты постановки на баланс и списания (ActChargeOn, ActChargeSpec, MarkCode),
-    /// инвентаризация (Invent, InventSpec, InventMark) и ответы на запрос остатков (ReplyRests).
+    /// Register 1 (warehouse): acts of putting on balance and write-off acts (ActChargeOn, ActChargeSpec, MarkCode),
+    /// inventory (Invent, InventSpec, InventMark) and replies to the rests query (ReplyRests).
     /// </summary>
     public static partial class DbFunc
     {
-        #region Акты
+        #region Acts
 
         /// <summary>
-        /// Новый акт текущего УТМ в статусе "Акт не отправлен"; без номера номером акта становится его id
+        /// New act of the current UTM in status NoAct; without a number its id becomes the act number
         /// </summary>
-        /// <returns>Созданный акт или null при ошибке</returns>
+        /// <returns>The created act or null on error</returns>
         public static DocIdNumberType CreateNewAct(DateTime date, string note, int actType, int typeWriteOff, string number, string regNumberActOff)
         {
             int id = InsertAct(date, note, actType, typeWriteOff, ref number, regNumberActOff, null, null);
@@ -50,7 +50,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Записать шапку акта постановки на баланс (строки панель пишет сама)
+        /// Save the header of an act of putting on balance (the panel saves its rows)
         /// </summary>
         public static ResultFunc SaveActOn(ActChargeOnType_v2 act, int id)
         {
@@ -58,7 +58,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Записать шапку акта списания (строки панель пишет сама)
+        /// Save the header of a write-off act (the panel saves its rows)
         /// </summary>
         public static ResultFunc SaveActOff(ActWriteOffType_v3 act, int id)
         {
@@ -78,9 +78,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт постановки на баланс в виде документа ActChargeOn_v2
+        /// Act of putting on balance as an ActChargeOn_v2 document
         /// </summary>
-        /// <returns>null, если акта нет</returns>
+        /// <returns>null if there is no act</returns>
         public static ActChargeOnType_v2 GetActChargeOnV2(int id)
         {
             var head = Reg1Rows("select Number, ActDate, TypeWriteOff, RegNumberActOff, Note from ActChargeOn where id=@id", new[] { new SqlParameter("@id", id) });
@@ -97,8 +97,8 @@ namespace libMain.Database
                     Note = NullIfEmpty(head[0][4])
                 }
             };
-            // Строка с введёнными вручную данными справки А (InformABType=1) передаёт их; строка со
-            // справкой из базы (InformABType=0) - данные этой справки из Form1.
+            // A row with form A data entered by hand (InformABType=1) passes that data; a row with a form
+            // from the database (InformABType=0) passes the data of that form from Form1.
             var rows = Reg1Rows("select s.[Identity], s.AlcCode, s.Quantity, s.InformABType, s.ABQuantity, s.BottlingDate, s.TTNNumber, s.TTNDate, s.EgaisNumber, s.EgaisDate, " +
                 "f.Quantity, coalesce(f.RealBottlingDate, f.BottlingDate), f.DocNumber, f.DocDate, f.EGAISNumber, f.EGAISDate " +
                 "from ActChargeSpec s left join Form1 f on f.InformRegId=s.FormA where s.BaseId=@id order by s.[Identity]", new[] { new SqlParameter("@id", id) });
@@ -131,9 +131,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт списания в виде документа ActWriteOff_v3
+        /// Write-off act as an ActWriteOff_v3 document
         /// </summary>
-        /// <returns>Obj - ActWriteOffType_v3; ошибка, если акта нет, он пуст или в строке нет справки 2</returns>
+        /// <returns>Obj - ActWriteOffType_v3; an error if there is no act, it is empty or a row has no form B</returns>
         public static ResultFunc GetActWriteOffV3(int id)
         {
             var res = GetActWriteOffLines(id);
@@ -157,7 +157,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт списания в виде документа ActWriteOff_v4: строка с объёмом в мл (QuantityMl) списывает объём
+        /// Write-off act as an ActWriteOff_v4 document: a row with a volume in ml (QuantityMl) writes off the volume
         /// </summary>
         public static ResultFunc GetActWriteOffV4(int id)
         {
@@ -191,7 +191,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Строки акта списания с ненулевым количеством или объёмом; сумма продажи - только для причины "Реализация"
+        /// Write-off act rows with a non-zero quantity or volume; the sale sum only when the reason is sale
         /// </summary>
         private static ResultFunc GetActWriteOffLines(int id)
         {
@@ -215,7 +215,7 @@ namespace libMain.Database
                     SumSaleSpecified = isSale
                 };
                 if (string.IsNullOrEmpty(line.FormB)) return new ResultFunc("Не заполнена справка 2 в позиции " + line.Identity);
-                // Цена строки - цена единицы, строки в мл - цена списанного объёма.
+                // Row price is per unit; for ml rows it is for the written-off volume.
                 decimal price = Convert.ToDecimal(r[2]);
                 line.SumSale = line.QuantityMl > 0 ? price : price * line.Quantity;
                 line.Marks = marks.ContainsKey(line.Identity) ? marks[line.Identity].ToArray() : null;
@@ -237,7 +237,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Продукция из справочника в виде ProductInfo_v2 с производителем (импортёром) из Clients
+        /// Product from the catalogue as ProductInfo_v2 with the producer (importer) from Clients
         /// </summary>
         private static ProductInfo_v2 GetProductV2(string alcCode)
         {
@@ -246,7 +246,7 @@ namespace libMain.Database
                 new[] { new SqlParameter("@alcCode", alcCode) });
             if (ap == null || ap.Length == 0) return product;
             var a = ap[0];
-            // Наименование задаётся только найденной в справочнике продукции.
+            // The name is set only for a product found in the catalogue.
             product.FullName = a[0] + string.Empty;
             product.ShortName = NullIfEmpty(a[1]);
             product.CapacitySpecified = a[2] != null && Convert.ToDecimal(a[2]) > 0;
@@ -262,7 +262,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Организация из Clients в виде OrgInfo_v2 по её типу (EnumClientType); null, если её нет
+        /// Organization from Clients as OrgInfo_v2 by its type (EnumClientType); null if it is missing
         /// </summary>
         private static OrgInfo_v2 GetOrgInfoV2(string clientRegId)
         {
@@ -285,7 +285,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Строки запроса, где NULL базы - null (GetObjects отдаёт DBNull); null - ошибка запроса
+        /// Query rows with database NULL as null (GetObjects gives DBNull); null - query error
         /// </summary>
         private static object[][] Reg1Rows(string sql, SqlParameter[] parameters)
         {
@@ -304,7 +304,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Копия акта постановки на баланс со строками и марками
+        /// Copy of an act of putting on balance with rows and marks
         /// </summary>
         public static DocIdNumberType CopyActOn(int id)
         {
@@ -312,7 +312,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Копия акта списания со строками и марками
+        /// Copy of a write-off act with rows and marks
         /// </summary>
         public static DocIdNumberType CopyActOff(int id)
         {
@@ -320,7 +320,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Копия - новый акт текущего УТМ от сегодняшней даты в статусе "Акт не отправлен", номер - его id
+        /// Copy: a new act of the current UTM dated today in status NoAct, numbered with its id
         /// </summary>
         private static DocIdNumberType CopyAct(int id)
         {
@@ -345,7 +345,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить акт с его строками, марками и регистрацией справок
+        /// Delete an act with its rows, marks and form registration
         /// </summary>
         public static bool DelAct(int id)
         {
@@ -358,10 +358,10 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт списания САП по кассовому документу учётной системы (ExtDocType=3): артикулы продаж через
-        /// ApLinks (количество артикула * Koef) списываются с остатков регистра 1 (RestsTmp) по справкам 2.
+        /// Write-off act of sales from a cash document of the accounting system (ExtDocType=3): sold articles are
+        /// written off via ApLinks (article quantity * Koef) from register 1 rests (RestsTmp) by form B.
         /// </summary>
-        /// <returns>Obj - IdObject: id акта и журнал (первая строка - заголовки, далее - не списанные артикулы)</returns>
+        /// <returns>Obj - IdObject: act id and log (first row - headers, then articles not written off)</returns>
         public static ResultFunc GenerateActFromSaleReg1(List<DocSpec> spec, DateTime date, string note, int actType, int typeWriteOff, string number, string regNumberActOff, string extDocNumber)
         {
             var logs = new List<object[]> { new object[] { "Артикул", "Наименование", "Ёмкость", "Крепость", "КодВида" } };
@@ -369,7 +369,7 @@ namespace libMain.Database
             if (id < 0) return new ResultFunc("Ошибка создания акта");
             ExecuteNonQuery("update ActChargeOn set TypeAp=0 where id=@id", new SqlParameter("@id", id));
 
-            // Остаток по (алкокод, справка 2), ещё не занятый строками этого акта.
+            // Rest per (alcohol code, form B) not yet taken by rows of this act.
             var used = new Dictionary<string, decimal>();
             int identity = 0;
             foreach (var ds in spec)
@@ -420,11 +420,11 @@ namespace libMain.Database
 
         #endregion
 
-        #region Инвентаризация
+        #region Inventory
 
         /// <summary>
-        /// Заполнить полную инвентаризацию остатками ответа ReplyRests: Yes - только акцизная продукция
-        /// (с марками), No - только пиво и сидр (ProductVCodeBeer), иное - вся
+        /// Fill a full inventory with rests of the ReplyRests reply: Yes - only excise products
+        /// (with marks), No - only beer and cider (ProductVCodeBeer), otherwise all
         /// </summary>
         public static ResultFunc FillInventoryRests(int id, int restsId, DialogResult isMark)
         {
@@ -433,8 +433,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Плановый остаток строк инвентаризации - из ответа ReplyRests restId (по алкокоду и справке 2,
-        /// нет в остатках - 0); в полную добавляются строки остатков, которых в ней нет.
+        /// Planned rest of inventory rows from the ReplyRests reply restId (by alcohol code and form B,
+        /// 0 if not in rests); rest rows missing from a full inventory are added to it.
         /// </summary>
         public static ResultFunc UpdateInventoryRests(int id, int restId, bool isFull)
         {
@@ -501,10 +501,10 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Завершить инвентаризацию регистра 1: недостача - акт списания (Недостача), излишек - акт постановки
-        /// на баланс (Излишки). Для продукции с марками в акт списания идут марки остатков регистра 3 этой
-        /// справки 2, которых не посчитали, в акт постановки - посчитанные марки, которых нет в остатках;
-        /// лишние из них - в акт отмены фиксации и акт фиксации на регистре 3 (ActBarcode).
+        /// Complete a register 1 inventory: shortage - a write-off act (shortage), surplus - an act of putting
+        /// on balance (surplus). For products with marks the write-off act gets the register 3 rest marks of that
+        /// form B that were not counted, the act of putting on balance - counted marks missing from rests;
+        /// the extra ones go to an unfixing act and a fixation act on register 3 (ActBarcode).
         /// </summary>
         public static ResultFunc AcceptInventortR1(int id)
         {
@@ -631,10 +631,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region Остатки и справочники
+        #region Rests and catalogues
 
         /// <summary>
-        /// Удалить ответ на запрос остатков регистра 1 со строками
+        /// Delete a reply to the register 1 rests query with its rows
         /// </summary>
         public static bool DelRests(int id)
         {
@@ -644,7 +644,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Продукция из справочника Ap; null, если алкокода нет
+        /// Product from the Ap catalogue; null if no such alcohol code
         /// </summary>
         public static ProductInfo GetAp(string alcCode)
         {
@@ -666,7 +666,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Алкокод марки по остаткам регистра 3 УТМ; onRests=false - иначе по самому коду (68 символов)
+        /// Alcohol code of a mark by UTM register 3 rests; onRests=false - otherwise by the code itself (68 chars)
         /// </summary>
         public static string GetAlcodeFromMark(string code, int utmId, bool onRests)
         {
@@ -677,7 +677,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Справка 2 марки по остаткам регистра 3 УТМ; null, если марки там нет
+        /// Form B of a mark from UTM register 3 rests; null if the mark is not there
         /// </summary>
         public static string GetForm2FromMark(string code, int utmId)
         {

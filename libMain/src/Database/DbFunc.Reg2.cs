@@ -15,16 +15,16 @@ using talveRia.xsdV2;
 namespace libMain.Database
 {
     /// <summary>
-    /// Регистр 2 (торговый зал): остатки, акты постановки/списания, инвентаризация, перемещения между
-    /// регистрами; загрузка и выгрузка csv.
+    /// Register 2 (sales floor): rests, acts of putting on balance and write-off acts, inventory, transfers
+    /// between registers; csv load and unload.
     /// </summary>
     public static partial class DbFunc
     {
-        #region Общее
+        #region Common
 
         /// <summary>
-        /// Условие отбора по маркируемости для сборки из остатков: Yes - только маркируемая продукция,
-        /// No - только слабоалкогольная (пиво), иначе вся
+        /// Mark filter for building from rests: Yes - only marked products,
+        /// No - only low-alcohol (beer), otherwise all
         /// </summary>
         private static string Reg2MarkFilter(DialogResult isMark, string alias)
         {
@@ -37,10 +37,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region Остатки регистра 2, csv
+        #region Register 2 rests, csv
 
         /// <summary>
-        /// Удаление данных об остатках регистра 2 (строки удаляются каскадом)
+        /// Delete register 2 rests data (the rows are deleted by cascade)
         /// </summary>
         public static bool DelRestsShop(string id)
         {
@@ -48,7 +48,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Выгрузка остатков в csv (разделитель ";"): регистра 2 (RestsShop) или регистра 1 (ReplyRests)
+        /// Unload rests to csv (separator ";"): register 2 (RestsShop) or register 1 (ReplyRests)
         /// </summary>
         public static ResultFunc UnloadRestToCsv(string fileName, string restId, bool isShop)
         {
@@ -105,8 +105,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Загрузка списка марок регистра 3 текущего УТМ из csv: марка; справка Б[; алкокод]. Алкокод марки старого
-        /// образца берётся из марки, иначе из третьего поля или из справки Б. Имеющиеся марки не дублируются
+        /// Load the register 3 mark list of the current UTM from csv: mark; form B[; alcohol code]. An old-style mark's
+        /// alcohol code comes from the mark, else from the third field or form B. Existing marks are skipped
         /// </summary>
         public static ResultFunc LoadFromFileCsv(string fileName)
         {
@@ -144,10 +144,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region Акты постановки/списания регистра 2
+        #region Register 2 acts of putting on balance and write-off acts
 
         /// <summary>
-        /// Алкокод марки, числящейся на остатках УТМ (акты регистра 2 вызывают без третьего параметра)
+        /// Alcohol code of a mark on the UTM rests (register 2 acts call it without the third parameter)
         /// </summary>
         public static string GetAlcodeFromMark(string code, int utmId)
         {
@@ -155,7 +155,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Новый акт регистра 2; без номера номером становится Ид документа
+        /// New register 2 act; without a number the document Id is the number
         /// </summary>
         public static DocIdNumberType CreateNewActShop(DateTime date, string note, int actType, int typeWriteOff, string number, string regNumberActOff)
         {
@@ -193,7 +193,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Шапка акта: номер, дата, примечание, причина, рег. номер акта списания; null, если акта нет или тип другой
+        /// Act header: number, date, note, reason, write-off act reg. number; null if no act or another type
         /// </summary>
         private static object[] ActShopHeader(int id, EnumActCharge type)
         {
@@ -203,7 +203,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт постановки на баланс в регистр 2 (ActChargeOnShop_v2) для отправки
+        /// Act of putting on balance to register 2 (ActChargeOnShop_v2) for sending
         /// </summary>
         public static ResultFunc GetActChargeOnShop(int id)
         {
@@ -235,7 +235,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт списания из регистра 2 (ActWriteOffShop_v2) для отправки; при списании по реализации - с суммой продажи
+        /// Write-off act from register 2 (ActWriteOffShop_v2) for sending; with the sale sum for a write-off by sale
         /// </summary>
         public static ResultFunc GetActWriteOffShop(int id)
         {
@@ -269,7 +269,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Копия акта регистра 2 с текущей датой, новым номером и статусом "не отправлен"
+        /// Copy of a register 2 act with the current date, a new number and status "not sent"
         /// </summary>
         public static DocIdNumberType CopyActShop(int id)
         {
@@ -296,7 +296,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Цены строк акта из справочника алкопродукции
+        /// Act row prices from the alcohol product catalogue
         /// </summary>
         public static ResultFunc UpdatePriceActCharge(int id)
         {
@@ -305,8 +305,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт постановки на баланс заполняется отрицательными остатками регистра 2 (количество - модуль остатка);
-        /// прежняя спецификация удаляется
+        /// The act of putting on balance is filled with negative register 2 rests (quantity - the rest's absolute value);
+        /// the previous specification is deleted
         /// </summary>
         public static ResultFunc FillDeficitBalanceActChargeShop(int id)
         {
@@ -325,9 +325,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт по продажам учётной системы (кассовый документ extDocNumber): артикулы переводятся в алкокоды по
-        /// связанным артикулам (количество умножается на коэффициент). Obj - IdObject: Ид акта и журнал
-        /// (первая строка - заголовок) артикулов без связи с алкокодом
+        /// Act from accounting system sales (cash document extDocNumber): articles are turned into alcohol codes via
+        /// linked articles (quantity multiplied by the coefficient). Obj - IdObject: act Id and log
+        /// (first row - header) of articles with no link to an alcohol code
         /// </summary>
         public static ResultFunc GenerateActFromSale(List<DocSpec> positions, DateTime date, string note, int actType, int typeWriteOff,
             string number, string regNumberActOff, string extDocNumber)
@@ -361,7 +361,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Строка журнала для артикула без связи: сведения о карточке из учётной системы, если она доступна
+        /// Log row for an unlinked article: card data from the accounting system, if it is available
         /// </summary>
         private static object[] ArticleNoLink(string article)
         {
@@ -382,10 +382,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region Инвентаризация
+        #region Inventory
 
         /// <summary>
-        /// Новая инвентаризация (id = 0) или изменение даты и примечания неотправленной; Obj - DocIdNumberType
+        /// New inventory (id = 0) or a change of date and note of an unsent one; Obj - DocIdNumberType
         /// </summary>
         public static ResultFunc SaveInventory(Inventory inventory, int id = 0)
         {
@@ -403,7 +403,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удаление инвентаризации со строками и марками
+        /// Delete an inventory with its rows and marks
         /// </summary>
         public static ResultFunc DelInventory(int id)
         {
@@ -413,7 +413,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Копия инвентаризации со строками и марками, с текущей датой и статусом "не определён"
+        /// Copy of an inventory with rows and marks, with the current date and status "not defined"
         /// </summary>
         public static DocIdNumberType CopyInvent(int id)
         {
@@ -434,7 +434,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Заполнение инвентаризации регистра 2 положительными остатками выбранного снимка (плановое количество)
+        /// Fill a register 2 inventory with positive rests of the chosen snapshot (planned quantity)
         /// </summary>
         public static ResultFunc FillInventoryRestsShop(int id, int restId, DialogResult isMark)
         {
@@ -450,13 +450,13 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Плановые остатки инвентаризации из другого снимка остатков регистра 2; для полной инвентаризации
-        /// добавляются строки с остатком, которых в документе нет
+        /// Planned inventory rests from another register 2 rests snapshot; for a full inventory
+        /// rows with a rest that are missing from the document are added
         /// </summary>
         public static ResultFunc UpdateInventoryRestsShop(int id, int restId, bool isFull)
         {
             var p = new[] { Param("@id", id), Param("@restId", restId) };
-            // плановый остаток получает первая строка алкокода, разделённые строки - ноль
+            // the first row of an alcohol code gets the planned rest, split rows get zero
             if (ExecuteNonQuery("update InventSpec set Quantity=0 where BaseId=@id", p) == -2 ||
                 ExecuteNonQuery("update InventSpec set Quantity=coalesce((select sum(r.Quantity) from RestsShopSpec r where r.BaseId=@restId and r.AlcCode=InventSpec.AlcCode), 0) " +
                                 "where BaseId=@id and Item=(select min(i2.Item) from InventSpec i2 where i2.BaseId=@id and i2.AlcCode=InventSpec.AlcCode)", p) == -2)
@@ -478,8 +478,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Завершение инвентаризации регистра 2: по излишкам создаётся акт постановки на баланс (излишки), по
-        /// недостаче - акт списания (недостача); документ становится проведённым
+        /// Complete a register 2 inventory: a surplus makes an act of putting on balance (surplus), a
+        /// shortage a write-off act (shortage); the document becomes posted
         /// </summary>
         public static ResultFunc AcceptInventort(int id)
         {
@@ -515,11 +515,11 @@ namespace libMain.Database
 
         #endregion
 
-        #region Перемещения между регистрами
+        #region Transfers between registers
 
         /// <summary>
-        /// Новое перемещение: type 0 - в торговый зал (TransferToShop), 1 - из торгового зала (TransferFromShop);
-        /// baseWb - Ид ТТН-основания (0 - нет). Без номера номером становится Ид документа
+        /// New transfer: type 0 - to the sales floor (TransferToShop), 1 - from the sales floor (TransferFromShop);
+        /// baseWb - base waybill Id (0 - none). Without a number the document Id becomes the number
         /// </summary>
         public static DocIdNumberType CreateNewTransfer(TransferToShopTypeHeader header, int type, int baseWb = 0)
         {
@@ -559,7 +559,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Копия перемещения со строками и марками, с текущей датой; Obj - DocIdNumberType
+        /// Copy of a transfer with rows and marks, with the current date; Obj - DocIdNumberType
         /// </summary>
         public static ResultFunc CopyTransfer(int id)
         {
@@ -576,7 +576,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Шапка и строки перемещения заданного типа; null в Obj шапки, если документа нет
+        /// Header and rows of a transfer of the given type; header null if there is no document
         /// </summary>
         private static ResultFunc TransferRows(int id, int type, out object[] header)
         {
@@ -589,7 +589,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Перемещение в торговый зал (TransferToShop) для отправки; справка 2 обязательна в каждой строке
+        /// Transfer to the sales floor (TransferToShop) for sending; form B is required in every row
         /// </summary>
         public static ResultFunc GetTransferToShop(int id)
         {
@@ -611,7 +611,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Перемещение из торгового зала (TransferFromShop) для отправки
+        /// Transfer from the sales floor (TransferFromShop) for sending
         /// </summary>
         public static ResultFunc GetTransferFromShop(int id)
         {
@@ -634,7 +634,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Возврат на регистр 1: новое перемещение из торгового зала со строками и марками перемещения id
+        /// Return to register 1: a new transfer from the sales floor with the rows and marks of transfer id
         /// </summary>
         public static DocIdNumberType ExportFromShop(TransferToShopTypeHeader header, int id)
         {
@@ -649,7 +649,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт фиксации марок на регистре 3 по маркам перемещения из торгового зала; Obj - Ид акта
+        /// Register 3 mark fixation act from the marks of a transfer from the sales floor; Obj - act Id
         /// </summary>
         public static ResultFunc ExportTransToActFixBar(int id)
         {
@@ -676,8 +676,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Перемещение в торговый зал заполняется отрицательными остатками регистра 2; справки 2 подбираются из
-        /// остатков регистра 1, количество без справки остаётся строкой с пустой справкой
+        /// A transfer to the sales floor is filled with negative register 2 rests; forms B are picked from
+        /// register 1 rests, the quantity without a form stays as a row with an empty form
         /// </summary>
         public static ResultFunc FillTransportPassiveRestsShop(int id)
         {
@@ -704,7 +704,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Марки перемещения в текстовый файл, по марке в строке
+        /// Transfer marks to a text file, one mark per line
         /// </summary>
         public static ResultFunc TransferMarkToFile(string fileName, int id)
         {
@@ -724,7 +724,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Перемещение в торговый зал заполняется всеми положительными остатками регистра 1 (по справкам 2)
+        /// A transfer to the sales floor is filled with all positive register 1 rests (by form B)
         /// </summary>
         public static ResultFunc CreateRestToShop(int id, DialogResult isMark)
         {
@@ -735,7 +735,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Перемещение из торгового зала заполняется всеми положительными остатками регистра 2
+        /// A transfer from the sales floor is filled with all positive register 2 rests
         /// </summary>
         public static ResultFunc CreateRestFromShop(int id, DialogResult isMark)
         {

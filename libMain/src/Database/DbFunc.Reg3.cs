@@ -9,15 +9,15 @@ using talveRia.xsdV2;
 namespace libMain.Database
 {
     /// <summary>
-    /// Регистр 3 (марки): акты фиксации и отмены фиксации марок (ActBarcode); подключение кег к оборудованию
-    /// для Честного знака (ConnectTap).
+    /// Register 3 (marks): acts fixing and unfixing marks (ActBarcode); connecting kegs to equipment
+    /// for Chestny ZNAK (ConnectTap).
     /// </summary>
     public static partial class DbFunc
     {
-        #region Акты фиксации / отмены фиксации
+        #region Fixing / unfixing acts
 
         /// <summary>
-        /// Новый акт фиксации (type - EnumActBarcode) в статусе "не отправлен"; без номера номером становится Ид акта
+        /// New fixing act (type - EnumActBarcode) with status "not sent"; without a number, its Id is the number
         /// </summary>
         public static DocIdNumberType CreateNewActBarcode(DateTime date, string note, int type, string number)
         {
@@ -35,7 +35,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Шапка акта (дата, номер, примечание); только у неотправленного акта
+        /// Act header (date, number, note); only for an unsent act
         /// </summary>
         public static ResultFunc SaveActBarcode(ActFixBarCode act, int id)
         {
@@ -48,7 +48,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удаление акта; позиции и марки удаляются каскадом
+        /// Deletes an act; cascades to positions and marks
         /// </summary>
         public static bool DelActBarcode(int id)
         {
@@ -56,7 +56,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Копия акта (позиции и марки) с текущей датой, новым номером и статусом "не отправлен"; null при ошибке
+        /// Act copy (positions and marks) with today's date, a new number and status "not sent"; null on error
         /// </summary>
         public static DocIdNumberType CopyActR3(int id)
         {
@@ -76,7 +76,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт фиксации марок на регистре 3 (ActFixBarCode) для отправки
+        /// Act fixing marks on register 3 (ActFixBarCode), for sending
         /// </summary>
         public static ResultFunc GetActFixBarcode(int id)
         {
@@ -91,7 +91,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт отмены фиксации марок на регистре 3 (ActUnFixBarCode) для отправки
+        /// Act unfixing marks on register 3 (ActUnFixBarCode), for sending
         /// </summary>
         public static ResultFunc GetActUnFixBarcode(int id)
         {
@@ -106,8 +106,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Шапка (номер, дата, примечание) и позиции с марками (Ид позиции, справка 2, марки) акта данного типа;
-        /// позиции без марок не отправляются. Текст ошибки или null.
+        /// Header (number, date, note) and positions with marks (position Id, form B, marks) of such an act;
+        /// positions without marks are not sent. Error text or null.
         /// </summary>
         private static string ActBarcodeRead(int id, EnumActBarcode type, out object[] header, out List<object[]> positions)
         {
@@ -130,10 +130,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region Подключение кеги к оборудованию
+        #region Connecting kegs to equipment
 
         /// <summary>
-        /// Новый документ подключения кеги в статусе "редактируется" для текущего УТМ; Ид документа или -1
+        /// New keg connection document with status "editing" for the current UTM; document Id or -1
         /// </summary>
         public static int SaveConnectTap(DateTime date, string comment, string kpp, string fiasId)
         {

@@ -6,12 +6,12 @@ using talveRia.xsdV2;
 namespace libMain.Database
 {
     /// <summary>
-    /// Журнал запросов в УТМ (таблица Requests).
+    /// Log of queries to UTM (Requests table).
     /// </summary>
     public static partial class DbFunc
     {
         /// <summary>
-        /// Новая запись о запросе текущего УТМ; id записи или -1 при ошибке.
+        /// New record of a current UTM query; record id or -1 on error.
         /// </summary>
         public static int NewRequestClient(string queryType, string value)
         {
@@ -28,7 +28,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Код результата отправки (0 - отправлен, 1 - ошибка) и файл запроса.
+        /// Send result code (0 - sent, 1 - error) and query file.
         /// </summary>
         public static void UpdateResultCode(int resultCode, int queryId, string fname)
         {
@@ -37,7 +37,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Идентификатор и подпись из ответа УТМ.
+        /// Id and signature from the UTM reply.
         /// </summary>
         public static bool UpdateUrlSign(UtmReply reply, int queryId)
         {
@@ -46,8 +46,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Можно ли отправить запрос: ЕГАИС принимает запрос остатков не чаще раза в час, а запрос
-        /// необработанных ТТН (его передаёт меню как QueryAP) - раза в 12 часов.
+        /// Whether a query may be sent: EGAIS takes a rests query at most hourly, and a query
+        /// for unprocessed waybills (QueryAP from the menu) every 12 hours.
         /// </summary>
         public static bool CheckLastQueryRests(ItemChoiceType type)
         {

@@ -12,8 +12,8 @@ using talveRia.xsd_V2.v4;
 namespace libMain.Database
 {
     /// <summary>
-    /// Товарно-транспортные накладные (WayBill, DocSpec, WayBillMark), их акты, квитанции и маршруты,
-    /// справочники контрагентов и алкопродукции в виде классов xsd ЕГАИС
+    /// Waybills, TTN (WayBill, DocSpec, WayBillMark), their acts, tickets and routes,
+    /// contractor and alcohol product catalogues as EGAIS xsd classes
     /// </summary>
     public static partial class DbFunc
     {
@@ -22,7 +22,7 @@ namespace libMain.Database
 
         private static string TtnStr(object o)
         {
-            // Пустые строки базы - отсутствующие элементы xsd
+            // Empty database strings are missing xsd elements
             return o == null || o == DBNull.Value || o.ToString().Length == 0 ? null : o.ToString();
         }
 
@@ -37,10 +37,10 @@ namespace libMain.Database
             return rows == null || rows.Length == 0 ? null : rows[0];
         }
 
-        #region Справочники
+        #region Catalogues
 
         /// <summary>
-        /// Контрагент со всеми реквизитами и адресом или null
+        /// Contractor with all details and the address, or null
         /// </summary>
         public static OrgInfo GetClient(string clientRegId)
         {
@@ -56,7 +56,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Контрагент без адреса (id, наименования, ИНН/КПП) или null
+        /// Contractor without the address (id, names, INN/KPP) or null
         /// </summary>
         public static OrgInfo GetClientShort(string clientRegId)
         {
@@ -66,8 +66,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Контрагент в формате ClientRef_v2 по его типу (EnumClientType); onlyRegId - только код;
-        /// rusOnly - иностранец и ТС тоже как ЮЛ (грузоотправитель ТТН бывает только российским)
+        /// Contractor as ClientRef_v2 by its type (EnumClientType); onlyRegId - the code only;
+        /// rusOnly - a foreigner and TS also as UL (a waybill shipper can only be Russian)
         /// </summary>
         private static object TtnClientItem(string clientRegId, bool onlyRegId, bool rusOnly)
         {
@@ -94,7 +94,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Файлы справок А строк ТТН, отмеченные для печати; null при ошибке
+        /// Form A files of waybill rows marked for printing; null on error
         /// </summary>
         public static List<string> GetLinkFilesFormAByTTN(string wayBillId)
         {
@@ -105,11 +105,11 @@ namespace libMain.Database
 
         #endregion
 
-        #region ТТН
+        #region Waybills
 
         /// <summary>
-        /// Новая ТТН (заголовок и строки) со статусами 0; docType: 0 - входящая, 1 - исходящая.
-        /// Obj - id новой ТТН
+        /// New waybill (header and rows) with statuses 0; docType: 0 - incoming, 1 - outgoing.
+        /// Obj - new waybill id
         /// </summary>
         public static ResultFunc SaveWayBill(WayBillType wayBill, string fname, int utmId, int docType)
         {
@@ -131,7 +131,7 @@ namespace libMain.Database
                     Param("@tranUnloadPoint", t.TRAN_UNLOADPOINT), Param("@tranRedirect", t.TRAN_REDIRECT), Param("@tranForwarder", t.TRAN_FORWARDER)
                 }) ?? -1);
             if (id == -1) return new ResultFunc("Ошибка записи заголовка ТТН");
-            // Клиентский идентификатор документа для ЕГАИС - его номер в базе
+            // The client document id for EGAIS is its number in the database
             ExecuteNonQuery("update WayBill set [Identity]=@identity where id=@id and [Identity] is null", Param("@identity", id.ToString()), Param("@id", id));
             foreach (var pos in wayBill.Content ?? new PositionType4[0])
             {
@@ -147,8 +147,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Записать изменённую исходящую ТТН: заголовок (грузоотправитель - fsrarId), строки по Identity
-        /// (фактическое кол-во = кол-во по документу) и связи строк с артикулами учётной системы
+        /// Save a changed outgoing waybill: header (shipper - fsrarId), rows by Identity
+        /// (actual qty = document qty) and row links to accounting system articles
         /// </summary>
         public static ResultFunc UpdateWayBill(WayBillType wayBill, int id, List<DocSpec> docSpecs, string fsrarId)
         {
@@ -185,8 +185,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Подготовить строки исходящей ТТН к отправке: кол-во по документу = фактическому,
-        /// ёмкость, код вида продукции, производитель и импортёр из справочника, где не заданы
+        /// Prepare outgoing waybill rows for sending: document qty = actual qty,
+        /// capacity, product kind code, producer and importer from the catalogue where not set
         /// </summary>
         public static bool UpdateWayBillSpec(int id)
         {
@@ -198,7 +198,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить ТТН со строками, регистрацией движения и квитанциями (акты, марки, маршруты - каскадом)
+        /// Delete a waybill with rows, movement registration and tickets (acts, marks, routes by cascade)
         /// </summary>
         public static bool DeleteTTN(string id)
         {
@@ -210,7 +210,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Перевыставить ТТН: копия заголовка (текущая дата, статусы 0), строк и марок. Id новой ТТН или -1
+        /// Reissue a waybill: copy of the header (current date, statuses 0), rows and marks. New waybill id or -1
         /// </summary>
         public static int CopyWayBill(string id)
         {
@@ -235,8 +235,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Строки возврата поставщику из входящей ТТН: принятое кол-во, своя справка Б из регистрации
-        /// движения и принятые марки
+        /// Rows of a return to the supplier from an incoming waybill: accepted qty, own form B from the movement
+        /// registration and accepted marks
         /// </summary>
         public static bool CopyWayBillDocSpec(int newId, string sourceId)
         {
@@ -250,7 +250,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Номер регистрации движения (WBRegId) ТТН или пустая строка
+        /// Movement registration number (WBRegId) of the waybill or empty string
         /// </summary>
         public static string GetTtnInformBReg(string id)
         {
@@ -258,7 +258,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Записать отсканированные марки ТТН в файл, по одной в строке
+        /// Write the scanned waybill marks to a file, one per line
         /// </summary>
         public static ResultFunc MarkScanToFile(string fileName, int id)
         {
@@ -294,7 +294,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Заголовок ТТН (формат первой версии) или null
+        /// Waybill header (first version format) or null
         /// </summary>
         public static WayBillTypeHeader GetWayBillHeader(int id)
         {
@@ -317,7 +317,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Заголовок ТТН для отправки в формате v3 или null; onlyRegId - контрагенты только кодом
+        /// Waybill header for sending in v3 format or null; onlyRegId - contractors by code only
         /// </summary>
         public static WayBillType_v3Header GetWayBillHeaderV3(int id, bool onlyRegId)
         {
@@ -339,8 +339,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Заголовок ТТН для отправки в формате v4 или null. Смена собственности из TranChangeOwnership
-        /// (0 - переходит, 1 - нет; не задана - переходит для возврата от меня)
+        /// Waybill header for sending in v4 format or null. Ownership change from TranChangeOwnership
+        /// (0 - changes, 1 - no; unset - changes for a return from me)
         /// </summary>
         public static WayBillType_v4Header GetWayBillHeaderV4(int id, bool onlyRegId)
         {
@@ -365,7 +365,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Строки ТТН с продукцией из справочника и отсканированными марками по коробкам, по порядку номеров строк
+        /// Waybill rows with catalogue products and scanned marks by boxes, in row number order
         /// </summary>
         private static List<TtnSpecLine> TtnSpecLines(int id)
         {
@@ -423,7 +423,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Строки ТТН для отправки в формате v3
+        /// Waybill rows for sending in v3 format
         /// </summary>
         public static List<PositionType9> GetWayBillContentV3(int id)
         {
@@ -435,7 +435,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Строки ТТН для отправки в формате v4
+        /// Waybill rows for sending in v4 format
         /// </summary>
         public static List<PositionType11> GetWayBillContentV4(int id)
         {
@@ -447,9 +447,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Акт к входящей ТТН по фактическим количествам (версия xsd ТТН или УТМ, 3 или 4): все 0 - отказ,
-        /// все равны документу - приём, иначе акт расхождения со строками расхождений и непринятыми марками.
-        /// Obj - Documents с актом
+        /// Act for an incoming waybill by actual quantities (xsd version of waybill or UTM, 3 or 4): all 0 - reject,
+        /// all equal to the document - accept, else a discrepancy act with discrepancy rows and unaccepted marks.
+        /// Obj - Documents with the act
         /// </summary>
         public static ResultFunc GetWayBillAct(string id, Utms utm)
         {
@@ -501,10 +501,10 @@ namespace libMain.Database
 
         #endregion
 
-        #region Маршрут (транспортная накладная v4)
+        #region Route (transport waybill v4)
 
         /// <summary>
-        /// Маршрут по id строки Route; Obj - Route
+        /// Route by Route row id; Obj - Route
         /// </summary>
         public static ResultFunc GetRoute(string id)
         {
@@ -521,7 +521,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Записать маршрут ТТН baseId: id=0 - новый (статус 0), иначе изменить строку id
+        /// Save a route of waybill baseId: id=0 - new (status 0), otherwise update row id
         /// </summary>
         public static ResultFunc SaveRoute(Route route, int id, int baseId)
         {
@@ -546,11 +546,11 @@ namespace libMain.Database
 
         #endregion
 
-        #region Перемещение между регистрами по ТТН
+        #region Transfer between registers by waybill
 
         /// <summary>
-        /// Строки перемещения из принятых строк ТТН: для входящей - справка Б из регистрации движения,
-        /// для исходящей - справка Б строки; noBeer / noAlc - без пива / без прочей алкопродукции
+        /// Transfer rows from accepted waybill rows: for an incoming one - form B from the movement registration,
+        /// for an outgoing one - the row's form B; noBeer / noAlc - no beer / no other alcohol products
         /// </summary>
         public static bool ExportWayBillToShop(int transferId, int wayBillId, bool isOutgoing, bool noBeer = false, bool noAlc = false)
         {

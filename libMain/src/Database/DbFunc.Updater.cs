@@ -4,12 +4,12 @@ using talveRia.Utils;
 namespace libMain.Database
 {
     /// <summary>
-    /// Заполнение новых полей при обновлении базы
+    /// Fills new fields when the database updates
     /// </summary>
     public static partial class DbFunc
     {
         /// <summary>
-        /// Регистрационный номер перемещения берётся из квитанции ЕГАИС о его регистрации
+        /// A transfer's registration number is taken from its EGAIS registration ticket
         /// </summary>
         public static void SetRegIdToTransfers()
         {
@@ -18,7 +18,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// УТМ марки регистра 3 определяется по получателю справки Б, остальные относятся к первому УТМ
+        /// A register 3 mark's UTM comes from the form B consignee; other marks go to the first UTM
         /// </summary>
         public static void UpdateRestsReg3()
         {
@@ -28,7 +28,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Алкокод строк чеков: из марки старого образца или из входящей ТТН, где марка была отсканирована
+        /// Cheque line alcohol code: from an old-style mark or from the incoming waybill it was scanned in
         /// </summary>
         public static void SetAlccodeToChecks()
         {

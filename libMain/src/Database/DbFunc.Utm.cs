@@ -8,7 +8,7 @@ namespace libMain.Database
     public static partial class DbFunc
     {
         /// <summary>
-        /// Запись Utms по ФСРАРИД (первая по номеру); null, если её нет
+        /// Utms record by FSRAR id (first by number); null if none
         /// </summary>
         public static Utms GetUtm(string fsrarId)
         {
@@ -30,7 +30,7 @@ namespace libMain.Database
                 Period = ToInt(r[6], 0),
                 DeleteLinks = ToBool(r[7]),
                 QueryFormAB = ToBool(r[8]),
-                // без ограничения продаж в обоих полях -1
+                // no sales limit: -1 in both fields
                 LimTimeFrom = ToInt(r[9], -1),
                 LimTimeTo = ToInt(r[10], -1),
                 DelRestsByDay = ToInt(r[11], 0),
@@ -72,7 +72,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Сохранить УТМ из окна DEditUtm: Id 0 - новая запись, иначе изменение. Пишутся только поля окна.
+        /// Saves a UTM from DEditUtm: Id 0 - new record, else an update. Writes only the dialog fields.
         /// </summary>
         public static bool AddEditUtm(Utms u, int number)
         {
@@ -99,7 +99,7 @@ namespace libMain.Database
                 new SqlParameter("@CheckPriceWriteShopRealiz", u.CheckPriceWriteShopRealiz),
                 new SqlParameter("@LinkToExtTtn", u.LinkToExtTtn),
                 new SqlParameter("@RunExtFuncSetLabel", u.RunExtFuncSetLabel),
-                // группа 0 - «Все», без группы
+                // group 0 - «Все», no group
                 new SqlParameter("@GroupId", u.GroupId == 0 ? (object)DBNull.Value : u.GroupId),
                 new SqlParameter("@DenySendOldTtn", u.DenySendOldTtn),
                 new SqlParameter("@CheckProductVCodeExtTtn", u.CheckProductVCodeExtTtn),
@@ -125,7 +125,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить УТМ и его задания; документы УТМ остаются
+        /// Deletes a UTM and its tasks; its documents stay
         /// </summary>
         public static bool DelUtm(int id)
         {
@@ -134,8 +134,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Удалить ответы на запросы остатков (регистры 1 и 2) текущего УТМ старше days дней, кроме
-        /// помеченных «Запретить удаление»; days 0 - не удалять
+        /// Deletes current UTM rests replies (registers 1 and 2) older than days days, except
+        /// those marked «Запретить удаление»; days 0 - keep all
         /// </summary>
         public static void DelRestsByDays(int days)
         {

@@ -9,8 +9,8 @@ using talveRia.Utils;
 namespace libMain.Database
 {
     /// <summary>
-    /// Работа с основной базой. Каждый запрос идёт своим соединением из пула, поэтому фоновые потоки
-    /// могут обращаться к базе одновременно с интерфейсом; GetDb отдаёт общее открытое соединение.
+    /// Work with the main database. Each query uses its own pooled connection, so background threads
+    /// can use the database at the same time as the UI; GetDb returns the shared open connection.
     /// </summary>
     public static partial class DbFunc
     {
@@ -18,7 +18,7 @@ namespace libMain.Database
         private static SqlConnection db;
 
         /// <summary>
-        /// Подключение к базе
+        /// Opens the database
         /// </summary>
         public static ResultFunc Connect(string connString)
         {
@@ -46,7 +46,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Открытое соединение с базой
+        /// Open database connection
         /// </summary>
         public static SqlConnection GetDb()
         {
@@ -73,7 +73,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Параметр запроса; null передаётся как NULL
+        /// Query parameter; null is passed as NULL
         /// </summary>
         private static SqlParameter Param(string name, object value)
         {
@@ -81,7 +81,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Вставить строку и вернуть её идентификатор или null при ошибке
+        /// Inserts a row and returns its id, or null on error
         /// </summary>
         private static int? InsertGetId(string sql, params SqlParameter[] parameters)
         {
@@ -117,16 +117,16 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Выполнить запрос без результата
+        /// Runs a query with no result
         /// </summary>
-        /// <returns>Число затронутых строк или -2 при ошибке</returns>
+        /// <returns>Number of affected rows, or -2 on error</returns>
         public static int ExecuteNonQuery(string sql, params SqlParameter[] parameters)
         {
             return Run(sql, parameters, -2, cmd => cmd.ExecuteNonQuery());
         }
 
         /// <summary>
-        /// Первое поле первой строки или null, если строк нет
+        /// First field of the first row, or null if no rows
         /// </summary>
         public static object GetObject(string sql)
         {
@@ -143,7 +143,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Все строки результата
+        /// All result rows
         /// </summary>
         public static object[][] GetObjects(string sql, SqlParameter[] parameters)
         {
@@ -166,7 +166,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Заполнить таблицу результатом запроса по порядку колонок
+        /// Fills the table with the query result, columns in order
         /// </summary>
         public static void GetTable(DataGridView grid, string sql)
         {
@@ -185,9 +185,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Добавить в таблицу строки запроса
+        /// Adds the query rows to the table
         /// </summary>
-        /// <returns>Индекс последней добавленной строки или -1</returns>
+        /// <returns>Index of the last added row, or -1</returns>
         public static int AddTableRow(DataGridView grid, string sql)
         {
             var rows = Run(sql, null, null, ReadRows);
@@ -201,7 +201,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Перечитать строку таблицы первым результатом запроса
+        /// Rereads a table row from the first query result
         /// </summary>
         public static void UpdateTableRow(DataGridViewRow row, string sql)
         {
@@ -215,13 +215,13 @@ namespace libMain.Database
             var values = rows[0];
             for (int i = 0; i < values.Length && i < row.Cells.Count; i++)
             {
-                // Только изменившиеся ячейки: обработчики CellValueChanged панелей срабатывают на каждую запись.
+                // Changed cells only: the panels' CellValueChanged handlers fire on every write.
                 if (!Equals(row.Cells[i].Value, values[i])) row.Cells[i].Value = values[i];
             }
         }
 
         /// <summary>
-        /// Результат запроса как DataSet с таблицей tableName
+        /// Query result as a DataSet with table tableName
         /// </summary>
         public static DataSet GetDataSet(string sql)
         {
@@ -241,7 +241,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Версия базы из Params или null
+        /// DB version from Params or null
         /// </summary>
         public static object GetBaseVersion()
         {
@@ -249,7 +249,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Значение параметра из Params или значение по умолчанию
+        /// Parameter value from Params, or the default value
         /// </summary>
         public static string GetParams(string name, string defaultValue)
         {

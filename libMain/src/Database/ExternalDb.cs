@@ -11,17 +11,17 @@ using talveRia.Utils;
 namespace libMain.Database
 {
     /// <summary>
-    /// Связанная БД учётной системы. Строка подключения и его тип берутся из записи Utms текущего УТМ
-    /// (ExtConnType: 0 - OLE DB, 1 - ODBC), тексты запросов - из таблицы ExtQuery (DbFunc.GetExtSQL).
-    /// Параметры запросов позиционные ("?" или ":имя"), в порядке словаря.
+    /// Linked accounting system database. Connection string and type come from the current UTM's Utms
+    /// record (ExtConnType: 0 - OLE DB, 1 - ODBC), query texts from ExtQuery (DbFunc.GetExtSQL).
+    /// Positional query parameters ("?" or ":name"), in dictionary order.
     /// </summary>
     public static class ExternalDb
     {
         private static DbConnection db;
 
         /// <summary>
-        /// Проверка строки подключения («Тест подключения»): соединение открывается и закрывается,
-        /// рабочее подключение остаётся прежним.
+        /// Connection string check («Тест подключения»): the connection is opened and closed,
+        /// the working connection is unchanged.
         /// </summary>
         public static bool Connect(string connectionString)
         {
@@ -29,8 +29,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Подключение с типом Requisites.Utm.ExtConnType; isTest - только проверить подключение.
-        /// Ошибка пишется в журнал, сообщение показывает вызывающий.
+        /// Connection of type Requisites.Utm.ExtConnType; isTest - only check the connection.
+        /// The error goes to the log; the caller shows the message.
         /// </summary>
         public static bool Connect(string connectionString, bool isTest)
         {
@@ -58,7 +58,7 @@ namespace libMain.Database
 
         private static bool OleDbExists()
         {
-            // OLE DB есть только в Windows; под Mono его классы не работают
+            // OLE DB exists only on Windows; its classes fail under Mono
             return Environment.OSVersion.Platform == PlatformID.Win32NT;
         }
 
@@ -83,7 +83,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Открытое подключение к связанной БД
+        /// Open connection to the linked DB
         /// </summary>
         public static DbConnection GetDb()
         {
@@ -100,7 +100,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Параметры запроса по типу подключения УТМ, в порядке словаря; null - без параметров.
+        /// Query parameters by the UTM connection type, in dictionary order; null - none.
         /// </summary>
         public static DbParameter[] GetParameters(Dictionary<string, object> values, Utms utm)
         {
@@ -136,7 +136,7 @@ namespace libMain.Database
                 }
                 finally
                 {
-                    // Параметры вызывающего можно передать и в следующий запрос
+                    // The caller may pass the parameters on to the next query
                     cmd.Parameters.Clear();
                 }
             }
@@ -155,7 +155,7 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Все строки запроса; null при ошибке
+        /// All query rows; null on error
         /// </summary>
         public static List<object[]> GetListArrays(string sql, DbParameter[] parameters)
         {
@@ -171,8 +171,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Заполнить таблицу результатом запроса. Колонки, заданные в таблице заранее, заполняются по
-        /// порядку; если их нет, колонки строятся по полям запроса (и перестраиваются при каждом вызове).
+        /// Fills the table with the query result. Columns set in the table beforehand are filled in
+        /// order; without them, columns are built from the query fields (and rebuilt on every call).
         /// </summary>
         public static ResultFunc GetExtTable(DataGridView grid, string sql, DbParameter[] parameters)
         {
@@ -216,9 +216,9 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Дерево групп классификатора товаров (ExtQuery ClassCard: номер главной группы, группа вида
-        /// "1.2.", название, ид). Текст узла - "группа название"; узел кладётся под группу без
-        /// последнего звена ("1.2." под "1."), группа верхнего уровня - под root.
+        /// Tree of product classifier groups (ExtQuery ClassCard: main group number, group like
+        /// "1.2.", name, id). Node text is "group name"; a node goes under its group without
+        /// the last part ("1.2." under "1."), a top-level group goes under root.
         /// </summary>
         public static void GetTreeCard(TreeNode root, string sql)
         {
@@ -244,8 +244,8 @@ namespace libMain.Database
         }
 
         /// <summary>
-        /// Проданные за период марки (ExtQuery LoadSalePdf471: с, по, ФСРАРИД) убираются из остатков
-        /// регистра 3 УТМ. В Obj - число снятых с остатков марок.
+        /// Marks sold in a period (ExtQuery LoadSalePdf471: from, to, FSRAR id) leave the register 3
+        /// rests of the UTM. Obj - number of marks removed.
         /// </summary>
         public static ResultFunc LoadSaleMark(DateTime dateFrom, DateTime dateTo, Utms utm)
         {

@@ -13,17 +13,17 @@ using talveRia.xsdV2;
 namespace libMain.QueriesToUtm
 {
     /// <summary>
-    /// Отправка документов и запросов в ЕГАИС через УТМ. Документ сохраняется в Requisites.FOut, отправляется
-    /// POST {UtmAddress}opt/in/&lt;тип&gt; (поле xml_file), ответ УТМ сохраняется в Requisites.FIn. Каждая отправка
-    /// пишется в Requests (тип, значение, код результата, файл, url и подпись ответа), отправленный документ
-    /// получает статус «отправлен» и TransportId = url ответа.
+    /// Sends documents and queries to EGAIS through UTM. The document is saved in Requisites.FOut, sent by
+    /// POST {UtmAddress}opt/in/&lt;type&gt; (field xml_file), the UTM reply is saved in Requisites.FIn. Each send
+    /// is written to Requests (type, value, result code, file, url and reply signature); the sent document
+    /// gets status "sent" and TransportId = reply url.
     /// </summary>
     public static class QueryToUtm
     {
-        #region Запросы
+        #region Queries
 
         /// <summary>
-        /// Запрос справочника алкопродукции (параметры КОД, ИНН...).
+        /// Alcohol product directory query (parameters КОД, ИНН...).
         /// </summary>
         public static ResultFunc QueryAP(Parameter[] parameters, string fsrarId)
         {
@@ -31,7 +31,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос справочника организаций (параметры ИНН, СИО).
+        /// Organisation directory query (parameters ИНН, СИО).
         /// </summary>
         public static ResultFunc QueryClient(Parameter[] parameters, string fsrarId)
         {
@@ -39,7 +39,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос остатков регистра 1 (склад).
+        /// Register 1 rests query (warehouse).
         /// </summary>
         public static ResultFunc QueryRests(string fsrarId)
         {
@@ -47,7 +47,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос остатков регистра 2 (торговый зал).
+        /// Register 2 rests query (shop floor).
         /// </summary>
         public static ResultFunc SendQueryRestsShop(string fsrarId)
         {
@@ -55,7 +55,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос необработанных ТТН текущего УТМ.
+        /// Current UTM unprocessed waybills query.
         /// </summary>
         public static ResultFunc SendQueryNoAnswerTTN()
         {
@@ -63,7 +63,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Повторный запрос ТТН по её регистрационному номеру.
+        /// Repeated waybill query by its registration number.
         /// </summary>
         public static ResultFunc QueryResendDoc(string wbRegId, string fsrarId)
         {
@@ -71,7 +71,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос марок регистра 3, числящихся по справке Б (РФУ2).
+        /// Query for register 3 marks held under form B.
         /// </summary>
         public static ResultFunc QueryRestBCode(string formBRegId, string fsrarId)
         {
@@ -79,7 +79,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос истории движения по справке Б (РФУ2).
+        /// Query for the movement history of form B.
         /// </summary>
         public static ResultFunc QueryHistFromB(string fsrarId, string formBRegId)
         {
@@ -87,7 +87,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос истории движения алкокода между регистрами за месяц года.
+        /// Alcohol code register movement history query for a month.
         /// </summary>
         public static ResultFunc QueryHistoryShop(string alcCode, string year, string month)
         {
@@ -100,7 +100,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос справки 1/2 по её номеру: type - QueryFormA, QueryFormB или query_form_1 (QueryFormF2).
+        /// Query for form A/B by its number: type - QueryFormA, QueryFormB or query_form_1 (QueryFormF2).
         /// </summary>
         public static ResultFunc QueryFormAB(ItemChoiceType type, string formRegId, string fsrarId)
         {
@@ -111,7 +111,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Информирование ЕГАИС о версии используемой ТТН (WayBill_v3, WayBill_v4).
+        /// Informs EGAIS of the waybill version in use (WayBill_v3, WayBill_v4).
         /// </summary>
         public static ResultFunc QueryInfoVersionTTN(string fsrarId, string version)
         {
@@ -120,7 +120,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос на добавление новой продукции в справочник ЕГАИС.
+        /// Query to add a new product to the EGAIS directory.
         /// </summary>
         public static ResultFunc QueryNewProduct(RequestAddProducts product)
         {
@@ -129,10 +129,10 @@ namespace libMain.QueriesToUtm
 
         #endregion
 
-        #region Документы
+        #region Documents
 
         /// <summary>
-        /// ТТН: статус «отправлена», TransportId, файл и версия схемы.
+        /// Waybill: "sent" status, TransportId, file, schema version.
         /// </summary>
         public static ResultFunc SendWayBill(Documents doc, int ttnId, int xsdVersion)
         {
@@ -143,8 +143,8 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Акт к ТТН (версии 1-4): запись в WayBillAct, у ТТН - ссылка на акт, статус акта (принятие, отказ,
-        /// расхождение) и признак перемещения в торговый зал.
+        /// Waybill act (v1-4): WayBillAct record, waybill's act link, act status (accepted, rejected,
+        /// discrepancy) and transfer to shop floor flag.
         /// </summary>
         public static ResultFunc SendWayBillAct(Documents doc, int ttnId, int xsdVersion, bool isCreateDocToShop)
         {
@@ -172,7 +172,7 @@ namespace libMain.QueriesToUtm
             }
             var res = Send(doc, wbRegId, out string file, out string url);
             if (!res.Result) return res;
-            // IsAccepted хранится обратным: 0 - принят, 1 - отказ или расхождение.
+            // IsAccepted is inverted: 0 - accepted, 1 - rejected or discrepancy.
             var actId = DbFunc.GetObject("insert into WayBillAct(ActNumber, ActDate, WBRegId, IsAccepted, Note, utmid, TransportId, fname, BaseId, SystemUser, HostName, ChangeOwnership)" +
                                          " values(@number, @date, @wbregid, @accepted, @note, @utmid, @url, @fname, @id, @user, @host, @owner); select @@IDENTITY",
                 new[]
@@ -192,7 +192,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Подтверждение (или отказ) акта расхождения к исходящей ТТН: запись в ConfirmTicket.
+        /// Confirms or rejects a discrepancy act to an outgoing waybill: ConfirmTicket record.
         /// </summary>
         public static ResultFunc SendConfirmAct(Documents doc)
         {
@@ -209,8 +209,8 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Ответ на запрос контрагента об отмене проведения исходящей ТТН: запись-подтверждение (Type=1) в RequestRepealWB,
-        /// Status 1 - приём, 0 - отказ.
+        /// Reply to a contractor's query to repeal an outgoing waybill: confirmation record (Type=1) in RequestRepealWB,
+        /// Status: 1 accept, 0 reject.
         /// </summary>
         public static ResultFunc SendConfirmRepealWB(ConfirmRepealWB repeal)
         {
@@ -225,8 +225,8 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос на отмену проведения (акта приёма) входящей ТТН: запрос (Type=0) в RequestRepealWB с прежним
-        /// статусом ТТН, ТТН получает статус «Запрос на отмену проведения».
+        /// Query to repeal an incoming waybill's acceptance: query (Type=0) in RequestRepealWB with the former
+        /// waybill status; the waybill gets «Запрос на отмену проведения».
         /// </summary>
         public static ResultFunc SendCancelTTNAccept(string wbRegId)
         {
@@ -253,7 +253,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Транспортная накладная (маршрут) к ТТН.
+        /// Transport waybill (route) to a waybill.
         /// </summary>
         public static ResultFunc SendRoute(Documents doc, int routeId)
         {
@@ -261,7 +261,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Отмена транспортной накладной: маршрут получает статус «Запрос на отмену», его TransportId остаётся.
+        /// Cancels a transport waybill: the route gets status «Запрос на отмену», its TransportId stays.
         /// </summary>
         public static ResultFunc SendCancelRoute(Documents doc, string routeId)
         {
@@ -271,7 +271,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Акт постановки на баланс / списания (регистр 1).
+        /// Putting on balance / write-off act (register 1).
         /// </summary>
         public static ResultFunc SendAct(Documents doc, int actId)
         {
@@ -279,7 +279,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Акт постановки на баланс / списания (регистр 2).
+        /// Putting on balance / write-off act (register 2).
         /// </summary>
         public static ResultFunc SendActShop(Documents doc, int actId)
         {
@@ -287,7 +287,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Акт фиксации / отмены фиксации марок (регистр 3).
+        /// Act fixing / unfixing marks (register 3).
         /// </summary>
         public static ResultFunc SendActBarcode(Documents doc, int actId)
         {
@@ -295,7 +295,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Перемещение в торговый зал / из торгового зала.
+        /// Transfer to / from the shop floor.
         /// </summary>
         public static ResultFunc SendTransfer(Documents doc, int transferId)
         {
@@ -303,7 +303,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос сведений о марках (QueryBarcode).
+        /// Mark information query (QueryBarcode).
         /// </summary>
         public static ResultFunc SendQueryQr(Documents doc, int queryId)
         {
@@ -311,7 +311,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Отчёт о производстве продукции
+        /// Production report
         /// </summary>
         public static ResultFunc SendRepProduced(Documents doc, int repId)
         {
@@ -319,7 +319,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Чек v4: url и подпись ответа УТМ записываются в чек.
+        /// Cheque v4: stores the UTM reply url and signature.
         /// </summary>
         public static ResultFunc SendCheckV4(Documents doc, string checkId)
         {
@@ -330,7 +330,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Запрос на отмену акта постановки на баланс (isChargeOn) или акта списания по его регистрационному номеру.
+        /// Query to cancel an act of putting on balance (isChargeOn) or a write-off act by its registration number.
         /// </summary>
         public static ResultFunc SendCancelAct(string number, DateTime date, string regId, bool isChargeOn)
         {
@@ -365,7 +365,7 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Отметка об отправке в базе (параметры @status, @url, @fname, @id и свои); Obj - url ответа УТМ.
+        /// Records the send in the DB (params @status, @url, @fname, @id and own); Obj - UTM reply url.
         /// </summary>
         private static ResultFunc Mark(string sql, string file, string url, int id, int status, params SqlParameter[] more)
         {
@@ -379,14 +379,14 @@ namespace libMain.QueriesToUtm
         }
 
         /// <summary>
-        /// Сохраняет документ в FOut, отправляет в УТМ и пишет запрос в Requests. Ошибка - текст ошибки УТМ
-        /// (ответ &lt;error&gt;) или передачи; при успехе Obj - ответ УТМ, file - файл документа, url - его ид в УТМ.
+        /// Saves the document in FOut, sends it to UTM, logs the query in Requests. Error - UTM error text
+        /// (reply &lt;error&gt;) or transfer error; success: Obj - UTM reply, file - document file, url - its UTM id.
         /// </summary>
         private static ResultFunc Send(Documents doc, string value, out string file, out string url)
         {
             file = url = null;
             string element = ElementName(doc.Document.ItemElementName);
-            // Путь УТМ совпадает с именем элемента документа, кроме истории справки Б.
+            // The UTM path is the document element name, except for form B history.
             string docType = element == "QueryFormBHistory" ? "QueryHistoryFormB" : element;
             string name = docType + DateTime.Now.ToString("_ddMMyyyy_HHmmss_fff");
             string fileName = name + ".xml";

@@ -14,11 +14,11 @@ using talveRia.Utils;
 namespace libMain.WorkThreads
 {
     /// <summary>
-    /// Лицензия. License.lic в текущей папке выдаёт сервер лицензий (appSetting LicenseServer, host:port; MainForm
-    /// получает его тем же запросом): строки «fsrarid;yyyy-MM-dd» для каждого УТМ лицензии и последней строкой
-    /// подпись этих строк ключом сервера (base64, RSA PKCS#1 SHA-256). Проверяется открытым ключом сервера;
-    /// закрытого ключа у программы нет, поэтому файл, написанный не сервером, не принимается. Срок каждого
-    /// FSRAR ID хранится в Utms.LicenseToDate.
+    /// Licence. License.lic in the current folder is issued by the licence server (appSetting LicenseServer,
+    /// host:port; MainForm gets it the same way): lines "fsrarid;yyyy-MM-dd" for each licensed UTM, then
+    /// a signature of those lines by the server key (base64, RSA PKCS#1 SHA-256). Checked with the server's
+    /// public key; the program lacks the private key, so files not written by the server are refused. Each
+    /// FSRAR ID term is in Utms.LicenseToDate.
     /// </summary>
     public static partial class QueryToUtmThread
     {
@@ -27,9 +27,9 @@ namespace libMain.WorkThreads
         private const string LicenseServerKey = "<RSAKeyValue><Modulus>pQy0x2ilx6tGYrP4aYWdS4M+ub6Wri1IJIeqL7xXrbpiRL0ooPXyKMD6n8p4EdH58J58ojcqBMVK4DsU6okbuM+MRQnp948AYt4JBeXSxrJHvWopjcNzBsVs1P+Nr9235wVCfN4Z0YK0KLTN+xAvxXxHjE/iYnlz1Q52Gs1/b8SANDytRcsuiZydXoq4VwaZCNsvDmX34e/EB2G6KodKW7Vbh5WfaI0O4wot3kY4TT85uXkNq9rFuw7iy+v0XBEEUAzFx6qz9RG9SRCiUdNhRT2AFH4q4j117RJaFYEEbQ+RWGL5GOV258BT9zPHDnWdBlQv3ckYBColZbrFLON1jQ==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
 
         /// <summary>
-        /// Проверка лицензии: сроки из License.lic записываются в Utms.LicenseToDate
+        /// Licence check: terms from License.lic are written to Utms.LicenseToDate
         /// </summary>
-        /// <returns>true, если подписанная сервером лицензия действует для текущего FSRAR ID</returns>
+        /// <returns>true if the server-signed licence is valid for the current FSRAR ID</returns>
         public static bool Init()
         {
             if (!File.Exists(LicenseFile)) return false;
@@ -47,7 +47,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Дней до окончания лицензии FSRAR ID по Utms.LicenseToDate (0, если срока нет)
+        /// Days left on the FSRAR ID licence per Utms.LicenseToDate (0 if no term)
         /// </summary>
         public static int GetCountDayLicense(string fsrarId)
         {
@@ -56,7 +56,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Фоновый запрос новой лицензии у сервера лицензий; принятая лицензия заменяет License.lic и сроки в Utms
+        /// Background query for a new licence; an accepted licence replaces License.lic and the terms in Utms
         /// </summary>
         public static Thread StartCheckLicense(string fsrarId)
         {
@@ -93,7 +93,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Куда обращаться за лицензией: сайт сервера лицензий (appSetting LicenseUrl)
+        /// Where to get a licence: the licence server's site (appSetting LicenseUrl)
         /// </summary>
         public static string GetContactLicense()
         {
@@ -101,7 +101,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// FSRAR ID первого УТМ базы (пустая строка, если УТМ нет)
+        /// FSRAR ID of the first UTM in the DB (empty if no UTM)
         /// </summary>
         public static string GetFirstFsrarId()
         {
@@ -109,7 +109,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Сроки лицензии по FSRAR ID или null, если подпись сервера не сходится
+        /// Licence terms by FSRAR ID; null if the server signature fails
         /// </summary>
         private static Dictionary<string, DateTime> ReadLicense(byte[] content)
         {

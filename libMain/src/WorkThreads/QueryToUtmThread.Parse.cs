@@ -11,19 +11,19 @@ using talveRia.xsd_V2.v4;
 namespace libMain.WorkThreads
 {
     /// <summary>
-    /// Разбор входящего документа ЕГАИС и запись его в базу
+    /// Parses an incoming EGAIS document into the database
     /// </summary>
     public static partial class QueryToUtmThread
     {
         private static readonly object parseLock = new object();
 
         /// <summary>
-        /// Разбор документа ЕГАИС из файла и запись в таблицы, из которых его показывают панели. Так же загружаются
-        /// файлы «Загрузить из файла XML». Результат пишется в LogIncoming, ответ на запрос отмечается в Requests.
+        /// Parses an EGAIS document from a file into the tables the panels show it from. «Загрузить из файла XML»
+        /// files load the same way. The result goes to LogIncoming; a reply to a query is marked in Requests.
         /// </summary>
-        /// <param name="file">Файл документа</param>
-        /// <param name="replyId">Идентификатор ответа УТМ (идентификатор запроса, на который пришёл ответ)</param>
-        /// <param name="utmId">УТМ документа</param>
+        /// <param name="file">Document file</param>
+        /// <param name="replyId">UTM reply id (id of the query the reply came to)</param>
+        /// <param name="utmId">Document UTM</param>
         public static ResultFunc ParseDocument(string file, string replyId, int utmId)
         {
             lock (parseLock)
@@ -117,8 +117,8 @@ namespace libMain.WorkThreads
                     return new ResultFunc("Документ " + doc.ItemElementName + " не принимается из ЕГАИС");
             }
             if (!result.Result) return result;
-            // «Запрашивать новые АП»: полная карточка продукции, впервые пришедшей в ТТН;
-            // «Запрашивать РФУ 1/2»: справки 1 и 2 позиций входящей ТТН, которых нет в базе.
+            // «Запрашивать новые АП»: full product card of products new in a waybill;
+            // «Запрашивать РФУ 1/2»: forms A and B of incoming waybill items not in the DB.
             if (Requisites.QueryNewAp)
                 foreach (var alcCode in newAlcCodes)
                     Report(QueryToUtm.QueryAP(new[] { new Parameter { Name = "КОД", Value = alcCode } }, Requisites.FsrarId), "Запрос АП " + alcCode);

@@ -11,19 +11,19 @@ using talveRia.xsdV2;
 namespace libMain.WorkThreads
 {
     /// <summary>
-    /// Очередь документов на отправку (DocToSend) и задания расписания УТМ (Schedule); итоги - в журнал автоопераций
+    /// Send queue (DocToSend) and UTM schedule tasks (Schedule); results go to the auto-operations log
     /// (DocToSendLog)
     /// </summary>
     public static partial class QueryToUtmThread
     {
         /// <summary>
-        /// Через сколько повторить отправку документа очереди, не принятого УТМ
+        /// Delay before retrying a queued document not accepted by UTM
         /// </summary>
         private static readonly TimeSpan RetryDocToSend = TimeSpan.FromHours(1);
 
         /// <summary>
-        /// Отправка документов очереди УТМ, срок которых наступил: отправленный убирается из очереди, не отправленный
-        /// откладывается
+        /// Sends the UTM queue documents that are due: a sent one leaves the queue, an unsent one
+        /// is postponed
         /// </summary>
         private static void SendQueue(int utmId)
         {
@@ -57,8 +57,8 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Запуск заданий УТМ, время которых наступило. Задания в днях выполняются раз в PeriodDay дней не раньше времени
-        /// FromTime, в часах и минутах - раз в PeriodDay часов (минут) между FromTime и ToTime.
+        /// Runs UTM tasks that are due. Day tasks run once in PeriodDay days, not before
+        /// FromTime, hour/minute ones every PeriodDay hours (minutes) from FromTime to ToTime.
         /// </summary>
         private static void RunSchedule(int utmId)
         {
@@ -101,8 +101,8 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Автоподтверждение связанных ТТН: документы учётной системы, готовые к подтверждению (ExtQuery «Автоподтверждение
-        /// связанных ТТН»: ид, ИНН, КПП поставщика, номер и дата его ТТН), связываются с входящими ТТН, ТТН подтверждаются
+        /// Auto-confirmation of linked waybills: accounting system documents ready for confirmation (ExtQuery
+        /// AutoAcceptExtTtn: id, supplier INN, KPP, its waybill number, date) are tied to incoming waybills and confirmed
         /// </summary>
         private static ResultFunc AcceptLinkedTtns(int utmId)
         {
@@ -120,7 +120,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Отправка актов к входящим ТТН по их фактическому количеству
+        /// Sends acts to incoming waybills by their actual quantity
         /// </summary>
         private static ResultFunc AcceptTtns(int[] ids)
         {

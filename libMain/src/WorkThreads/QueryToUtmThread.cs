@@ -12,10 +12,10 @@ using talveRia.Utils;
 namespace libMain.WorkThreads
 {
     /// <summary>
-    /// Обмен с УТМ текущего УТМ (Requisites.UtmId) в фоновом потоке: очередь документов на отправку, задания
-    /// расписания, списки ссылок УТМ (opt/in - отправленные запросы, opt/out - входящие документы), приём и разбор
-    /// входящих документов. Период опроса - Requisites.PeriodQueryUtm, сек (0 - 10 минут). Когда УТМ опрашивает
-    /// сервис, поток только показывает итог последнего опроса (Utms.State, EndQuery).
+    /// Background exchange with the current UTM (Requisites.UtmId): queue of documents to send, schedule
+    /// tasks, UTM link lists (opt/in - sent queries, opt/out - incoming documents), receiving and parsing
+    /// incoming documents. Poll period - Requisites.PeriodQueryUtm, sec (0 - 10 minutes). When a service polls
+    /// UTM, the thread only shows the result of the last poll (Utms.State, EndQuery).
     /// </summary>
     public static partial class QueryToUtmThread
     {
@@ -26,7 +26,7 @@ namespace libMain.WorkThreads
         private static ManualResetEvent stopEvent;
 
         /// <summary>
-        /// Запуск автоматического обмена с УТМ
+        /// Starts automatic exchange with UTM
         /// </summary>
         public static void Start()
         {
@@ -34,7 +34,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Запуск показа состояния опроса УТМ сервисом (раз в минуту)
+        /// Starts showing the service's UTM poll state (every minute)
         /// </summary>
         public static void StartStatusServiceQuery()
         {
@@ -42,12 +42,13 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Остановка потока; начатый цикл обмена завершается, новый не начинается
+        /// Stops the thread; a running exchange cycle ends, no new one starts. Also the stop signal of the other work threads.
         /// </summary>
         public static void Stop()
         {
             lock (threadLock)
             {
+                Requisites.ThreadQueryToUtmWriteBaseStop = true;
                 if (thread == null) return;
                 stopEvent.Set();
                 if (thread != Thread.CurrentThread) thread.Join(2000);
@@ -61,6 +62,7 @@ namespace libMain.WorkThreads
             lock (threadLock)
             {
                 Stop();
+                Requisites.ThreadQueryToUtmWriteBaseStop = false;
                 var stop = new ManualResetEvent(false);
                 stopEvent = stop;
                 thread = new Thread(() => Run(statusOnly, stop)) { Name = statusOnly ? "ThreadStatusServiceUtm" : "ThreadQueryToUtm", IsBackground = true };
@@ -91,7 +93,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Итог последнего опроса УТМ сервисом
+        /// Last UTM poll result by the service
         /// </summary>
         private static void ShowServiceStatus()
         {
@@ -101,9 +103,9 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Один цикл обмена с текущим УТМ: очередь на отправку, расписание, списки ссылок, приём входящих документов
-        /// (с удалением ссылок полученных документов при «Удалять ссылки полученных документов»). Итог опроса пишется
-        /// в Utms и строку состояния; ошибка - только при сбое связи с УТМ.
+        /// One exchange cycle with the current UTM: send queue, schedule, link lists, receiving incoming documents
+        /// (links of received documents deleted with «Удалять ссылки полученных документов»). The poll result goes
+        /// to Utms and the status bar; error only if UTM is unreachable.
         /// </summary>
         public static ResultFunc Exchange()
         {
@@ -127,7 +129,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Список запросов, отправленных в ЕГАИС (opt/in УТМ), в QueryList (IsLink=0). Obj - список ссылок.
+        /// List of queries sent to EGAIS (UTM opt/in) into QueryList (IsLink=0). Obj - the link list.
         /// </summary>
         public static ResultFunc GetListQueryToUtm(string fileName)
         {
@@ -135,8 +137,8 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Список входящих документов (opt/out УТМ; ответы на запросы - с replyId запроса) в QueryList (IsLink=1).
-        /// Obj - список ссылок.
+        /// List of incoming documents (UTM opt/out; replies carry the query's replyId) into QueryList (IsLink=1).
+        /// Obj - the link list.
         /// </summary>
         public static ResultFunc GetListLinkFromEgais(string fileName)
         {
@@ -146,7 +148,7 @@ namespace libMain.WorkThreads
         private static ResultFunc GetList(string path, string fileName, int isLink)
         {
             string file = Requisites.FIn + fileName;
-            // Прежний список не нужен: без него GetFile не оставляет его копию .bak при каждом опросе.
+            // The old list is not needed: without it GetFile leaves no .bak copy of it on every poll.
             UtilsMore.DeleteFile(file);
             var result = UtilCurl.GetFile(Requisites.UtmAddress + path, file);
             if (!result.Result) return result;
@@ -157,8 +159,8 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Приём непринятых документов списка в порядке списка УТМ. Документ, не принятый из-за ещё не принятого
-        /// документа (например, регистрация движения раньше ТТН), разбирается повторно в том же цикле.
+        /// Receives unreceived list documents in UTM list order. A document refused because another document
+        /// is not yet in (e.g. movement registration before its waybill) is parsed again this cycle.
         /// </summary>
         private static void ReceiveDocuments(List<UtmLink> links, int utmId)
         {
@@ -192,8 +194,8 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Получение документа по ссылке в Requisites.FIn (имя - часть адреса после opt/out/, '/' заменены на '_'),
-        /// разбор и отметка в QueryList. Не полученный из УТМ документ разбирается из ранее полученного файла.
+        /// Gets a linked document into Requisites.FIn (name - the address after opt/out/, '/' replaced by '_'),
+        /// parses it and marks it in QueryList. A document UTM fails to give is parsed from the earlier file.
         /// </summary>
         private static bool ReceiveDocument(UtmLink link, string oldFile, int utmId)
         {
@@ -217,7 +219,7 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Удаление ссылки полученного документа в УТМ и из списка, если включено «Удалять ссылки полученных документов»
+        /// Deletes a received document's link in UTM and from the list if «Удалять ссылки полученных документов» is on
         /// </summary>
         private static void DeleteReceivedLink(string url, int utmId)
         {
@@ -226,8 +228,8 @@ namespace libMain.WorkThreads
         }
 
         /// <summary>
-        /// Строка состояния главного окна (компонент «StatusBar»): errorLink=false - итог опроса УТМ (первая надпись),
-        /// errorLink=true - есть ли входящие документы с ошибкой приёма (третья надпись). ok=false выделяется красным.
+        /// Main window status bar ("StatusBar" component): errorLink=false - result of the UTM poll (first label),
+        /// errorLink=true - whether incoming documents have a receive error (third label). ok=false is shown in red.
         /// </summary>
         public static void SetStatusText(bool ok, DateTime date, bool errorLink)
         {

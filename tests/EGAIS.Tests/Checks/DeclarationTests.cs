@@ -15,8 +15,8 @@ using Xunit;
 namespace EGAIS.Tests.Checks
 {
     /// <summary>
-    /// Алкогольная декларация (jobs 164, 165): реквизиты декларанта, расчёт формы 11 по небольшой базе и её файл,
-    /// прочитанный обратно как talveRia.Decl2021.Файл.
+    /// Alcohol declaration (jobs 164, 165): declarant details, form 11 calculated from a small database and its file,
+    /// read back as talveRia.Decl2021.Файл.
     /// </summary>
     [Collection("Database")]
     public class DeclarationTests
@@ -89,12 +89,12 @@ namespace EGAIS.Tests.Checks
                 Exec("insert into Clients(ClientRegId, INN, KPP, FullName, type) values('" + Supplier + "', '6000000002', '600001001', 'ООО Опт', 3)");
                 Exec("insert into Ap(AlcCode, FullName, Capacity, ProductVCode, ClientRegIdProducer) values('0001', 'Водка', 0.5, '200', '" + Producer + "')");
                 Exec("insert into Ap(AlcCode, FullName, Capacity, ProductVCode, ClientRegIdProducer) values('0002', 'Пиво', 0.5, '500', '" + Producer + "')");
-                WayBill(1, 0, 5, "20240115", "W1", Supplier, "0001", 20);   // 1 дал от оптовика
-                WayBill(2, 0, 5, "20240201", "W2", Producer, "0001", 4);    // 0.2 дал от производителя
-                WayBill(3, 1, 5, "20240301", "R1", Supplier, "0001", 2);    // 0.1 дал возврат поставщику
-                WayBill(4, 0, 5, "20240401", "W4", Supplier, "0001", 100);  // следующий квартал
-                WayBill(5, 0, 3, "20240115", "W5", Supplier, "0001", 100);  // не проведена
-                WayBill(6, 0, 5, "20240115", "W6", Supplier, "0002", 100);  // пиво - форма 12
+                WayBill(1, 0, 5, "20240115", "W1", Supplier, "0001", 20);   // 1 dal from a wholesaler
+                WayBill(2, 0, 5, "20240201", "W2", Producer, "0001", 4);    // 0.2 dal from the producer
+                WayBill(3, 1, 5, "20240301", "R1", Supplier, "0001", 2);    // 0.1 dal returned to the supplier
+                WayBill(4, 0, 5, "20240401", "W4", Supplier, "0001", 100);  // next quarter
+                WayBill(5, 0, 3, "20240115", "W5", Supplier, "0001", 100);  // not posted
+                WayBill(6, 0, 5, "20240115", "W6", Supplier, "0002", 100);  // beer - form 12
                 for (int i = 0; i < 6; i++)
                     Exec("insert into DeclarationSaleSpec(MarkCode, AlcCode, UtmId) values('" + i + "', '0001', 1)");
                 Exec("insert into DeclarationSaleSpec(MarkCode, AlcCode, UtmId) values('9', '0001', 2)");

@@ -12,8 +12,8 @@ using Xunit;
 namespace EGAIS.Tests.Directories
 {
     /// <summary>
-    /// Справки 1 и 2, контрагенты, регистрация движения, цены алкопродукции и запросы по маркам
-    /// (jobs 87, 88, 147, 150, 157, 161) на уровне DbFunc.
+    /// Forms A and B, contractors, movement registration, alcohol product prices and mark queries
+    /// (jobs 87, 88, 147, 150, 157, 161) at the DbFunc level.
     /// </summary>
     [Collection("Database")]
     public class DirectoriesTests

@@ -12,8 +12,8 @@ using Xunit;
 namespace EGAIS.Tests.Directories
 {
     /// <summary>
-    /// Марки справок 1 и 2, история алкопродукции и квитанция на запрос по маркам (jobs 87, 88, 148, 162), как их
-    /// показывают панели и диалог.
+    /// Marks of forms A and B, alcohol product history and the ticket for a mark query (jobs 87, 88, 148, 162), as
+    /// the panels and the dialog show them.
     /// </summary>
     [Collection("Database")]
     public class DirectoryPanelsTests
@@ -34,7 +34,7 @@ namespace EGAIS.Tests.Directories
             using (var server = new SqlServerStandIn(SqlServerStandIn.Schema))
             {
                 Assert.True(DbFunc.Connect(server.ConnectionString).Result);
-                // справка 1 и справка 2 с одним и тем же id
+                // form A and form B with the same id
                 Exec("insert into Form1(InformRegId, DocNumber, Client, AlcCode, DocDate, Quantity) values('FA-1', '1', '010000000001', '0001', '20240101', 10)");
                 Exec("insert into FormAB(InformRegId, AlcCode, Quantity) values('FB-1', '0001', 5)");
                 Exec("insert into MarkInfo(DocType, [Identity], Rank, Start, Last, DocId) values(8, '1', '100', '000000001', '000000010', 1)");
@@ -84,7 +84,7 @@ namespace EGAIS.Tests.Directories
             {
                 Assert.True(DbFunc.Connect(server.ConnectionString).Result);
                 Exec("insert into QueryQrCode(QueryNumber, Date, Type, TransportId, UtmId, Status) values('1', '20261213', 0, 'T-1', 1, " + (int)EnumStatusDocument.Sended + ")");
-                // ответ ЕГАИС хранит идентификатор запроса как свой TransportId
+                // the EGAIS reply keeps the query id as its TransportId
                 Assert.True(DbFunc.SaveReplyBarcode(new ReplyBarcode { QueryNumber = "1", Date = new DateTime(2026, 12, 13, 16, 0, 0) }, "T-1", "r.xml", 1).Result);
 
                 var ticket = new TicketType

@@ -8,7 +8,7 @@ using talveRia.MoreClass;
 namespace EGAIS.Tests.Reg1
 {
     /// <summary>
-    /// The SQL Server stand-in with one UTM (the current one), a producer, a vodka and a beer (КАП 500).
+    /// The SQL Server stand-in with one UTM (the current one), a producer, a vodka and a beer (ProductVCode 500).
     /// </summary>
     public abstract class Reg1Base : IDisposable
     {

@@ -6,7 +6,7 @@ using libMain.Database;
 namespace EGAIS.Tests.Reg2
 {
     /// <summary>
-    /// The SQL Server stand-in with one UTM, a producer and three products: two spirits and a beer (КАП 500).
+    /// The SQL Server stand-in with one UTM, a producer and three products: two spirits and a beer (ProductVCode 500).
     /// </summary>
     public abstract class Reg2Base : IDisposable
     {

@@ -6,7 +6,7 @@ using EGAIS.Tests.Database;
 namespace EGAIS.Tests.Reg3
 {
     /// <summary>
-    /// Starts stubs/Crpt (Честный знак stand-in) on a free loopback port, and stops it.
+    /// Starts stubs/Crpt (Chestny ZNAK stand-in) on a free loopback port, and stops it.
     /// </summary>
     public sealed class CrptStandIn : IDisposable
     {

@@ -16,7 +16,7 @@ using Xunit;
 namespace EGAIS.Tests.Reg3
 {
     /// <summary>
-    /// C14 (134, 135): libCRPT signs in to the Честный знак stand-in with a certificate, creates a CONNECT_TAP document
+    /// C14 (134, 135): libCRPT signs in to the Chestny ZNAK stand-in with a certificate, creates a CONNECT_TAP document
     /// and reads its status.
     /// </summary>
     [Collection("Database")]

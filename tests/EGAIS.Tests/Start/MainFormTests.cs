@@ -92,6 +92,48 @@ namespace EGAIS.Tests.Start
         }
 
         [Fact]
+        public void Exit_WithSelectedWayBillAndRestsTabs_ClosesEveryTab()
+        {
+            using (var server = new SqlServerStandIn(SqlServerStandIn.Schema, DbPort))
+            using (var messages = new MessageWatcher())
+            {
+                Assert.True(DbFunc.Connect(server.ConnectionString).Result);
+                DbFunc.ExecuteNonQuery("insert into Utms(fsrarid, UtmAddress) values('030000123456', 'http://127.0.0.1:1/')");
+                Requisites.FsrarId = "030000123456";
+                Requisites.UtmId = (int)DbFunc.GetObject("select id from Utms");
+                Requisites.Utm = DbFunc.GetUtm(Requisites.FsrarId);
+                Assert.True(libMain.WorkThreads.QueryToUtmThread.ParseDocument(Path.Combine(Data, "WayBill_v4.xml"), "Загружен из файла", Requisites.UtmId).Result);
+                Assert.True(libMain.WorkThreads.QueryToUtmThread.ParseDocument(Path.Combine(Data, "ReplyRests_v2.xml"), "Загружен из файла", Requisites.UtmId).Result);
+                DbFunc.ExecuteNonQuery("update WayBill set Date=getdate() update ReplyRests set RestsDate=getdate()");
+                var form = NewMainForm();
+                try
+                {
+                    var tabs = (CustomTabControl)typeof(MainForm).GetField("tabControlMain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    form.Controls.Add(tabs);
+                    form.Show();
+                    Invoke(form, "MITtn_Click", null, EventArgs.Empty);
+                    var grid = (DataGridView)typeof(PanelTtn).GetField("tableTTN", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabs.GetSelectedComponent());
+                    Application.DoEvents();
+                    grid.Rows[0].Selected = true;
+                    Invoke(form, "MIRests_Click", null, EventArgs.Empty);
+                    var rests = (DataGridView)typeof(PanelRests).GetField("tableRests", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tabs.GetSelectedComponent());
+                    Application.DoEvents();
+                    rests.Rows[0].Selected = true;
+                    var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                    Invoke(form, "MainForm_FormClosing", null, closing);
+                    Assert.False(closing.Cancel);
+                    Assert.Equal(0, tabs.TabCount);
+                    Assert.Equal(new[] { "Отсутствует файл лицензии. Запросить лицензию?" }, messages.Texts);
+                }
+                finally
+                {
+                    form.Dispose();
+                    DbFunc.Disconnect();
+                }
+            }
+        }
+
+        [Fact]
         public void OnlyUpdate_UpgradesTheBaseWithoutWindow()
         {
             string dir = Path.Combine(Path.GetTempPath(), "onlyupdate" + Guid.NewGuid().ToString("N"));
@@ -177,7 +219,7 @@ namespace EGAIS.Tests.Start
                 }
                 finally
                 {
-                    // Файл → Выход
+                    // menu «Файл» → «Выход»
                     Invoke(form, "MainForm_FormClosing", null, closing);
                     form.Dispose();
                     Directory.SetCurrentDirectory(cwd);
@@ -234,6 +276,8 @@ namespace EGAIS.Tests.Start
                     Assert.True(DbFunc.Connect(server.ConnectionString).Result);
                     Directory.SetCurrentDirectory(work);
                     Requisites.AutoUpdateAddress = url;
+                    // the exchange thread runs, as after the program's start
+                    Requisites.ThreadQueryToUtmWriteBaseStop = false;
                     // «Проверить обновления»
                     Invoke(NewMainForm(), "MICheckUpdate_Click", null, EventArgs.Empty);
                     Assert.True(SpinWait.SpinUntil(() => messages.Texts.Contains("Актуальная версия программы"), 30000), string.Join("; ", messages.Texts));

@@ -13,8 +13,8 @@ using Xunit;
 namespace EGAIS.Tests.Ttn
 {
     /// <summary>
-    /// Товарно-транспортные накладные (jobs 65-86) на уровне DbFunc: запись и чтение ТТН в форматах
-    /// отправки, акт к входящей ТТН, перевыставление, возврат, перемещение в торговый зал, маршрут, марки.
+    /// Waybills (jobs 65-86) at the DbFunc level: writing and reading TTN in the sending formats,
+    /// the act for an incoming TTN, re-issue, return, transfer to the shop floor, route, marks.
     /// </summary>
     [Collection("Database")]
     public class WayBillTests
@@ -174,7 +174,7 @@ namespace EGAIS.Tests.Ttn
         }
 
         /// <summary>
-        /// Входящая ТТН с регистрацией движения: строка 1 - водка 2 шт с марками, строка 2 - пиво 6.
+        /// Incoming TTN with movement registration: line 1 - vodka, 2 pcs with marks, line 2 - beer, 6.
         /// </summary>
         private static int IncomingRegistered()
         {

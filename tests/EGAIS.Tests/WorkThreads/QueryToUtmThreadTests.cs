@@ -171,5 +171,30 @@ namespace EGAIS.Tests.WorkThreads
                 });
             }
         }
+        [Fact]
+        public void StoppingTheExchange_EndsTheErrorLinkThread()
+        {
+            WithDb(null, () =>
+            {
+                bool show = Requisites.ShowErrorLink;
+                Requisites.ShowErrorLink = true;
+                try
+                {
+                    QueryToUtmThread.StartStatusServiceQuery();
+                    EGAIS.WorkThreads.JThreads.StartErrorLink();
+                    var errorLink = (System.Threading.Thread)typeof(EGAIS.WorkThreads.JThreads)
+                        .GetField("_threadErrorLink", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+                    System.Threading.Thread.Sleep(500);
+                    // as MainForm_FormClosing
+                    QueryToUtmThread.Stop();
+                    EGAIS.WorkThreads.JThreads.Stop();
+                    Assert.True(errorLink.Join(5000), "ThreadErrorLink still runs");
+                }
+                finally
+                {
+                    Requisites.ShowErrorLink = show;
+                }
+            });
+        }
     }
 }

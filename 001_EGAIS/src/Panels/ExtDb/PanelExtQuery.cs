@@ -11,9 +11,9 @@ using talveRia.Utils;
 namespace EGAIS.Panels.ExtDb
 {
     /// <summary>
-    /// Запросы в связанную БД (ExtQuery): список с описанием и параметрами, правка текста выбранного
-    /// запроса и его выполнение в связанной БД текущего УТМ. Значения параметров вводятся через «;» в
-    /// порядке параметров запроса.
+    /// Queries to the linked database (ExtQuery): list with description and parameters, editing the text of
+    /// the selected query and running it in the current UTM's linked database. Parameter values are entered
+    /// separated by «;» in the query's parameter order.
     /// </summary>
     public class PanelExtQuery : MainPanelClass
     {

@@ -3,7 +3,7 @@ using talveRia.Enums;
 namespace talveRia.MoreClass.CRPT
 {
     /// <summary>
-    /// Ответ ЦРПТ о состоянии документа (doc/{id}/info).
+    /// CRPT reply on a document's state (doc/{id}/info).
     /// </summary>
     public class JResponse
     {

@@ -17,7 +17,7 @@ namespace talveRia.xsd_V2.v4 {
         [System.Xml.Serialization.XmlElementAttribute(DataType = "date")]
         public System.DateTime Date { get; set; }
 
-        // Признак перехода права собственности: "0" - не перешло, "1" - перешло.
+        // Change of ownership flag: "0" - not changed, "1" - changed.
         /// <remarks/>
         public string Ownership { get; set; }
 
@@ -28,7 +28,7 @@ namespace talveRia.xsd_V2.v4 {
         [System.Xml.Serialization.XmlArrayItemAttribute("RouteId", IsNullable = false)]
         public string[] ParentRoutes { get; set; }
 
-        // Тип перевозки: 410, 411, 412, 413, 419.
+        // Transport type: 410, 411, 412, 413, 419.
         /// <remarks/>
         public string TRAN_TYPE { get; set; }
 
