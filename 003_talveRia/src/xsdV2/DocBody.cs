@@ -55,6 +55,8 @@ namespace talveRia.xsdV2
         [XmlElement("ReplyClient_v2", typeof(ReplyClient_v2))]
         [XmlElement("ReplyForm1", typeof(ReplyForm1))]
         [XmlElement("ReplyForm2", typeof(ReplyForm2))]
+        [XmlElement("ReplyFormA", typeof(ReplyFormA))]
+        [XmlElement("ReplyFormB", typeof(ReplyFormB))]
         [XmlElement("ReplyHistForm2", typeof(ReplyHistForm2))]
         [XmlElement("ReplyNATTN", typeof(ReplyNoAnswerTTN))]
         [XmlElement("ReplyBarcode", typeof(ReplyBarcode))]

@@ -118,5 +118,9 @@ namespace talveRia.xsdV2
         QueryResendDoc,
 
         QueryRestBCode,
+
+        ReplyFormA,
+
+        ReplyFormB,
     }
 }

@@ -99,6 +99,14 @@ namespace libMain.WorkThreads
                     return DbFunc.SaveReplyForm1(form);
                 case ReplyForm2 form:
                     return DbFunc.SaveReplyForm2(form);
+                case ReplyFormA form:
+                    return DbFunc.SaveReplyForm1(new ReplyForm1 { InformF1RegId = form.InformARegId, OriginalClient = form.Shipper, OriginalDocNumber = form.TTNNumber,
+                        OriginalDocDate = form.TTNDate, Product = form.Product, BottlingDate = form.BottlingDate, BottlingDateSpecified = form.BottlingDateSpecified,
+                        Quantity = form.Quantity, EGAISNumber = form.EGAISFixNumber, EGAISDate = form.EGAISFixDate });
+                case ReplyFormB form:
+                    return DbFunc.SaveReplyForm2(new ReplyForm2 { InformF2RegId = form.InformBRegId, TTNNumber = form.TTNNumber, TTNDate = form.TTNDate,
+                        Shipper = form.Shipper, Consignee = form.Consignee, ShippingDate = form.ShippingDate, ShippingDateSpecified = form.ShippingDateSpecified,
+                        Product = form.Product, Quantity = form.Quantity });
                 case ReplyHistForm2 history:
                     return DbFunc.SaveReplyHistFormB(history, replyId, file, utmId);
                 case ReplyNoAnswerTTN noAnswer:

@@ -172,6 +172,38 @@ namespace EGAIS.Tests.WorkThreads
             }
         }
         [Fact]
+        public void RepliesToFormAAndFormBQueries_LandInForm1AndFormAB()
+        {
+            using (var utm = new UtmStandIn(FsrarId))
+            {
+                WithDb(utm, () =>
+                {
+                    // «Запрос Справки 1», «Запрос Справки 2»; EGAIS answers each query with its reply id
+                    Assert.True(libMain.QueriesToUtm.QueryToUtm.QueryFormAB(ItemChoiceType.QueryFormA, "FA-000000000000101", FsrarId).Result);
+                    Assert.True(libMain.QueriesToUtm.QueryToUtm.QueryFormAB(ItemChoiceType.QueryFormB, "FB-000000000000101", FsrarId).Result);
+                    var urls = DbFunc.GetObjects("select Url from Requests order by id", null);
+                    foreach (var reply in new[] { "ReplyFormA", "ReplyFormB" })
+                    {
+                        string file = Path.Combine(utm.Dir, "out", reply, "1.xml");
+                        Directory.CreateDirectory(Path.GetDirectoryName(file));
+                        File.Copy(Path.Combine(Data, reply + ".xml"), file);
+                        File.WriteAllText(Path.ChangeExtension(file, ".replyid"), urls[reply == "ReplyFormA" ? 0 : 1][0].ToString());
+                    }
+
+                    var result = QueryToUtmThread.Exchange();
+                    Assert.True(result.Result, result.Mess);
+
+                    Assert.Equal(new object[] { "П-77", "010000000001", "0000000000012345", 120.0, "24-000101", new DateTime(2024, 1, 15) },
+                        Row("select DocNumber, Client, AlcCode, Quantity, EGAISNumber, BottlingDate from Form1 where InformRegId='FA-000000000000101'"));
+                    Assert.Equal(new object[] { "П-77", "010000000001", "030000123456", "0000000000012345", 120.0 },
+                        Row("select TTNNumber, ClientIdShipper, ClientIdConsignee, AlcCode, Quantity from FormAB where InformRegId='FB-000000000000101'"));
+                    Assert.Equal(0, DbFunc.GetObject("select count(*) from Requests where DateReply is null"));
+                    Assert.Equal(2, DbFunc.GetObject("select count(*) from LogIncoming where result=1"));
+                });
+            }
+        }
+
+        [Fact]
         public void StoppingTheExchange_EndsTheErrorLinkThread()
         {
             WithDb(null, () =>
