@@ -516,43 +516,12 @@ namespace EGAIS.Panels
           return;
         }
 
-        sqlSales = libMain.Database.DbFunc.GetExtSQL(Enums.EnumExtQueryType.ArticleFromSale);
-        List<MoreClass.DocSpec> docSpecList = new List<MoreClass.DocSpec>();
+        List<MoreClass.DocSpec> docSpecList;
 
         try
         {
-          using (System.Data.Common.DbCommand command = libMain.Database.ExternalDb.GetDb().CreateCommand())
-          {
-            command.CommandText = sqlSales;
-            systemNames.Clear();
-            systemNames.Add("docnum", dialog.GetValue(0));
-            command.Parameters.AddRange(libMain.Database.ExternalDb.GetParameters(systemNames, libMain.Requisites.Utm));
-
-            if (libMain.Requisites.ExtQueryToLog)
-            {
-              talveRia.Utils.Log.Add(command.CommandText + "/docnum=" + dialog.GetValue(0));
-            }
-
-            using (System.Data.Common.DbDataReader dr = command.ExecuteReader())
-            {
-              while (dr.Read())
-              {
-                // Columns are read by position: 0 is the code, 1 the quantity, then optional 2
-                // price and 3 expiry days. A null or non-numeric value makes Parse throw, which is
-                // caught below and aborts the import.
-                MoreClass.DocSpec ds = new MoreClass.DocSpec(dr.GetValue(0)?.ToString() + string.Empty, decimal.Parse(dr.GetValue(1)?.ToString() + string.Empty));
-                if (dr.FieldCount > 2)
-                {
-                  ds.Price = decimal.Parse(dr.GetValue(2)?.ToString() + string.Empty);
-                }
-                if (dr.FieldCount > 3)
-                {
-                  ds.ExpireDay = int.Parse(dr.GetValue(3)?.ToString() + string.Empty);
-                }
-                docSpecList.Add(ds);
-              }
-            }
-          }
+          // A null or non-numeric quantity, price or expiry aborts the import.
+          docSpecList = libMain.Database.ExternalDb.GetActSpecFromSale(dialog.GetValue(0));
         }
         catch (Exception ex)
         {

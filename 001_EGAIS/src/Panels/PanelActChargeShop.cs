@@ -519,30 +519,10 @@ namespace EGAIS.Panels
                     return;
                 }
 
-                sql = DbFunc.GetExtSQL(EnumExtQueryType.ArticleFromSale);
-                List<DocSpec> lds = new List<DocSpec>();
+                List<DocSpec> lds;
                 try
                 {
-                    using (var externalCommand = ExternalDb.GetDb().CreateCommand())
-                    {
-                        externalCommand.CommandText = sql;
-                        param.Clear();
-                        param.Add("docnum", dd.GetValue(0));
-                        externalCommand.Parameters.AddRange(ExternalDb.GetParameters(param, Requisites.Utm));
-                        if (Requisites.ExtQueryToLog)
-                            Log.Add(externalCommand.CommandText + "/docnum=" + dd.GetValue(0));
-                        using (var reader = externalCommand.ExecuteReader())
-                        {
-                            while (reader.Read())
-                            {
-                                DocSpec pos = new DocSpec(reader.GetValue(0) + string.Empty, 
-                                    decimal.Parse(reader.GetValue(1) + string.Empty));
-                                if (reader.FieldCount > 2)
-                                    pos.Price = decimal.Parse(reader.GetValue(2) + string.Empty);
-                                lds.Add(pos);
-                            }
-                        }
-                    }
+                    lds = ExternalDb.GetActSpecFromSale(dd.GetValue(0));
                 }
                 catch (Exception ex)
                 {

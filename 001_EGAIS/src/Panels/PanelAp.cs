@@ -750,7 +750,7 @@ namespace EGAIS.Panels
           tableApDocs.Rows[e.RowIndex].Cells[colDocsDocType.Index].Value += tableApDocs.Rows[e.RowIndex].Cells[colDocsDocTypeIdInOut.Index].Value.ToString().Equals("0") ? " входящая" : " исходящая";
           break;
         case EnumTabType.Check:
-          tableApDocs.Rows[e.RowIndex].Cells[colDocsDocType.Index].Value += tableApDocs.Rows[e.RowIndex].Cells[colDocsDocTypeIdInOut.Index].Value.ToString().Equals("0") ? " продажа" : " возврат";
+          tableApDocs.Rows[e.RowIndex].Cells[colDocsDocType.Index].Value += tableApDocs.Rows[e.RowIndex].Cells[colDocsDocTypeIdInOut.Index].Value.ToString().Equals("0") ? " возврат" : " продажа";
           break;
         case EnumTabType.Transfer:
           tableApDocs.Rows[e.RowIndex].Cells[colDocsDocType.Index].Value += tableApDocs.Rows[e.RowIndex].Cells[colDocsDocTypeIdInOut.Index].Value.ToString().Equals("0") ? " в торговый зал" : " из торгового зала";

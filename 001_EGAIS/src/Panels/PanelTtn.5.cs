@@ -176,9 +176,8 @@ namespace EGAIS.Panels
                 FillTableTtnSpec(currentTtn.Id);
                 tbExtTtnNumber.Text = choiceTable.GetValue(0);
                 splitContainerExtTTN.Panel2.Visible = true;
-                // The check reads SplitterWayBill but applies SplitterWayBillExtTtn; a zero
-                // setting falls back to 500 pixels.
-                if (Settings.Default.SplitterWayBill != 0)
+                // A zero setting falls back to 500 pixels.
+                if (Settings.Default.SplitterWayBillExtTtn != 0)
                     splitContainerExtTTN.SplitterDistance = Settings.Default.SplitterWayBillExtTtn;
                 else
                     splitContainerExtTTN.SplitterDistance = 500;

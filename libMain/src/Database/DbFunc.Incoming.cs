@@ -27,9 +27,10 @@ namespace libMain.Database
         {
             string docType = (ticket.DocType ?? string.Empty).ToUpperInvariant();
             var utm = new SqlParameter("@utmid", utmId);
-            var transportId = new SqlParameter("@tid", ticket.TransportId ?? string.Empty);
+            // An empty TransportId finds no document: incoming waybills are stored with ''.
+            var transportId = new SqlParameter("@tid", string.IsNullOrEmpty(ticket.TransportId) ? (object)DBNull.Value : ticket.TransportId);
             var regId = new SqlParameter("@regid", ticket.RegID ?? string.Empty);
-            if (GetObject("select id from Tickets where utmid=@utmid and coalesce(TransportId,'')=@tid and coalesce(DocType,'')=@doctype and TicketDate=@date " +
+            if (GetObject("select id from Tickets where utmid=@utmid and coalesce(TransportId,'')=coalesce(@tid,'') and coalesce(DocType,'')=@doctype and TicketDate=@date " +
                           "and coalesce(RegID,'')=@regid and coalesce(OperationName,'')=@opname",
                     new[] { utm, transportId, regId, new SqlParameter("@doctype", ticket.DocType ?? string.Empty), new SqlParameter("@date", IncDate(ticket.TicketDate)),
                         new SqlParameter("@opname", ticket.OperationResult?.OperationName ?? string.Empty) }) != null)

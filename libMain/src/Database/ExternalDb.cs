@@ -155,6 +155,27 @@ namespace libMain.Database
         }
 
         /// <summary>
+        /// Lines of a sale document (ExtQuery ArticleFromSale: article, quantity, then price and expiry days if given).
+        /// Throws on a query or value error.
+        /// </summary>
+        public static List<DocSpec> GetActSpecFromSale(string docNumber)
+        {
+            var parameters = GetParameters(new Dictionary<string, object> { { "docnum", docNumber } }, Requisites.Utm);
+            return Run(DbFunc.GetExtSQL(EnumExtQueryType.ArticleFromSale), parameters, reader =>
+            {
+                var spec = new List<DocSpec>();
+                while (reader.Read())
+                {
+                    var ds = new DocSpec(reader.GetValue(0) + string.Empty, decimal.Parse(reader.GetValue(1) + string.Empty));
+                    if (reader.FieldCount > 2) ds.Price = decimal.Parse(reader.GetValue(2) + string.Empty);
+                    if (reader.FieldCount > 3) ds.ExpireDay = int.Parse(reader.GetValue(3) + string.Empty);
+                    spec.Add(ds);
+                }
+                return spec;
+            });
+        }
+
+        /// <summary>
         /// All query rows; null on error
         /// </summary>
         public static List<object[]> GetListArrays(string sql, DbParameter[] parameters)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
 using libMain.Database;
 using libMain.QueriesToUtm;
@@ -91,6 +92,10 @@ namespace libMain.WorkThreads
                     case EnumScheduleType.AutoAcceptFromExtDb:
                         result = AcceptLinkedTtns(utmId);
                         break;
+                    case EnumScheduleType.CreateActOffBeer:
+                    case EnumScheduleType.CreateActOffShopBeer:
+                        result = CreateActsFromSales(type == EnumScheduleType.CreateActOffBeer, lastStart ?? now.Date.AddDays(-1), now);
+                        break;
                     default:
                         result = new ResultFunc("Задание недоступно в этой версии программы");
                         break;
@@ -117,6 +122,47 @@ namespace libMain.WorkThreads
                 if (id.HasValue) ids.Add(id.Value);
             }
             return AcceptTtns(ids.ToArray());
+        }
+
+        /// <summary>
+        /// Write-off acts of the linked DB's sales, day by day over the period, as «Создать акт списания САП по продажам»
+        /// of the act panels: one act per sale document (ExtQuery SaleForDate) that has no act yet
+        /// </summary>
+        private static ResultFunc CreateActsFromSales(bool reg1, DateTime from, DateTime to)
+        {
+            string sql = DbFunc.GetExtSQL(EnumExtQueryType.SaleForDate);
+            if (string.IsNullOrEmpty(sql)) return new ResultFunc("Не найден запрос в связанную БД «Продажи за определённую дату»");
+            int count = 0;
+            var errors = new List<string>();
+            for (var day = from.Date; day <= to.Date; day = day.AddDays(1))
+            {
+                var values = new Dictionary<string, object> { { "ddate", day } };
+                if (sql.Count(ch => ch == '?' || ch == ':') > 1) values.Add("fsrarid", Requisites.FsrarId);
+                var docs = ExternalDb.GetListArrays(sql, ExternalDb.GetParameters(values, Requisites.Utm));
+                if (docs == null) return new ResultFunc("Ошибка запроса в связанную БД");
+                foreach (string number in docs.Select(d => d[0] + string.Empty))
+                {
+                    // A rejected act does not count: the document gets a new one.
+                    if (DbFunc.GetObject("select 1 from " + (reg1 ? "ActChargeOn" : "ActBalansShop") + " where ExtDocNumber=@number and ExtDocType=3 and utmid=@utmid " +
+                            "and status not in (@reject, @operationReject)", new[] { new SqlParameter("@number", number), new SqlParameter("@utmid", Requisites.UtmId),
+                            new SqlParameter("@reject", (int)EnumStatusActCharge.ActReject), new SqlParameter("@operationReject", (int)EnumStatusActCharge.ActOperationReject) }) != null)
+                        continue;
+                    ResultFunc act;
+                    try
+                    {
+                        var spec = ExternalDb.GetActSpecFromSale(number);
+                        act = reg1 ? DbFunc.GenerateActFromSaleReg1(spec, day, number, 1, (int)TypeWriteOff1.Реализация, number, string.Empty, number)
+                            : DbFunc.GenerateActFromSale(spec, day, number, 1, (int)TypeWriteOff1.Реализация, number, string.Empty, number);
+                    }
+                    catch (Exception e)
+                    {
+                        act = new ResultFunc(e.Message);
+                    }
+                    if (act.Result) count++;
+                    else errors.Add(number + ": " + act.Mess);
+                }
+            }
+            return errors.Count == 0 ? new ResultFunc { Mess = "Создано актов: " + count } : new ResultFunc(string.Join("; ", errors));
         }
 
         /// <summary>

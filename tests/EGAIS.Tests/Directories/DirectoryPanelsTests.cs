@@ -78,6 +78,44 @@ namespace EGAIS.Tests.Directories
         }
 
         [Fact]
+        public void ProductDocumentsTellSaleChequeFromReturn()
+        {
+            using (var server = new SqlServerStandIn(SqlServerStandIn.Schema))
+            using (var form = new Form())
+            {
+                Assert.True(DbFunc.Connect(server.ConnectionString).Result);
+                int utmId = libMain.Requisites.UtmId;
+                libMain.Requisites.UtmId = 1;
+                try
+                {
+                    Exec("insert into Ap(AlcCode, FullName, Capacity, AlcVolume, ProductVCode) values('0001', 'Водка', 0.5, 40, '200')");
+                    // Checks.Type holds IsSale
+                    Exec("insert into Checks(kassa, shift, number, datetime, url, utmId, Type) values('1', 1, 1, getdate(), 'u1', 1, 1)");
+                    Exec("insert into Checks(kassa, shift, number, datetime, url, utmId, Type) values('1', 1, 2, getdate(), 'u2', 1, 0)");
+                    Exec("insert into CheckItems(BaseId, Price, barcode, AlcCode, Quantity) select id, 100, 'b' + cast(number as nvarchar), '0001', 1 from Checks");
+
+                    var panel = new PanelAp { Dock = DockStyle.Fill };
+                    form.Controls.Add(panel);
+                    form.Show();
+                    panel.Init();
+                    Application.DoEvents();
+                    Get<TabControl>(panel, "tabControlProp").SelectedIndex = 1;
+                    Application.DoEvents();
+                    var docs = Get<DataGridView>(panel, "tableApDocs");
+                    int number = Get<DataGridViewColumn>(panel, "colDocsNumber").Index, type = Get<DataGridViewColumn>(panel, "colDocsDocType").Index;
+                    Assert.Equal(2, docs.RowCount);
+                    foreach (DataGridViewRow row in docs.Rows)
+                        Assert.EndsWith(row.Cells[number].Value.ToString() == "1" ? " продажа" : " возврат", row.Cells[type].Value.ToString());
+                }
+                finally
+                {
+                    libMain.Requisites.UtmId = utmId;
+                    DbFunc.Disconnect();
+                }
+            }
+        }
+
+        [Fact]
         public void TicketOfMarksQueryGoesToTheQueryWhenTheReplyCameFirst()
         {
             using (var server = new SqlServerStandIn(SqlServerStandIn.Schema))

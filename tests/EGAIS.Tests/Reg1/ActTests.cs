@@ -212,5 +212,44 @@ namespace EGAIS.Tests.Reg1
             Assert.Equal(new object[] { "FB-2", 3m, 120m, "A1", 3.0 }, lines[1]);
             Assert.Equal(new object[] { "FB-2", 2m, 100m, "A3", 1.0 }, lines[2]);
         }
+        [Fact]
+        public void DueScheduledActOffBeer_WritesOffEachSaleDocumentSinceTheLastStart()
+        {
+            string day(int d) => DateTime.Today.AddDays(d).ToString("yyyy-MM-dd") + " 00:00:00";
+            var ext = EGAIS.Tests.Service.ExternalDbTests.CreateLinkedDb("create table docs(id text, saledate text)", "create table items(docid text, article text, quantity real)",
+                "insert into docs values('S-0', '" + day(-3) + "')", "insert into docs values('S-1', '" + day(-1) + "')", "insert into docs values('S-2', '" + day(0) + "')",
+                "insert into items select id, 'A1', 1 from docs");
+            Exec("update ExtQuery set Query='select id from docs where date(saledate)=date(?)' where Id=2");
+            Exec("update ExtQuery set Query='select article, quantity from items where docid=?' where Id=3");
+            Exec("insert into ApLinks(AlcCode, Article, Koef, GoodName, IsMain) values(@a, 'A1', 1, 'Пиво 0,5', 1)", "@a", Beer);
+            Exec("insert into RestsTmp(AlcCode, Quantity, F1RegId, F2RegId, UtmId) values(@a, 5, 'FA-1', 'FB-1', @u)", "@a", Beer, "@u", UtmId);
+            // «Формирование акта списания САП(рег1)» once a day, last started yesterday
+            Exec("insert into Schedule(UtmId, Type, PeriodDay, LastStart, FromTime) values(@u, @t, 1, @last, @from)",
+                "@u", UtmId, "@t", (int)talveRia.Enums.EnumScheduleType.CreateActOffBeer, "@last", DateTime.Today.AddDays(-1).AddHours(1), "@from", DateTime.Today);
+            Requisites.Utm.ExtConnType = 1;
+            Assert.True(ExternalDb.Connect(ext, false));
+            string address = Requisites.UtmAddress, fsrar = Requisites.FsrarId;
+            using (var utm = new UtmStandIn("030000000001"))
+            {
+                Requisites.UtmAddress = utm.Address;
+                Requisites.FsrarId = "030000000001";
+                try
+                {
+                    Assert.True(libMain.WorkThreads.QueryToUtmThread.Exchange().Result);
+                }
+                finally
+                {
+                    Requisites.UtmAddress = address; Requisites.FsrarId = fsrar;
+                    ExternalDb.Disconnect();
+                }
+            }
+
+            var acts = DbFunc.GetObjects("select ExtDocNumber, ActDate from ActChargeOn order by ExtDocNumber", null);
+            Assert.Equal(new[] { "S-1", "S-2" }, acts.Select(a => a[0]));
+            Assert.Equal(new object[] { DateTime.Today.AddDays(-1), DateTime.Today }, acts.Select(a => a[1]));
+            Assert.Equal(2, DbFunc.GetObject("select count(*) from ActChargeSpec where Quantity=1"));
+            Assert.Equal(new object[] { "Формирование акта списания САП(рег1)", "Создано актов: 2", false },
+                DbFunc.GetObjects("select Operation, Description, isError from DocToSendLog", null).Single());
+        }
     }
 }

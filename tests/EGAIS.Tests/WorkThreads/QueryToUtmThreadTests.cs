@@ -110,6 +110,22 @@ namespace EGAIS.Tests.WorkThreads
         }
 
         [Fact]
+        public void Ticket_WithEmptyTransportId_LeavesIncomingWaybillsAlone()
+        {
+            WithDb(null, () =>
+            {
+                // as the exchange receives a waybill EGAIS sent on its own: no reply id, TransportId ''
+                int wbId = (int)QueryToUtmThread.ParseDocument(Path.Combine(Data, "WayBill_v4.xml"), "", 1).Obj;
+                // the ticket of a waybill not in the base
+                var ticket = new TicketType { TicketDate = DateTime.Now, TransportId = "", RegID = "TTN-0000002002", DocType = "WAYBILL",
+                    OperationResult = new OperationResultType { OperationName = "Confirm", OperationResult = ConclusionType1.Accepted, OperationDate = DateTime.Now } };
+                Assert.True(DbFunc.SaveTicket(ticket, "ticket.xml", 1).Result);
+                Assert.Equal((short)EnumStatusTtn.TTNNoStatus, DbFunc.GetObject("select Status from WayBill where id=" + wbId));
+                Assert.Equal(-1, DbFunc.GetObject("select BaseID from Tickets"));
+            });
+        }
+
+        [Fact]
         public void ExchangeCycle_ListsFetchesParsesAndDeletesInboxDocuments()
         {
             using (var utm = new UtmStandIn(FsrarId))
