@@ -117,11 +117,11 @@ namespace libMain.Database
             return list.ToArray();
         }
 
-        private static T Run<T>(string sql, DbParameter[] parameters, Func<DbDataReader, T> read)
+        private static T Run<T>(string sql, DbParameter[] parameters, Func<DbDataReader, T> read, string logText = null)
         {
             if (Requisites.ExtQueryToLog)
             {
-                Log.Add(sql);
+                Log.Add(logText ?? sql);
             }
             using (var cmd = GetDb().CreateCommand())
             {
@@ -161,7 +161,8 @@ namespace libMain.Database
         public static List<DocSpec> GetActSpecFromSale(string docNumber)
         {
             var parameters = GetParameters(new Dictionary<string, object> { { "docnum", docNumber } }, Requisites.Utm);
-            return Run(DbFunc.GetExtSQL(EnumExtQueryType.ArticleFromSale), parameters, reader =>
+            string sql = DbFunc.GetExtSQL(EnumExtQueryType.ArticleFromSale);
+            return Run(sql, parameters, reader =>
             {
                 var spec = new List<DocSpec>();
                 while (reader.Read())
@@ -172,7 +173,7 @@ namespace libMain.Database
                     spec.Add(ds);
                 }
                 return spec;
-            });
+            }, sql + "/docnum=" + docNumber);
         }
 
         /// <summary>
