@@ -330,7 +330,7 @@ namespace EGAIS.Dialog {
 			// 
 			// numericDelRestsByDay
 			// 
-			this.numericDelRestsByDay.Location = new System.Drawing.Point(148, 270);
+			this.numericDelRestsByDay.Location = new System.Drawing.Point(148, 373);
 			this.numericDelRestsByDay.Maximum = new decimal(new int[] {
             365,
             0,
@@ -703,7 +703,7 @@ namespace EGAIS.Dialog {
 			// label11
 			// 
 			this.label11.AutoSize = true;
-			this.label11.Location = new System.Drawing.Point(201, 272);
+			this.label11.Location = new System.Drawing.Point(201, 375);
 			this.label11.Name = "label11";
 			this.label11.Size = new System.Drawing.Size(31, 13);
 			this.label11.TabIndex = 80;
@@ -712,7 +712,7 @@ namespace EGAIS.Dialog {
 			// label12
 			// 
 			this.label12.AutoSize = true;
-			this.label12.Location = new System.Drawing.Point(9, 272);
+			this.label12.Location = new System.Drawing.Point(9, 375);
 			this.label12.Name = "label12";
 			this.label12.Size = new System.Drawing.Size(133, 13);
 			this.label12.TabIndex = 79;
@@ -814,7 +814,7 @@ namespace EGAIS.Dialog {
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.btnCancel;
-			this.ClientSize = new System.Drawing.Size(338, 431);
+			this.ClientSize = new System.Drawing.Size(338, 461);
 			this.Controls.Add(this.tabControl1);
 			this.Controls.Add(this.tableLayoutPanel1);
 			this.MaximizeBox = false;
