@@ -214,9 +214,9 @@ namespace EGAIS.Dialog
             u.CheckPriceWriteShopRealiz = cbCheckPriceWriteShopRealiz.Checked;
             u.LinkToExtTtn = cbLinkToExtTtn.Checked;
             u.RunExtFuncSetLabel = cbRunExtFuncSetLabel.Checked;
-            // Relies on cbGroup having a selection, which a bound drop-down list takes from its
-            // first row.
-            u.GroupId = int.Parse(cbGroup.SelectedValue.ToString());
+            // A bound drop-down list normally takes a selection from its first row; with no
+            // selection (for example a stored group that no longer exists) 0, all groups, is used.
+            u.GroupId = cbGroup.SelectedValue != null ? int.Parse(cbGroup.SelectedValue.ToString()) : 0;
 
             u.DenySendOldTtn = cbDenySendOldTTN.Checked;
             u.CheckProductVCodeExtTtn = cbCheckProductVCode.Checked;
