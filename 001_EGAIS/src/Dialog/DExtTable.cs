@@ -138,6 +138,8 @@ namespace EGAIS.Dialog {
         }
 
         void tableExt_CellDoubleClick(object sender,DataGridViewCellEventArgs e) {
+            if (e.RowIndex<0) return;
+            DialogResult=DialogResult.OK;
             btnOk_Click(sender,e);
         }
 
