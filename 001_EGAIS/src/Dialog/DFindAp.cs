@@ -251,7 +251,7 @@ namespace EGAIS.Dialog
                     }
                     // The box shows the decoded code, all selected so that the next scan
                     // overwrites it.
-                    tbFind.Text = Base36.DecodeAlcCode(filter);
+                    tbFind.Text = filter = Base36.DecodeAlcCode(filter);
                     tbFind.SelectAll();
                 }
                 FillTableListAp(filter);
