@@ -44,11 +44,11 @@ namespace EGAIS.Dialog
         {
             // Row 0 is the baseline. Text fields map null and DBNull to "". Capacity and AlcVolume
             // are compared as decimals, so a capacity of 0.50 and one of 0.5 count as equal.
+            var baseCapacity = ParseNullableDecimal(tableHistoryAp.Rows[0].Cells[colListApCapacity.Index].Value);
+            var baseAlcVolume = ParseNullableDecimal(tableHistoryAp.Rows[0].Cells[colListApAlcVolume.Index].Value);
             var apInfo = new ProductInfo()
             {
                 FullName = tableHistoryAp.Rows[0].Cells[colListApFullName.Index].Value?.ToString() ?? "",
-                Capacity = decimal.Parse(tableHistoryAp.Rows[0].Cells[colListApCapacity.Index].Value?.ToString() ?? ""),
-                AlcVolume = decimal.Parse(tableHistoryAp.Rows[0].Cells[colListApAlcVolume.Index].Value?.ToString() ?? ""),
                 ProductVCode = tableHistoryAp.Rows[0].Cells[colListApProductVCode.Index].Value?.ToString() ?? "",
                 Importer = new OrgInfo() {ClientRegId = tableHistoryAp.Rows[0].Cells[colListApImporter.Index].Value?.ToString() ?? ""},
                 Producer = new OrgInfo() {ClientRegId = tableHistoryAp.Rows[0].Cells[colListApProducer.Index].Value?.ToString() ?? "" }
@@ -62,13 +62,19 @@ namespace EGAIS.Dialog
             foreach (DataGridViewRow row in tableHistoryAp.Rows)
             {
                 if (!apInfo.FullName.Equals(row.Cells[colListApFullName.Index].Value?.ToString() ?? "")) { row.Cells[colListApFullName.Index].Style.BackColor = Color.Red; }
-                if (!apInfo.Capacity.Equals(decimal.Parse(row.Cells[colListApCapacity.Index].Value?.ToString() ?? ""))) { row.Cells[colListApCapacity.Index].Style.BackColor = Color.Red; }
-                if (!apInfo.AlcVolume.Equals(decimal.Parse(row.Cells[colListApAlcVolume.Index].Value?.ToString() ?? ""))) { row.Cells[colListApAlcVolume.Index].Style.BackColor = Color.Red; }
+                if (!Nullable.Equals(baseCapacity, ParseNullableDecimal(row.Cells[colListApCapacity.Index].Value))) { row.Cells[colListApCapacity.Index].Style.BackColor = Color.Red; }
+                if (!Nullable.Equals(baseAlcVolume, ParseNullableDecimal(row.Cells[colListApAlcVolume.Index].Value))) { row.Cells[colListApAlcVolume.Index].Style.BackColor = Color.Red; }
                 if (!apInfo.ProductVCode.Equals(row.Cells[colListApProductVCode.Index].Value?.ToString() ?? "")) { row.Cells[colListApProductVCode.Index].Style.BackColor = Color.Red; }
                 if (!apInfo.Importer.ClientRegId.Equals(row.Cells[colListApImporter.Index].Value?.ToString() ?? "")) { row.Cells[colListApImporter.Index].Style.BackColor = Color.Red; }
                 if (!apInfo.Producer.ClientRegId.Equals(row.Cells[colListApProducer.Index].Value?.ToString() ?? "")) { row.Cells[colListApProducer.Index].Style.BackColor = Color.Red; }
             }      
         }
+
+		private static decimal? ParseNullableDecimal(object value)
+		{
+			var text = value?.ToString() ?? "";
+			return text.Length == 0 ? (decimal?)null : decimal.Parse(text);
+		}
 
 		private void tableHistoryAp_KeyDown(object sender, KeyEventArgs e)
 		{
