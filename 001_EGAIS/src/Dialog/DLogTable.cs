@@ -6,6 +6,7 @@ using talveRia.Utils;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace EGAIS.Dialog
@@ -85,9 +86,9 @@ namespace EGAIS.Dialog
                         // Parse first with '.' turned into ',', then with ',' turned into '.'.
                         // This way "0.5" or "0,5" is accepted whichever decimal separator the
                         // current culture uses.
-                        if (!Decimal.TryParse(tableLogArticleSale.Rows[e.RowIndex].Cells[2].Value.ToString().Replace('.', ','), out decimal capacity) || !Decimal.TryParse(tableLogArticleSale.Rows[e.RowIndex].Cells[3].Value.ToString().Replace('.', ','), out decimal alcVolume))
+                        if (!Decimal.TryParse(tableLogArticleSale.Rows[e.RowIndex].Cells[2].Value.ToString().Replace('.', ','), NumberStyles.Float, CultureInfo.CurrentCulture, out decimal capacity) || !Decimal.TryParse(tableLogArticleSale.Rows[e.RowIndex].Cells[3].Value.ToString().Replace('.', ','), NumberStyles.Float, CultureInfo.CurrentCulture, out decimal alcVolume))
                         {
-                            if (!Decimal.TryParse(tableLogArticleSale.Rows[e.RowIndex].Cells[2].Value.ToString().Replace(',', '.'), out capacity) || !Decimal.TryParse(tableLogArticleSale.Rows[e.RowIndex].Cells[3].Value.ToString().Replace(',', '.'), out alcVolume))
+                            if (!Decimal.TryParse(tableLogArticleSale.Rows[e.RowIndex].Cells[2].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.CurrentCulture, out capacity) || !Decimal.TryParse(tableLogArticleSale.Rows[e.RowIndex].Cells[3].Value.ToString().Replace(',', '.'), NumberStyles.Float, CultureInfo.CurrentCulture, out alcVolume))
                             {
                                 Messages.Error(this, "Ошибка преобразования ёмкости или % содержания спирта");
                                 return;
