@@ -243,7 +243,7 @@ namespace EGAIS.Dialog
             u.QueryFormAB = tableUtms.CurrentRow.Cells[colQueryFormAB.Index].Value.Equals(1);
             u.Active = tableUtms.CurrentRow.Cells[colActive.Index].Value.Equals(1);
             u.Comment = tableUtms.CurrentRow.Cells[colName.Index].Value?.ToString() ?? "";
-            u.DenySendCheckDate = tableUtms.CurrentRow.Cells[colDenySendCheckDate.Index].Value.Equals(1);
+            u.DenySendCheckDate = tableUtms.CurrentRow.Cells[colDenySendCheckDate.Index].Value.Equals(true);
             // Only the start is checked, and the end is read along with it. Both set to -1 stand
             // for an empty limit.
             if (!string.IsNullOrEmpty(tableUtms.CurrentRow.Cells[colLimTimeFrom.Index].Value?.ToString() ?? ""))

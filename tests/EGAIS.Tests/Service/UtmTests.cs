@@ -8,6 +8,7 @@ using libMain;
 using libMain.Database;
 using talveRia.MoreClass;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace EGAIS.Tests.Service
 {
@@ -56,6 +57,24 @@ namespace EGAIS.Tests.Service
                     edit.Show();
                     Assert.True(DbFunc.AddEditUtm(edit.GetUtm(), edit.GetNumber()));
                     Assert.Equal(("Склад", 9, 3), (DbFunc.GetUtm("020000000001").Comment, DbFunc.GetUtm("020000000001").LimTimeFrom, DbFunc.GetObject("select num from Utms")));
+
+                    // «Изменить» in the list, confirmed unchanged, keeps the ban on cheques of another date
+                    DbFunc.ExecuteNonQuery("update Utms set Active=0, DenySendCheckDate=1");
+                    typeof(DServiceUtms).GetMethod("FillTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, null);
+                    grid.CurrentCell = grid.Rows[0].Cells[2];
+                    using (var confirm = new Timer { Interval = 200 })
+                    {
+                        confirm.Tick += (s, a) =>
+                        {
+                            var dialog = Application.OpenForms.OfType<DEditUtm>().FirstOrDefault(f => f != edit);
+                            if (dialog == null) return;
+                            confirm.Stop();
+                            ((Button)typeof(DEditUtm).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                        };
+                        confirm.Start();
+                        typeof(DServiceUtms).GetMethod("btnEdit_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, null });
+                    }
+                    Assert.True(DbFunc.GetUtm("020000000001").DenySendCheckDate);
                 }
 
                 DbFunc.ExecuteNonQuery("insert Schedule(UtmId, [Type], PeriodDay, FromTime) values(@id, 0, 1, getdate())", new SqlParameter("@id", e.Id));
