@@ -1164,10 +1164,10 @@ namespace EGAIS
                         ExecCreateNewTab(new Dictionary<EnumFilter, string>() { { EnumFilter.ByActFixPeresort, objSeg.ToString() } }, EnumTabType.MessagesPeresort);
                     }
                 }
-                // The record is looked up by the FSRAR id chosen in the dialog, whether or not the
-                // switch above happened. Its address, id and external connection are then applied.
+                // The record is looked up by the FSRAR id chosen in the dialog. Unless the switch
+                // above was refused, its address, id and external connection are then applied.
                 var utmP = DbFunc.GetUtm(fsrarId2);
-                if (utmP != null)
+                if (utmP != null && Requisites.UtmId == utmId2)
                 {
                     Requisites.UtmAddress = urlAddress2;
                     Requisites.UtmId = utmId2;
