@@ -349,26 +349,30 @@ namespace EGAIS.Panels
 
             if (currentAct.Type == 0)
             {
-                currentAct = DbFunc.CopyActOn(currentAct.Id);
+                var copyAct = DbFunc.CopyActOn(currentAct.Id);
 
-                if (currentAct == null)
+                if (copyAct == null)
                 {
                     Messages.Error(this, Resources.ErrorSaveDoc);
                     return;
                 }
+
+                currentAct = copyAct;
 
                 FillTableActs();
                 SelectRowInTable();
             }
             else
             {
-                currentAct = DbFunc.CopyActOff(currentAct.Id);
+                var copyAct = DbFunc.CopyActOff(currentAct.Id);
 
-                if (currentAct == null)
+                if (copyAct == null)
                 {
                     Messages.Error(this, Resources.ErrorSaveDoc);
                     return;
                 }
+
+                currentAct = copyAct;
 
                 FillTableActs();
                 SelectRowInTable();
