@@ -232,7 +232,7 @@ namespace EGAIS.Panels
             {
                 UtilsMore.OpenFile(this.tableTikets.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
             }
-            else if (e.ColumnIndex == this.colTiketsComment.Index)
+            else if ((e.RowIndex != -1) && (e.ColumnIndex == this.colTiketsComment.Index))
             {
                 new DLog(this.tableTikets.Rows[e.RowIndex].Cells[this.colTiketsComment.Index].Value.ToString()).ShowDialog();
             }
