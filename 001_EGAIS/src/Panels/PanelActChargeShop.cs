@@ -775,12 +775,13 @@ namespace EGAIS.Panels
                     }
                 }
 
-                currentAct = DbFunc.CreateNewActShop(n.GetDate(), n.GetNote(), n.GetActType(), n.GetTypeWriteOff(), n.GetNumber(), n.GetRegNumberActOff());
-                if (currentAct == null)
+                var newAct = DbFunc.CreateNewActShop(n.GetDate(), n.GetNote(), n.GetActType(), n.GetTypeWriteOff(), n.GetNumber(), n.GetRegNumberActOff());
+                if (newAct == null)
                 {
                     Messages.Error(this, Resources.ErrorSaveDoc);
                     return;
                 }
+                currentAct = newAct;
 
                 if (currentAct.Type == (int) EnumActCharge.On)
                 {
@@ -1146,6 +1147,7 @@ namespace EGAIS.Panels
                     return "Данная акцизная марка числится на остатках в регистре 1\nСписание возможно с регистра 1";
                 }
             }
+            if (String.IsNullOrEmpty(alcCode)) return "Не найден алкокод к акцизной марке";
 
             xsdV2.ProductInfo pi = DbFunc.GetAp(alcCode);
             if (pi == null)
@@ -1424,7 +1426,7 @@ namespace EGAIS.Panels
                 SqlParameter[] oo = 
                 {
                     new SqlParameter("@Quantity", decimal.Parse(tableActShopSpec.Rows[e.RowIndex].Cells[colActSpecQuantity.Index].Value.ToString())),
-                    new SqlParameter("@Article", decimal.Parse("0" + tableActShopSpec.Rows[e.RowIndex].Cells[colActSpecArticle.Index].Value)),
+                    new SqlParameter("@Article", tableActShopSpec.Rows[e.RowIndex].Cells[colActSpecArticle.Index].Value + string.Empty),
                     new SqlParameter("@Price", decimal.Parse(tableActShopSpec.Rows[e.RowIndex].Cells[colActSpecPrice.Index].Value.ToString())),
                 };
                 DbFunc.ExecuteNonQuery(sql, oo);
