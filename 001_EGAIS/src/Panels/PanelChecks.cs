@@ -118,7 +118,7 @@ namespace EGAIS.Panels
                                 continue;
                             }
                             var alcCode = Base36.DecodeAlcCode(f);
-                            if (Requisites.CheckDoublePDF417 &&
+                            if (Requisites.CheckDoublePDF417 && tableChecks.CurrentRow.Cells[colType.Index].Value.Equals(true) &&
                                 !DbFunc.GetObject("select coalesce(sum(case h.type when 1 then 1 else -1 end), 0) from checks h inner join CheckItems t on h.id=t.BaseId where utmid=" +
                                                   Requisites.UtmId + " and  h.sign>'' and t.barcode=@barcode", new[] { new SqlParameter("@barcode", f) }).ToString().Equals("0"))
                             {
