@@ -90,9 +90,10 @@ namespace EGAIS.Panels
             else System.IO.Directory.SetCurrentDirectory(Settings.Default.CurrentDir);
             try
             {
-                // Item numbers start at 1 and continue across all selected files. For example,
-                // files with 3 and 2 accepted codes give items 1 to 5.
-                var countInserted = 1;
+                // Item numbers continue after the largest number already in the receipt and across
+                // all selected files. For example, an empty receipt and files with 3 and 2 accepted
+                // codes give items 1 to 5.
+                var countInserted = UtilsDataGrid.GetMaxValueDataGrid(tableCheckItems, colSpecId.Index) + 1;
                 foreach (var fileName in of.FileNames)
                 {
                     var strS = System.IO.File.ReadAllLines(fileName);
