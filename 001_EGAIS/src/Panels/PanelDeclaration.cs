@@ -266,6 +266,7 @@ namespace EGAIS.Panels
 
                             if (string.IsNullOrEmpty(alco))
                             {
+                                mess = true;
                                 message.WriteLine(tmp + " - не найден алкокод в программе!!!");
                                 continue;
                             }
@@ -784,6 +785,7 @@ namespace EGAIS.Panels
             {
                 if (p.Item != null 
                     && p.Item.GetType() == typeof(ФайлСправочникиПроизводителиИмпортерыФЛ)
+                    && imp.Item != null
                     && imp.Item.GetType() == typeof(ФайлСправочникиПроизводителиИмпортерыФЛ))
                 {
                     if (((ФайлСправочникиПроизводителиИмпортерыФЛ)p.Item).П000000000005.Equals(((ФайлСправочникиПроизводителиИмпортерыФЛ)imp.Item).П000000000005))
@@ -793,6 +795,7 @@ namespace EGAIS.Panels
                 }
                 else if (p.Item != null
                         && p.Item.GetType() == typeof(ФайлСправочникиПроизводителиИмпортерыЮЛ)
+                        && imp.Item != null
                         && imp.Item.GetType() == typeof(ФайлСправочникиПроизводителиИмпортерыЮЛ))
                 {
                     if (((ФайлСправочникиПроизводителиИмпортерыЮЛ)p.Item).П000000000005.Equals(((ФайлСправочникиПроизводителиИмпортерыЮЛ)imp.Item).П000000000005)
@@ -803,7 +806,7 @@ namespace EGAIS.Panels
                 }
                 else
                 {
-                    // This branch is reached when p has no Item or the Item kinds differ. The
+                    // This branch is reached when either entry has no Item or the Item kinds differ. The
                     // entries' own П000000000005 and П000000000006 are compared instead.
                     if (p.П000000000005 != null && p.П000000000005.Equals(imp.П000000000005) && p.П000000000006 == imp.П000000000006)
                     {
