@@ -414,8 +414,6 @@ namespace EGAIS.Panels
 
 		private void btnSearch_Click(object sender, EventArgs e)
 		{
-			if (tableForm1.CurrentRow == null)
-				return;
 			string text = tbFilter.Text;
 			// A 68-character entry with no spaces is taken as an encoded code. It is decoded, and
 			// the result is put back into the box.
