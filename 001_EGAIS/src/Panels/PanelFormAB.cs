@@ -271,8 +271,6 @@ namespace EGAIS.Panels
 
         private void btnSearch_Click(object sender, EventArgs e)
         {
-            if (tableFormAB.CurrentRow == null)
-                return;
             string txt = tbFilter.Text;
             // A 68-character string without spaces is taken as a scanned code and decoded to an
             // alcocode before searching.
