@@ -955,6 +955,7 @@ namespace EGAIS.Panels
                         var id = folowResult.GetId();
                         if (id == 0)
                         {
+                            DbFunc.DelInventory(currentAct.Id);
                             Messages.Error(this, "Не выбраны данные об остатках");
                             return;
                         }
@@ -1153,8 +1154,8 @@ namespace EGAIS.Panels
         }
 
         /// <summary>
-        /// Applies editability. When true, the add, delete, save and import controls are enabled
-        /// and split/join are disabled. When false, split/join are enabled. Adding by article is
+        /// Applies editability. When true, the add, delete, save, import and split/join controls
+        /// are enabled. When false, they are disabled. Adding by article is
         /// allowed only for partial documents.
         /// </summary>
         void SetStatusControl(bool status)
@@ -1166,9 +1167,9 @@ namespace EGAIS.Panels
             dateTimeAct.Enabled = status;
             tbNote.ReadOnly = !status;
             btnSave.Enabled = status;
-            // Split and join are enabled whenever the editing controls are disabled.
-            miDivString.Enabled = !status;
-            miJoinString.Enabled = !status;
+            // Split and join are enabled together with the editing controls.
+            miDivString.Enabled = status;
+            miJoinString.Enabled = status;
             miLoadFromFile.Enabled = status;
             miMarkLoadPdfFromUs.Enabled = status;
             miReloadRests.Enabled = status;
