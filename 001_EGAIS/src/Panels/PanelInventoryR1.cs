@@ -323,7 +323,7 @@ namespace EGAIS.Panels
 										var item = markArr[0];
 										var docQuantity = decimal.Parse(markArr[1] + string.Empty);
 										var realQuantity = decimal.Parse(markArr[2] + string.Empty);
-										if (docQuantity != realQuantity)
+										if (docQuantity > realQuantity)
 										{
 											var pars = new[] {
 												new SqlParameter("@plus", quantity > docQuantity - realQuantity ? docQuantity - realQuantity : quantity),
@@ -1208,6 +1208,7 @@ namespace EGAIS.Panels
 			}
 			else
 			{
+				splitContainer1.Panel2.Visible = true;
 				if (Settings.Default.SplitterAct != 0)
 				{
 					splitContainer1.SplitterDistance = Settings.Default.SplitterAct;

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using EGAIS.Panels;
+using libMain;
 using libMain.Database;
 using libReport;
 using ReportEngine;
@@ -129,6 +130,33 @@ namespace EGAIS.Tests.Reg1
             var spec = Get<DataGridView>(panel, "tableInventSpec");
             Assert.Equal(new[] { Vodka }, Column(spec, 1));
             Assert.Equal("Данная марка не числится на остатках регистра 1", Call(panel, "AddMark", Mark(7), string.Empty, null));
+        }
+
+        [Fact]
+        public void CountFromAnAccountingDocumentFillsPositionsBelowTheirPlan()
+        {
+            var inv = (DocIdNumberType)DbFunc.SaveInventory(new Inventory { Date = DateTime.Today, DocType = 1, TypeAp = 2 }).Obj;
+            Exec("insert into ApLinks(AlcCode, Article, Koef, GoodName, IsMain) values(@a, 'A1', 1, 'Водка', 1)", "@a", Vodka);
+            // the first position is already counted over its plan, the second is not counted yet
+            Exec("insert into InventSpec(BaseId, Item, AlcCode, Quantity, RealQuantity, Article, BRegId) values(@id, 1, @a, 2, 3, '', 'FB-2')", "@id", inv.Id, "@a", Vodka);
+            Exec("insert into InventSpec(BaseId, Item, AlcCode, Quantity, RealQuantity, Article, BRegId) values(@id, 2, @a, 5, 0, '', 'FB-1')", "@id", inv.Id, "@a", Vodka);
+            var ext = EGAIS.Tests.Service.ExternalDbTests.CreateLinkedDb("create table items(docid text, article text, quantity real)", "insert into items values('D-1', 'A1', 4)");
+            Exec("update ExtQuery set Query='select article, quantity from items where docid=?' where Id=12");
+            Requisites.Utm.ExtConnType = 1;
+            Assert.True(ExternalDb.Connect(ext, false));
+            try
+            {
+                var panel = new PanelInventoryR1();
+                panel.Init();
+                Get<DocIdNumberType>(panel, "currentAct").Id = inv.Id;
+                Call(panel, "LoadGoodFromSm", "D-1");
+            }
+            finally
+            {
+                ExternalDb.Disconnect();
+            }
+            var real = DbFunc.GetObjects("select RealQuantity from InventSpec where BaseId=" + inv.Id + " order by Item", null);
+            Assert.Equal(new[] { 3.0, 4.0 }, real.Select(r => Convert.ToDouble(r[0])).ToArray());
         }
     }
 }
