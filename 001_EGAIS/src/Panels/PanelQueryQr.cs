@@ -247,6 +247,7 @@ namespace EGAIS.Panels
             currentAct = DbFunc.CopyQueryBarcode(currentAct.Id);
             if (currentAct == null)
             {
+                currentAct = new DocIdNumberType();
                 Messages.Error(this, Resources.ErrorSaveDoc);
                 return;
             }
@@ -377,6 +378,7 @@ namespace EGAIS.Panels
             currentAct = DbFunc.CreateNewQueryQr();
             if (currentAct == null)
             {
+                currentAct = new DocIdNumberType();
                 Messages.Error(this, Resources.ErrorSaveDoc);
                 return;
             }
