@@ -192,7 +192,7 @@ namespace EGAIS.Panels {
             // Otherwise the code takes the first row for this product whose B register id is still
             // empty. If there is none, a new row is added below.
             if (currentIndex == -1) {
-              currentIndex = 0;
+              currentIndex = UtilsDataGrid.IndexOf(tableTTNSpec, ColTtnSpecAlcCode.Index, alccode);
               while (currentIndex != -1 && !string.IsNullOrEmpty(tableTTNSpec.Rows[currentIndex].Cells[ColTtnSpecBRegId.Index].Value + string.Empty)) {
                 currentIndex = UtilsDataGrid.IndexOf(tableTTNSpec, ColTtnSpecAlcCode.Index, alccode, currentIndex + 1);
               }

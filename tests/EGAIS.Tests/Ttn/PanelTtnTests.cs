@@ -223,5 +223,38 @@ namespace EGAIS.Tests.Ttn
                 Assert.Single(DbFunc.GetObjects("select id from TransferToFromShop", null));
             });
         }
+
+        [Fact]
+        public void ScannedStampGoesToALineOfItsOwnProduct()
+        {
+            Run(panel =>
+            {
+                Exec("insert into Ap(AlcCode, FullName, ShortName, Capacity, AlcVolume, ProductVCode, Type, ClientRegIdProducer, UnitType) " +
+                     "values('0002', 'Вино Тест', 'Вино', 0.75, 12, '400', 'АП', '" + Supplier + "', 0)");
+                string mark = "STAMP".PadRight(150, '0');
+                Exec("insert into RestsReg3(AlcCode, BRegId, MarkCode, UtmId) values('0001', 'FB-1', '" + mark + "', " + Requisites.UtmId + ")");
+                Exec("insert into RestsTmp(AlcCode, Quantity, F1RegId, F2RegId, UtmId) values('0001', 5, 'FA-1', 'FB-1', " + Requisites.UtmId + ")");
+                // an outgoing waybill: the wine line has no form B yet, the vodka line has another one
+                var header = new WayBillTypeHeader
+                {
+                    NUMBER = "2001", Date = DateTime.Today, ShippingDate = DateTime.Today, Type = WbType.WBInvoiceFromMe, UnitType = WbUnitType2.Packed,
+                    Shipper = new OrgInfo { ClientRegId = Our }, Consignee = new OrgInfo { ClientRegId = Supplier }
+                };
+                var wine = new PositionType4 { Identity = "1", Quantity = 1, Price = 500, Product = new ProductInfo { AlcCode = "0002" } };
+                var vodka = new PositionType4 { Identity = "2", Quantity = 1, Price = 300, Product = new ProductInfo { AlcCode = "0001" },
+                    InformA = new InformAType { RegId = "FA-9" }, InformB = new InformBType { InformBItem = new InformBTypeItem { BRegId = "FB-9" } } };
+                var saved = DbFunc.SaveWayBill(new WayBillType { Header = header, Content = new[] { wine, vodka } }, string.Empty, Requisites.UtmId, 1);
+                Assert.True(saved.Result, saved.Mess);
+                int id = (int)saved.Obj;
+                panel.UpdatePanel();
+                Select(panel, id);
+                Call(panel, "btnOpen_Click", panel, EventArgs.Empty);
+                var spec = Get<DataGridView>(panel, "tableTTNSpec");
+                spec.CurrentCell = spec.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value + string.Empty == "0001").Cells[1];
+                Call(panel, "AddMark", mark);
+                Assert.Equal(string.Empty, DbFunc.GetObject("select coalesce(BRegId, '') from DocSpec where DocId=" + id + " and AlcCode='0002'"));
+                Assert.Equal("0001", DbFunc.GetObject("select AlcCode from DocSpec where DocId=" + id + " and BRegId='FB-1'"));
+            });
+        }
     }
 }
