@@ -75,12 +75,13 @@ namespace EGAIS.Panels
                     // For outgoing documents (Type 1), a BRegId found in the register 3 stock is
                     // not added as a line; the user is told to scan marks instead.
                     text = "select 1 from RestsReg3 where BRegId=@formB and utmid=" + Requisites.UtmId;
-                    if (needPriceAssessment && currentTtn.Type == 1 && Database.DbFunc.GetObject(text, new[] { SqlParam("@formB", fa.GetFormB(row) + string.Empty) }) != null)
+                    if (currentTtn.Type == 1 && Database.DbFunc.GetObject(text, new[] { SqlParam("@formB", fa.GetFormB(row) + string.Empty) }) != null)
                     {
-                        Messages.Warning(this, "Выбранная марка имеется на остатках регистра 3, отсканируйте марки");
+                        if (needPriceAssessment)
+                            Messages.Warning(this, "Выбранная марка имеется на остатках регистра 3, отсканируйте марки");
                         // The warning is shown once per dialog confirmation: after the first hit
-                        // the check is switched off, so later rows in the same selection skip it
-                        // and are added.
+                        // the warning is switched off, while later matching rows in the same
+                        // selection are still skipped.
                         needPriceAssessment = false;
 						continue;
                     }
