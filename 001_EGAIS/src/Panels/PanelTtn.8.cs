@@ -266,10 +266,10 @@ namespace EGAIS.Panels {
                         // loop still logs the event and goes on with the remaining rows, and the
                         // error is shown once at the end.
                         if (DbFunc.ExecuteNonQuery(q, p)==-2) isError = true;
-                        // q is reassigned here and never reset, so from the second selected row on
-                        // the insert is not run again. Only the lookup query executes.
-                        q = "select id from Ap where AlcCode=@alccode";
-                        object r = DbFunc.GetObject(q, new[] {new SqlParameter("@alccode", tableTTNSpec.Rows[e.RowIndex].Cells[ColTtnSpecAlcCode.Index].Value?.ToString() + string.Empty)});
+                        // The lookup uses its own query text, so q keeps the insert for every
+                        // selected row.
+                        string qId = "select id from Ap where AlcCode=@alccode";
+                        object r = DbFunc.GetObject(qId, new[] {new SqlParameter("@alccode", tableTTNSpec.Rows[e.RowIndex].Cells[ColTtnSpecAlcCode.Index].Value?.ToString() + string.Empty)});
                         if (r != null) {
                             DbFunc.AddToLogEvent(EnumTabType.Ap, int.Parse(r.ToString()), "+ Связанный артикул " + dialog.GetValue(index,0),this.ToString());
                         }

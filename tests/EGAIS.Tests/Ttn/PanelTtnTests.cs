@@ -256,5 +256,45 @@ namespace EGAIS.Tests.Ttn
                 Assert.Equal("0001", DbFunc.GetObject("select AlcCode from DocSpec where DocId=" + id + " and BRegId='FB-1'"));
             });
         }
+
+        [Fact]
+        public void EveryArticlePickedForALineIsLinked()
+        {
+            var ext = EGAIS.Tests.Service.ExternalDbTests.CreateLinkedDb("create table goods(article text, name text, capacity text, alcvolume text, vcode text)",
+                "insert into goods values('A-1', 'Водка 1', '0.5', '40', '200')", "insert into goods values('A-2', 'Водка 2', '0.5', '40', '200')");
+            Run(panel =>
+            {
+                Exec("update ExtQuery set Query='select * from goods where ? > 0 and ? > ''''' where Id=1");
+                Requisites.Utm.ExtConnType = 1;
+                Assert.True(ExternalDb.Connect(ext, false));
+                var pick = new Timer { Interval = 200 };
+                try
+                {
+                    int id = Incoming("1006");
+                    panel.UpdatePanel();
+                    Select(panel, id);
+                    Call(panel, "btnOpen_Click", panel, EventArgs.Empty);
+                    // both accounting articles are picked in the dialog and confirmed
+                    pick.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<EGAIS.Dialog.DExtTable>().SingleOrDefault();
+                        if (dialog == null) return;
+                        pick.Stop();
+                        Get<DataGridView>(dialog, "tableExt").SelectAll();
+                        Get<Button>(dialog, "btnOk").PerformClick();
+                    };
+                    pick.Start();
+                    var column = Get<DataGridViewColumn>(panel, "colTtnSpecLinkArticle");
+                    Call(panel, "tableTTNSpec_CellContentClick", panel, new DataGridViewCellEventArgs(column.Index, 0));
+                    var links = DbFunc.GetObjects("select Article from ApLinks where AlcCode='0001' order by Article", null);
+                    Assert.Equal(new[] { "A-1", "A-2" }, links.Select(l => l[0]).ToArray());
+                }
+                finally
+                {
+                    pick.Dispose();
+                    ExternalDb.Disconnect();
+                }
+            });
+        }
     }
 }
