@@ -1055,6 +1055,10 @@ namespace EGAIS.Utils
                     s = "ALTER TABLE Checks add Type [bit]";
                     if (DbFunc.ExecuteNonQuery(s, null) == -2)
                         return false;
+                    // Cheques stored before the type column were sales.
+                    s = "update Checks set Type=1 where Type is null";
+                    if (DbFunc.ExecuteNonQuery(s, null) == -2)
+                        return false;
                     s = "ALTER TABLE Checks alter column Type [bit] NOT NULL";
                     if (DbFunc.ExecuteNonQuery(s, null) == -2)
                         return false;
@@ -1130,6 +1134,8 @@ namespace EGAIS.Utils
                     if (DbFunc.ExecuteNonQuery(s, null) == -2)
                         return false;
 
+                    // IsAccepted holds the refusal flag (the acts grid shows it as «Отказ»), so an
+                    // accepted act becomes 0.
                     s = "update WayBillAct set IsAccepted=0 where IsAccepted='Accepted'";
                     if (DbFunc.ExecuteNonQuery(s, null) == -2)
                         return false;
