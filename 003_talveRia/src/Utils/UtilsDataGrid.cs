@@ -13,9 +13,9 @@ namespace talveRia.Utils
             var ret = 0;
             try
             {
-                // Values go through Convert.ToInt16: null counts as 0. Out-of-range or non-numeric
+                // Values go through Convert.ToInt32: null counts as 0. Out-of-range or non-numeric
                 // values are logged and the result falls back to 0.
-                ret = dataGrid.Rows.Cast<DataGridViewRow>().Max(r => Convert.ToInt16(r.Cells[col].Value));
+                ret = dataGrid.Rows.Cast<DataGridViewRow>().Max(r => Convert.ToInt32(r.Cells[col].Value));
             }
             catch (Exception e)
             {
