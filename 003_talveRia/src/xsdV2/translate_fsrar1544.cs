@@ -510,7 +510,7 @@ namespace talveRia.xsdV2
         
         [System.Xml.Serialization.XmlEnumAttribute("170")]
         [System.ComponentModel.DescriptionAttribute("ФСМ. Вина виноградные (особые)")]
-        Item170,
+        Item170 = 143,
         
         [System.Xml.Serialization.XmlEnumAttribute("171")]
         [System.ComponentModel.DescriptionAttribute("ФСМ. Вина виноградные")]
@@ -594,7 +594,7 @@ namespace talveRia.xsdV2
         
         [System.Xml.Serialization.XmlEnumAttribute("241")]
         [System.ComponentModel.DescriptionAttribute("АМ. Водка 0,25 л")]
-        Item241,
+        Item241 = 124,
         
         [System.Xml.Serialization.XmlEnumAttribute("242")]
         [System.ComponentModel.DescriptionAttribute("АМ. Водка 0,375 л")]

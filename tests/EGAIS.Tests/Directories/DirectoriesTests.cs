@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
+using System.Xml.Serialization;
 using EGAIS.Tests.Database;
 using libMain;
 using libMain.Database;
@@ -154,6 +155,13 @@ namespace EGAIS.Tests.Directories
                 Assert.True(DbFunc.DelQueryQr(doc.Id));
                 Assert.Equal(2, Count("select count(*) from QueryQrCodeSpec"));
                 Assert.Empty(DbFunc.GetDataMatrixCodes(doc.Id));
+
+                // A stamp of type 170 keeps its own code once stored and read back for sending.
+                query.Marks = new[] { new MarkType { Identity = "1", Type = TypeEnum.Item170, Rank = "100", Number = "12345678" } };
+                Assert.True(DbFunc.SaveQueryBarcode(query, copy.Id, "170", new List<DocSpec>()));
+                var sent = new StringWriter();
+                new XmlSerializer(typeof(QueryBarcode)).Serialize(sent, DbFunc.GetQueryQr(copy.Id));
+                Assert.Contains(">170</", sent.ToString());
                 DbFunc.Disconnect();
             }
         }
