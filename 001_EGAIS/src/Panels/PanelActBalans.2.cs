@@ -560,13 +560,15 @@ namespace EGAIS.Panels
 
             if (dNew.ShowDialog() == DialogResult.OK)
             {
-                currentAct = DbFunc.CreateNewAct(dNew.GetDate(), dNew.GetNote(), dNew.GetActType(), dNew.GetTypeWriteOff(), dNew.GetNumber(), dNew.GetRegNumberActOff());
+                var newAct = DbFunc.CreateNewAct(dNew.GetDate(), dNew.GetNote(), dNew.GetActType(), dNew.GetTypeWriteOff(), dNew.GetNumber(), dNew.GetRegNumberActOff());
 
-                if (currentAct == null)
+                if (newAct == null)
                 {
                     Messages.Error(this, Resources.ErrorSaveDoc);
                     return;
                 }
+
+                currentAct = newAct;
 
                 if (currentAct.Type == 0)
                 {

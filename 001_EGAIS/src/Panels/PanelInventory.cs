@@ -264,12 +264,13 @@ namespace EGAIS.Panels
             }
             int.TryParse(tableInvent.CurrentRow.Cells[colActId.Index].Value.ToString(), out currentAct.Id);
             // A null result means the copy was not saved.
-            currentAct = DbFunc.CopyInvent(currentAct.Id);
-            if (currentAct == null)
+            var copyAct = DbFunc.CopyInvent(currentAct.Id);
+            if (copyAct == null)
             {
                 Messages.Error(this, Resources.ErrorSaveDoc);
                 return;
             }
+            currentAct = copyAct;
             FillTable();
             SelectRowInTable();
             tabControlMain.SelectedIndex = 0;

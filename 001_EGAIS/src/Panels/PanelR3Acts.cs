@@ -487,12 +487,13 @@ namespace EGAIS.Panels
             NewActShop df = new NewActShop(true);
             if (df.ShowDialog() == DialogResult.OK)
             {
-                currentAct = DbFunc.CreateNewActBarcode(df.GetDate(), df.GetNote(), df.GetActType(), df.GetNumber());
-                if (currentAct == null)
+                var newAct = DbFunc.CreateNewActBarcode(df.GetDate(), df.GetNote(), df.GetActType(), df.GetNumber());
+                if (newAct == null)
                 {
                     Messages.Error(this, Resources.ErrorSaveDoc);
                     return;
                 }
+                currentAct = newAct;
                 tbNote.Text = df.GetNote();
                 tbNumber.Text = currentAct.Number;
                 dateTimeAct.Value = df.GetDate();

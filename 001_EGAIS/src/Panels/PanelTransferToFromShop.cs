@@ -929,12 +929,13 @@ namespace EGAIS.Panels {
 
             if (d.ShowDialog() == DialogResult.OK) {
                 TransferToShopTypeHeader header = d.GetHeader();
-                currentAct = DbFunc.CreateNewTransfer(header, d.GetDocType());
+                var newAct = DbFunc.CreateNewTransfer(header, d.GetDocType());
 
-                if (currentAct == null) {
+                if (newAct == null) {
                     Messages.Error(this, Properties.Resources.ErrorSaveDoc);
                     return;
                 }
+                currentAct = newAct;
                 tbNote.Text = header.Note;
                 tbNumber.Text = currentAct.Number;
                 dateTimeRep.Value = header.TransferDate;
@@ -966,12 +967,13 @@ namespace EGAIS.Panels {
 
             if (d.ShowDialog() == DialogResult.OK) {
                 TransferToShopTypeHeader header = d.GetHeader();
-                currentAct = DbFunc.CreateNewTransfer(header, d.GetDocType());
+                var newAct = DbFunc.CreateNewTransfer(header, d.GetDocType());
 
-                if (currentAct == null) {
+                if (newAct == null) {
                     Messages.Error(this, Properties.Resources.ErrorSaveDoc);
                     return;
                 }
+                currentAct = newAct;
                 tbNote.Text = header.Note;
                 tbNumber.Text = currentAct.Number;
                 dateTimeRep.Value = header.TransferDate;
@@ -1003,12 +1005,13 @@ namespace EGAIS.Panels {
 
             if (d.ShowDialog() == DialogResult.OK) {
                 TransferToShopTypeHeader header = d.GetHeader();
-                currentAct = DbFunc.ExportFromShop(header, currentAct.Id);
+                var newAct = DbFunc.ExportFromShop(header, currentAct.Id);
 
-                if (currentAct == null) {
+                if (newAct == null) {
                     Messages.Error(this, Properties.Resources.ErrorSaveDoc);
                     return;
                 }
+                currentAct = newAct;
                 FillTableReps();
                 SelectRowInTable();
             }
@@ -1136,12 +1139,13 @@ namespace EGAIS.Panels {
 
             if (d.ShowDialog() == DialogResult.OK) {
                 TransferToShopTypeHeader header = d.GetHeader();
-                currentAct = DbFunc.CreateNewTransfer(header, d.GetDocType());
+                var newAct = DbFunc.CreateNewTransfer(header, d.GetDocType());
 
-                if (currentAct == null) {
+                if (newAct == null) {
                     Messages.Error(this, Properties.Resources.ErrorSaveDoc);
                     return;
                 }
+                currentAct = newAct;
                 tbNote.Text = header.Note;
                 tbNumber.Text = currentAct.Number;
                 dateTimeRep.Value = header.TransferDate;
