@@ -1823,7 +1823,7 @@ namespace EGAIS.Panels
         {
             if (e.RowIndex != -1 && e.ColumnIndex == colTiketsFName.Index)
                 UtilsMore.OpenFile(tableTikets.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
-            else if (e.ColumnIndex == colTiketsComment.Index)
+            else if (e.RowIndex != -1 && e.ColumnIndex == colTiketsComment.Index)
                 new DLog(tableTikets.Rows[e.RowIndex].Cells[colTiketsComment.Index].Value.ToString()).ShowDialog();
         }
 

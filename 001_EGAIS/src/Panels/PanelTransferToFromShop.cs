@@ -1700,7 +1700,7 @@ namespace EGAIS.Panels {
                 UtilsMore.OpenFile(tableTransferTikets.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
                 return;
             }
-            if (e.ColumnIndex == colTiketsComment.Index) {
+            if (e.RowIndex != -1 && e.ColumnIndex == colTiketsComment.Index) {
                 new DLog(tableTransferTikets.Rows[e.RowIndex].Cells[colTiketsComment.Index].Value.ToString()).ShowDialog();
                 return;
             }
