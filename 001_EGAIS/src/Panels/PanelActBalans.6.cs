@@ -65,8 +65,6 @@ namespace EGAIS.Panels
 
         private void btnSearch_Click(object sender, EventArgs e)
         {
-            if (tableActBalans.CurrentRow == null)
-                return;
             // Length is checked before trimming. "a" does nothing, while " a" passes and searches
             // "%a%". A single character neither searches nor resets.
             if (tbFilter.Text.Length > 1)
