@@ -238,10 +238,12 @@ namespace EGAIS.Panels
                 e.Handled = false;
                 return;
             }
-            // Ordinal comparison orders text by character codes, so numbers stored as text sort
-            // digit by digit: "10" comes before "9". If either cell is null, the grid's default
-            // comparison is used instead.
-            e.SortResult = string.CompareOrdinal(e.CellValue1.ToString(), e.CellValue2.ToString());
+            // Values of one comparable type (dates, numbers) are compared by value; other values
+            // as ordinal text. If either cell is null, the grid's default comparison is used.
+            if (e.CellValue1.GetType() == e.CellValue2.GetType() && e.CellValue1 is IComparable)
+                e.SortResult = ((IComparable)e.CellValue1).CompareTo(e.CellValue2);
+            else
+                e.SortResult = string.CompareOrdinal(e.CellValue1.ToString(), e.CellValue2.ToString());
             e.Handled = true;
         }
 
