@@ -1212,12 +1212,12 @@ namespace EGAIS.Panels
                 return Resources.ErrorRunScript;
 
             tableMarks.Rows.Add(new object[] { code });
-            var sql12 =
+            var sqlIncomingMark =
                 "select w.id from WayBill w, WayBillMark wm where wm.BaseId=w.Id and wm.IsScanned=1 and w.DocType=0" +
                 " and w.[Status]=5" + 
                 " and w.utmid=" + Requisites.UtmId + " and wm.MarkCode=@code";
             if (currentAct.Type == (int) EnumActCharge.Off && cbTypeWriteOff.SelectedIndex == 8 && 
-                Requisites.Utm.IsMarkScan && DbFunc.GetObject(sql12, new[] { new SqlParameter("@code", code) }) == null)
+                Requisites.Utm.IsMarkScan && DbFunc.GetObject(sqlIncomingMark, new[] { new SqlParameter("@code", code) }) == null)
                 s = "Данная акцизная марка не числится на приходе";
 
             tableActSpec_SelectionChanged(null, null);

@@ -47,7 +47,7 @@ namespace EGAIS.Panels
                 int[] rows = fa.GetSelectedRows();
                 int ind = 0;
                 b = fa.GetNoClose();
-                bool needPriceAssessment = true;
+                bool warnMarksOnReg3 = true;
                 foreach (int row in rows)
                 {
                     var ap = fa.GetAlcCode(row);
@@ -67,8 +67,8 @@ namespace EGAIS.Panels
                     if (cbType.SelectedIndex == 2)
                     {
                         text = "select ClientIdShipper from FormAB where InformRegId=@formB";
-                        var dt123 = Database.DbFunc.GetObject(text, new[] { SqlParam("@formB", fa.GetFormB(row) + string.Empty) });
-                        if (dt123 != null && !dt123.Equals(tbConsignee.Tag))
+                        var shipperId = Database.DbFunc.GetObject(text, new[] { SqlParam("@formB", fa.GetFormB(row) + string.Empty) });
+                        if (shipperId != null && !shipperId.Equals(tbConsignee.Tag))
                             Messages.Warning(this, "Выбранная справка2 не соответствует получателю данной ТТН");
                     }
 
@@ -77,12 +77,12 @@ namespace EGAIS.Panels
                     text = "select 1 from RestsReg3 where BRegId=@formB and utmid=" + Requisites.UtmId;
                     if (currentTtn.Type == 1 && Database.DbFunc.GetObject(text, new[] { SqlParam("@formB", fa.GetFormB(row) + string.Empty) }) != null)
                     {
-                        if (needPriceAssessment)
+                        if (warnMarksOnReg3)
                             Messages.Warning(this, "Выбранная марка имеется на остатках регистра 3, отсканируйте марки");
                         // The warning is shown once per dialog confirmation: after the first hit
                         // the warning is switched off, while later matching rows in the same
                         // selection are still skipped.
-                        needPriceAssessment = false;
+                        warnMarksOnReg3 = false;
 						continue;
                     }
 
