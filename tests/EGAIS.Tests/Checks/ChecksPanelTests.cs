@@ -13,7 +13,7 @@ using Xunit;
 namespace EGAIS.Tests.Checks
 {
     /// <summary>
-    /// «Чеки» (jobs 151, 152) through PanelChecks as MainForm creates it: the lines of an unsent cheque take a price,
+    /// «Чеки» through PanelChecks as MainForm creates it: the lines of an unsent cheque take a price,
     /// and sending writes the cheque into the out folder, posts it to {UtmAddress}xml/ and stores the reply.
     /// </summary>
     [Collection("Database")]

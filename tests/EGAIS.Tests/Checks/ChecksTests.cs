@@ -12,7 +12,7 @@ using Xunit;
 namespace EGAIS.Tests.Checks
 {
     /// <summary>
-    /// Cheques (jobs 151-156) via DbFunc: sending a v3 cheque to the UTM as the panel does, cheque header, sold marks from csv.
+    /// Cheques via DbFunc: sending a v3 cheque to the UTM as the panel does, cheque header, sold marks from csv.
     /// </summary>
     [Collection("Database")]
     public class ChecksTests

@@ -15,7 +15,7 @@ using Xunit;
 namespace EGAIS.Tests.Checks
 {
     /// <summary>
-    /// Alcohol declaration (jobs 164, 165): declarant details, form 11 calculated from a small database and its file,
+    /// Alcohol declaration: declarant details, form 11 calculated from a small database and its file,
     /// read back as talveRia.Decl2021.Файл.
     /// </summary>
     [Collection("Database")]

@@ -14,7 +14,7 @@ namespace EGAIS.Tests.Directories
 {
     /// <summary>
     /// Forms A and B, contractors, movement registration, alcohol product prices and mark queries
-    /// (jobs 87, 88, 147, 150, 157, 161) at the DbFunc level.
+    /// at the DbFunc level.
     /// </summary>
     [Collection("Database")]
     public class DirectoriesTests

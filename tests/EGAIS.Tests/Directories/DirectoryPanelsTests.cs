@@ -12,7 +12,7 @@ using Xunit;
 namespace EGAIS.Tests.Directories
 {
     /// <summary>
-    /// Marks of forms A and B, alcohol product history and the ticket for a mark query (jobs 87, 88, 148, 162), as
+    /// Marks of forms A and B, alcohol product history and the ticket for a mark query, as
     /// the panels and the dialog show them.
     /// </summary>
     [Collection("Database")]

@@ -17,7 +17,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace EGAIS.Tests.Ttn
 {
     /// <summary>
-    /// The waybill panel (C1) created as MainForm creates it, driven through its handlers on paths that show no dialog.
+    /// The waybill panel created as MainForm creates it, driven through its handlers on paths that show no dialog.
     /// A message box shown anyway is closed by a watchdog and fails the test.
     /// </summary>
     [Collection("Database")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace EGAIS.Tests.Ttn
 {
     /// <summary>
-    /// Waybills (jobs 65-86) at the DbFunc level: writing and reading TTN in the sending formats,
+    /// Waybills at the DbFunc level: writing and reading TTN in the sending formats,
     /// the act for an incoming TTN, re-issue, return, transfer to the shop floor, route, marks.
     /// </summary>
     [Collection("Database")]
