@@ -209,12 +209,8 @@ namespace EGAIS.Panels
             }
             else
             {
-                // Values of one comparable type (dates, numbers) are compared by value; other
-                // values as ordinal text. Null cells use the grid's default comparison.
-                if (e.CellValue1.GetType() == e.CellValue2.GetType() && e.CellValue1 is IComparable)
-                    e.SortResult = ((IComparable)e.CellValue1).CompareTo(e.CellValue2);
-                else
-                    e.SortResult = String.CompareOrdinal(e.CellValue1.ToString(), e.CellValue2.ToString());
+                // Null cells use the grid's default comparison.
+                e.SortResult = UtilsDataGrid.CompareCellValues(e.CellValue1, e.CellValue2);
                 e.Handled = true;
             }
         }

@@ -178,12 +178,7 @@ namespace EGAIS.Panels
                 return;
             }
 
-            // Values of one comparable type (dates, numbers) are compared by value; other values
-            // are compared as text by character codes.
-            if (e.CellValue1.GetType() == e.CellValue2.GetType() && e.CellValue1 is IComparable)
-                e.SortResult = ((IComparable)e.CellValue1).CompareTo(e.CellValue2);
-            else
-                e.SortResult = String.CompareOrdinal(e.CellValue1.ToString(), e.CellValue2.ToString());
+            e.SortResult = UtilsDataGrid.CompareCellValues(e.CellValue1, e.CellValue2);
             e.Handled = true;
         }
 

@@ -238,12 +238,8 @@ namespace EGAIS.Panels
                 e.Handled = false;
                 return;
             }
-            // Values of one comparable type (dates, numbers) are compared by value; other values
-            // as ordinal text. If either cell is null, the grid's default comparison is used.
-            if (e.CellValue1.GetType() == e.CellValue2.GetType() && e.CellValue1 is IComparable)
-                e.SortResult = ((IComparable)e.CellValue1).CompareTo(e.CellValue2);
-            else
-                e.SortResult = string.CompareOrdinal(e.CellValue1.ToString(), e.CellValue2.ToString());
+            // If either cell is null, the grid's default comparison is used.
+            e.SortResult = UtilsDataGrid.CompareCellValues(e.CellValue1, e.CellValue2);
             e.Handled = true;
         }
 

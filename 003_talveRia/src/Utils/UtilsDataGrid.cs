@@ -24,6 +24,17 @@ namespace talveRia.Utils
             return ret;
         }
 
+        /// <summary>
+        /// Sort order of two non-null cell values: values of one comparable type (dates, numbers)
+        /// are compared by value, other values as ordinal text.
+        /// </summary>
+        public static int CompareCellValues(object value1, object value2)
+        {
+            if (value1.GetType() == value2.GetType() && value1 is IComparable comparable)
+                return comparable.CompareTo(value2);
+            return string.CompareOrdinal(value1.ToString(), value2.ToString());
+        }
+
         public static decimal Sum(this DataGridView dataGrid, int col)
         {
             // Null or empty cells count as 0. Other values are parsed with the current culture and
