@@ -31,7 +31,9 @@ namespace EGAIS.WorkThreads
             if (_threadErrorLink != null && _threadErrorLink.ThreadState != System.Threading.ThreadState.Unstarted)
             {
                 _threadErrorLink.Interrupt();
-                _threadErrorLink.Abort();
+                // Woken, the thread ends by itself once the exchange is stopped; an abort racing
+                // the interrupt crashes Mono, so it comes only if the thread is still running.
+                if (!_threadErrorLink.Join(1000)) _threadErrorLink.Abort();
             }
 
             _threadErrorLink = null;
