@@ -465,8 +465,12 @@ namespace EGAIS.Panels
                     // marks of that box in this act are deleted together.
                     if (this.currentAct.Type == 1 && !UtilsMore.CheckMarkCode(code.ToUpper()))
                     {
-                        object posId = DbFunc.GetObject($"select posid from MarkCode where BaseId={currentAct.Id} and BoxNumber=@box", new SqlParameter[] { new SqlParameter("@box", code) });
-                        if (posId != null)
+                        // The box is deleted position by position, so each position it held is recounted.
+                        String boxQuery = $"select posid from MarkCode where BaseId={currentAct.Id} and BoxNumber=@box";
+                        object posId = DbFunc.GetObject(boxQuery, new SqlParameter[] { new SqlParameter("@box", code) });
+                        if (posId == null)
+                            Messages.Warning(this, "Номер коробки не найден в документе");
+                        while (posId != null)
                         {
                             Int32 rowIndex = UtilsDataGrid.IndexOf(tableActSpec, colActSpecNumber.Index, posId.ToString());
                             if (rowIndex != -1)
@@ -477,7 +481,7 @@ namespace EGAIS.Panels
                                 if (rowIndex2 != -1)
                                     tableMarks.CurrentCell = tableMarks.Rows[rowIndex2].Cells[colMarkCode.Index];
                             }
-                            if (DbFunc.ExecuteNonQuery($"delete from MarkCode where BaseId={currentAct.Id} and BoxNumber=@box", new SqlParameter[] { new SqlParameter("@box", code) }) == -2)
+                            if (DbFunc.ExecuteNonQuery($"delete from MarkCode where BaseId={currentAct.Id} and PosId=@posId and BoxNumber=@box", new SqlParameter[] { new SqlParameter("@posId", posId), new SqlParameter("@box", code) }) == -2)
                             {
                                 Messages.Error(this, EGAIS.Properties.Resources.ErrorRunScript);
                                 return;
@@ -494,9 +498,8 @@ namespace EGAIS.Panels
                                     this.tableActSpec.Rows.RemoveAt(rowIndex);
                                 }
                             }
+                            posId = DbFunc.GetObject(boxQuery, new SqlParameter[] { new SqlParameter("@box", code) });
                         }
-                        else
-                            Messages.Warning(this, "Номер коробки не найден в документе");
                         newMarkDlg.ClearCode();
                     }
                     else

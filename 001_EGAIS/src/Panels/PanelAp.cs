@@ -467,7 +467,8 @@ namespace EGAIS.Panels
     {
       if (tableListAp.CurrentRow == null) return;
       Dictionary<string, object> p = new Dictionary<string, object>();
-      p.Add("capacity", float.Parse(tableListAp.CurrentRow.Cells[colCapacity.Index].Value.ToString()));
+      // A product without a capacity passes NULL.
+      p.Add("capacity", float.TryParse(tableListAp.CurrentRow.Cells[colListApCapacity.Index].Value + string.Empty, out float productCapacity) ? (object)productCapacity : null);
       p.Add("alccode", tableListAp.CurrentRow.Cells[colListApAlcCode.Index].Value.ToString());
       // The dialog is created once and reused for later additions, keeping its multi-select
       // setting.
@@ -598,7 +599,8 @@ namespace EGAIS.Panels
       {
         string sql = "update ApLinks set koef=@koef where alccode=@alccode and article=@article";
         SqlParameter[] ps = new SqlParameter[]{
-            new SqlParameter("@koef", float.Parse(tableApLinksExt.Rows[e.RowIndex].Cells[colKoef.Index].Value.ToString())),
+            // A cleared cell stores the column default, 1.
+            new SqlParameter("@koef", float.TryParse(tableApLinksExt.Rows[e.RowIndex].Cells[colKoef.Index].Value + string.Empty, out float koef) ? koef : 1),
             new SqlParameter("@alccode", alccode),
             new SqlParameter("@article", article)
         };
@@ -697,24 +699,24 @@ namespace EGAIS.Panels
       if (dateTimeFrom.Checked) sql += " and d.ActDate>=@date1 ";
       if (dateTimeTo.Checked) sql += " and d.ActDate<=@date2 ";
 
-      sql += "union select d.ActDate data, d.Id, d.Number, " + ((int)EnumTabType.ActR3).ToString() + ", d.[Type], '', count(m.PosId) from ActBarcode d, ActBarcodeSpec s, ActBarcodeMark m where d.utmid=@utmid and d.Id=s.BaseId and d.[status]=4 and d.Id=m.BaseId and s.[Identity]=m.PosId and s.AlcCode=@alccode ";
+      sql += "union all select d.ActDate data, d.Id, d.Number, " + ((int)EnumTabType.ActR3).ToString() + ", d.[Type], '', count(m.PosId) from ActBarcode d, ActBarcodeSpec s, ActBarcodeMark m where d.utmid=@utmid and d.Id=s.BaseId and d.[status]=4 and d.Id=m.BaseId and s.[Identity]=m.PosId and s.AlcCode=@alccode ";
       if (dateTimeFrom.Checked) sql += " and d.ActDate>=@date1 ";
       if (dateTimeTo.Checked) sql += " and d.ActDate<=@date2 ";
-      sql += "group by d.ActDate, d.Id, d.Number, d.Type union select d.ActDate data, d.Id, d.Number, " + ((int)EnumTabType.Act).ToString() +", d.[Type], '', s1.Quantity from ActChargeOn d left join ActChargeSpec s1 ON d.Id=s1.BaseId where d.utmid=@utmid and d.[status]=4 and s1.AlcCode=@alccode ";
+      sql += "group by d.ActDate, d.Id, d.Number, d.Type union all select d.ActDate data, d.Id, d.Number, " + ((int)EnumTabType.Act).ToString() +", d.[Type], '', s1.Quantity from ActChargeOn d left join ActChargeSpec s1 ON d.Id=s1.BaseId where d.utmid=@utmid and d.[status]=4 and s1.AlcCode=@alccode ";
       if (dateTimeFrom.Checked) sql += " and d.ActDate>=@date1 ";
       if (dateTimeTo.Checked) sql += " and d.ActDate<=@date2 ";
 
       // Only checks with a non-empty url are listed.
-      sql += "union select d.[datetime] data, d.Id, cast(d.Number as nvarchar), " + ((int)EnumTabType.Check).ToString() + ", d.[Type], '', count(s.AlcCode) from Checks d, CheckItems s where d.utmid=@utmid and d.url>'' and d.Id=s.BaseId and s.AlcCode=@alccode ";
+      sql += "union all select d.[datetime] data, d.Id, cast(d.Number as nvarchar), " + ((int)EnumTabType.Check).ToString() + ", d.[Type], '', count(s.AlcCode) from Checks d, CheckItems s where d.utmid=@utmid and d.url>'' and d.Id=s.BaseId and s.AlcCode=@alccode ";
       if (dateTimeFrom.Checked) sql += " and d.[datetime]>=@date1 ";
       if (dateTimeTo.Checked) sql += " and d.[datetime]<=@date2 ";
-      sql += "group by d.[datetime], d.Id, d.Number, d.[Type] union select d.[Date] data, d.Id, d.Number, "+ ((int)EnumTabType.WayBill).ToString() +", d.DocType, '', s.RealQuantity from WayBill d, DocSpec s where d.utmid=@utmid and d.[status]=5 and d.Id=s.DocId and s.AlcCode=@alccode ";
+      sql += "group by d.[datetime], d.Id, d.Number, d.[Type] union all select d.[Date] data, d.Id, d.Number, "+ ((int)EnumTabType.WayBill).ToString() +", d.DocType, '', s.RealQuantity from WayBill d, DocSpec s where d.utmid=@utmid and d.[status]=5 and d.Id=s.DocId and s.AlcCode=@alccode ";
       if (dateTimeFrom.Checked) sql += " and d.[Date]>=@date1 ";
       if (dateTimeTo.Checked) sql += " and d.[Date]<=@date2 ";
-      sql += "union select d.[Date] data, d.[Identity], d.Number, " + ((int)EnumTabType.RepProducedProduct).ToString()+", d.[Type], '', s.Quantity from RepProduced d, RepProducedSpec s where d.utmid=@utmid and d.[status]=5 and d.[Identity]=s.BaseId and s.Product=@alccode ";
+      sql += "union all select d.[Date] data, d.[Identity], d.Number, " + ((int)EnumTabType.RepProducedProduct).ToString()+", d.[Type], '', s.Quantity from RepProduced d, RepProducedSpec s where d.utmid=@utmid and d.[status]=5 and d.[Identity]=s.BaseId and s.Product=@alccode ";
       if (dateTimeFrom.Checked) sql += " and d.[Date]>=@date1 ";
       if (dateTimeTo.Checked) sql += " and d.[Date]<=@date2 ";
-      sql += "union select d.[Date] data, d.Id, d.Number, " + ((int)EnumTabType.Transfer).ToString() +", d.[Type], '', s.Quantity from TransferToFromShop d, TransferToFromShopSpec s where d.utmid=@utmid and d.[status]=5 and d.Id=s.BaseId and s.ProductCode=@alccode ";
+      sql += "union all select d.[Date] data, d.Id, d.Number, " + ((int)EnumTabType.Transfer).ToString() +", d.[Type], '', s.Quantity from TransferToFromShop d, TransferToFromShopSpec s where d.utmid=@utmid and d.[status]=5 and d.Id=s.BaseId and s.ProductCode=@alccode ";
       if (dateTimeFrom.Checked) sql += " and d.[Date]>=@date1 ";
       if (dateTimeTo.Checked) sql += " and d.[Date]<=@date2 ";
       // The order applies to the whole union, newest first, through the shared alias data.

@@ -414,6 +414,9 @@ namespace EGAIS.Panels {
         private void miLoadRfu2ByBottlingDate_Click(object sender, EventArgs e) {
             if (tabControlMain.SelectedIndex == 0 || !CheckStatusDoc() || currentAct.Type == 0 || Messages.Question(this, "Подобрать РФУ2 из учётной системы по дате розлива?") == DialogResult.No) return;
             var query = DbFunc.GetExtSQL(EnumExtQueryType.GetRfu2ByBottlingDate);
+            // Taken once: the grid is not reloaded during the run, so the rows split off are
+            // counted on from here.
+            int lastIndexSpec = UtilsDataGrid.GetMaxValueDataGrid(tableTransferSpec, colSpecIdentity.Index) + 1;
             foreach (DataGridViewRow y in tableTransferSpec.Rows) {
                 // Rows without a bottling date cannot be matched by date and are skipped. Rows
                 // that already have a certificate are kept as they are.
@@ -435,7 +438,6 @@ namespace EGAIS.Panels {
                 int j = 0;
                 int quantity = int.Parse(y.Cells[colSpecQuantity.Index].Value.ToString());
                 object idSpec = y.Cells[colSpecIdentity.Index].Value;
-                int lastIndexSpec = UtilsDataGrid.GetMaxValueDataGrid(tableTransferSpec, colSpecIdentity.Index) + 1;
                 // x[j][0] is the certificate and x[j][1] the quantity. Any row with fewer than two
                 // fields, or a quantity that is not an integer, stops the whole run. Rows already
                 // changed stay changed.
@@ -826,6 +828,7 @@ namespace EGAIS.Panels {
                                     }
                                     Log.Add("Не хватает количества алкокод " + alcCode);
                                     qua = 0;
+                                    continue;
                                 }
                                 // lastIndexSpec started at the grid maximum, not one above it, so
                                 // the pre-increment gives the next free identity.
@@ -1221,7 +1224,7 @@ namespace EGAIS.Panels {
                     foreach (var x in selectedRows) {
                         int lastIndexSpec = UtilsDataGrid.GetMaxValueDataGrid(tableTransferSpec, colSpecIdentity.Index) + 1;
                         index = tableTransferSpec.Rows.Add(new object[] { lastIndexSpec, d.GetAlcCode(x).Id, d.GetAlcCode(x).Name, d.GetQuantity(x), string.Empty, string.Empty, d.GetQuantity(x), null, null, d.GetValue(x, 3) });
-                        if (DbFunc.ExecuteNonQuery("insert into TransferToFromShopSpec(baseid, [Identity], ProductCode, Quantity, InformF2) values(" + currentAct.Id + ", " + lastIndexSpec + ", @alcCode, 1, '')", new SqlParameter("@alcCode", d.GetAlcCode(x).Id + string.Empty)) == -2) {
+                        if (DbFunc.ExecuteNonQuery("insert into TransferToFromShopSpec(baseid, [Identity], ProductCode, Quantity, InformF2) values(" + currentAct.Id + ", " + lastIndexSpec + ", @alcCode, @quan, '')", new SqlParameter("@alcCode", d.GetAlcCode(x).Id + string.Empty), new SqlParameter("@quan", d.GetQuantity(x))) == -2) {
                             Messages.Error(this, Properties.Resources.ErrorRunScript);
                         }
                     }

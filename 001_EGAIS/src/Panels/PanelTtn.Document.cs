@@ -455,8 +455,8 @@ namespace EGAIS.Panels
             {
                 var client = DbFunc.GetClientShort(ttn.Shipper.ClientRegId);
                 // FullName is preferred, with ShortName used when it is null. An unknown client id
-                // would make client null here.
-                tbShipper.Text = client.FullName ?? client.ShortName;
+                // is shown as it is.
+                tbShipper.Text = client == null ? ttn.Shipper.ClientRegId : client.FullName ?? client.ShortName;
                 tbShipper.Tag = ttn.Shipper.ClientRegId;
             }
             else
@@ -468,7 +468,7 @@ namespace EGAIS.Panels
             if (ttn.Consignee != null)
             {
                 var client = DbFunc.GetClientShort(ttn.Consignee.ClientRegId);
-                tbConsignee.Text = client.FullName ?? client.ShortName;
+                tbConsignee.Text = client == null ? ttn.Consignee.ClientRegId : client.FullName ?? client.ShortName;
                 tbConsignee.Tag = ttn.Consignee.ClientRegId;
             }
             else

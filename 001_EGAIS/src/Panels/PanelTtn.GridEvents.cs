@@ -230,7 +230,7 @@ namespace EGAIS.Panels {
             }
             if (e.ColumnIndex == colTtnSpecLinkArticle.Index) {
                 Dictionary<string, object> param = new Dictionary<string, object>();
-                param.Add("capacity", float.Parse(tableTTNSpec.Rows[e.RowIndex].Cells[ColTtnSpecCapacity.Index].Value.ToString()));
+                param.Add("capacity", float.TryParse(tableTTNSpec.Rows[e.RowIndex].Cells[ColTtnSpecCapacity.Index].Value + string.Empty, out float productCapacity) ? (object)productCapacity : null);
                 param.Add("alccode", tableTTNSpec.Rows[e.RowIndex].Cells[ColTtnSpecAlcCode.Index].Value.ToString());
                 DExtTable dialog = new DExtTable();
                 dialog.SetMultiSelect(true);

@@ -350,6 +350,7 @@ namespace EGAIS.Panels
                         // Counterparty details are loaded only while the text box is empty, so
                         // each tab shows data loaded once until the text is cleared elsewhere.
                         var cl = Database.DbFunc.GetClient(tbShipper.Tag.ToString());
+                        if (cl == null) break;
                         richtbShipper.Text = cl.ClientRegId + "\n" + cl.ShortName + "\n" + cl.INN + "/" + cl.KPP + "\n";
                         if (!string.IsNullOrEmpty(cl.UNP) || !string.IsNullOrEmpty(cl.RNN))
                             richtbShipper.Text += cl.UNP + cl.RNN + "\n";
@@ -361,6 +362,7 @@ namespace EGAIS.Panels
                     if (string.IsNullOrEmpty(richtbConsignee.Text))
                     {
                         var cc = Database.DbFunc.GetClient(tbConsignee.Tag.ToString());
+                        if (cc == null) break;
                         richtbConsignee.Text = cc.ClientRegId + "\n" + cc.ShortName + "\n" + cc.INN + "/" + cc.KPP + "\n";
                         if (!string.IsNullOrEmpty(cc.UNP) || !string.IsNullOrEmpty(cc.RNN))
                             richtbConsignee.Text += cc.UNP + cc.RNN + "\n";

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using EGAIS.Dialog;
@@ -93,6 +94,10 @@ namespace EGAIS.Tests.Directories
                     Exec("insert into Checks(kassa, shift, number, datetime, url, utmId, Type) values('1', 1, 1, getdate(), 'u1', 1, 1)");
                     Exec("insert into Checks(kassa, shift, number, datetime, url, utmId, Type) values('1', 1, 2, getdate(), 'u2', 1, 0)");
                     Exec("insert into CheckItems(BaseId, Price, barcode, AlcCode, Quantity) select id, 100, 'b' + cast(number as nvarchar), '0001', 1 from Checks");
+                    // a write-off act with two equal lines of the product
+                    Exec("insert into ActChargeOn(ActDate, status, Type, utmid, Number) values(getdate(), 4, 1, 1, 'А-7')");
+                    Exec("insert into ActChargeSpec(BaseId, [Identity], AlcCode, Quantity) select id, 1, '0001', 2 from ActChargeOn");
+                    Exec("insert into ActChargeSpec(BaseId, [Identity], AlcCode, Quantity) select id, 2, '0001', 2 from ActChargeOn");
 
                     var panel = new PanelAp { Dock = DockStyle.Fill };
                     form.Controls.Add(panel);
@@ -103,8 +108,8 @@ namespace EGAIS.Tests.Directories
                     Application.DoEvents();
                     var docs = Get<DataGridView>(panel, "tableApDocs");
                     int number = Get<DataGridViewColumn>(panel, "colDocsNumber").Index, type = Get<DataGridViewColumn>(panel, "colDocsDocType").Index;
-                    Assert.Equal(2, docs.RowCount);
-                    foreach (DataGridViewRow row in docs.Rows)
+                    Assert.Equal(4, docs.RowCount);
+                    foreach (DataGridViewRow row in docs.Rows.Cast<DataGridViewRow>().Where(r => r.Cells[number].Value.ToString() != "А-7"))
                         Assert.EndsWith(row.Cells[number].Value.ToString() == "1" ? " продажа" : " возврат", row.Cells[type].Value.ToString());
                 }
                 finally
@@ -134,6 +139,55 @@ namespace EGAIS.Tests.Directories
                 Assert.Equal(1, Convert.ToInt32(DbFunc.GetObject("select BaseID from Tickets")));
                 Assert.Equal((int)EnumStatusDocument.OperationAccepted, Convert.ToInt32(DbFunc.GetObject("select Status from QueryQrCode where Type=0")));
                 DbFunc.Disconnect();
+            }
+        }
+        [Fact]
+        public void ArticleIsLinkedToAProductWithoutCapacityAndAClearedCoefficientIsOne()
+        {
+            var ext = EGAIS.Tests.Service.ExternalDbTests.CreateLinkedDb("create table goods(article text, name text, capacity text, alcvolume text, vcode text)",
+                "insert into goods values('A-1', 'Пиво разливное', '', '5', '500')");
+            using (var server = new SqlServerStandIn(SqlServerStandIn.Schema))
+            using (var form = new Form())
+            {
+                Assert.True(DbFunc.Connect(server.ConnectionString).Result);
+                var utm = libMain.Requisites.Utm;
+                var pick = new Timer { Interval = 200 };
+                try
+                {
+                    // draught beer has no capacity
+                    Exec("insert into Ap(AlcCode, FullName, AlcVolume, ProductVCode) values('0002', 'Пиво', 5, '500')");
+                    Exec("update ExtQuery set Query='select * from goods where coalesce(?, 0) = 0 and ? > ''''' where Id=1");
+                    libMain.Requisites.Utm = new talveRia.MoreClass.Utms { ExtConnType = 1 };
+                    Assert.True(ExternalDb.Connect(ext, false));
+                    var panel = new PanelAp { Dock = DockStyle.Fill };
+                    form.Controls.Add(panel);
+                    form.Show();
+                    panel.Init();
+                    Application.DoEvents();
+                    pick.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<DExtTable>().SingleOrDefault();
+                        if (dialog == null) return;
+                        pick.Stop();
+                        Get<DataGridView>(dialog, "tableExt").SelectAll();
+                        Get<Button>(dialog, "btnOk").PerformClick();
+                    };
+                    pick.Start();
+                    panel.GetType().GetMethod("btnAdd_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, EventArgs.Empty });
+                    Assert.Equal("A-1", DbFunc.GetObject("select Article from ApLinks where AlcCode='0002'"));
+
+                    Exec("update ApLinks set Koef=3");
+                    var links = Get<DataGridView>(panel, "tableApLinksExt");
+                    links.Rows[0].Cells[Get<DataGridViewColumn>(panel, "colKoef").Index].Value = null;
+                    Assert.Equal(1.0, DbFunc.GetObject("select Koef from ApLinks where AlcCode='0002'"));
+                }
+                finally
+                {
+                    pick.Dispose();
+                    ExternalDb.Disconnect();
+                    libMain.Requisites.Utm = utm;
+                    DbFunc.Disconnect();
+                }
             }
         }
     }

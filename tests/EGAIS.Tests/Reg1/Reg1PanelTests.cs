@@ -158,5 +158,44 @@ namespace EGAIS.Tests.Reg1
             var real = DbFunc.GetObjects("select RealQuantity from InventSpec where BaseId=" + inv.Id + " order by Item", null);
             Assert.Equal(new[] { 3.0, 4.0 }, real.Select(r => Convert.ToDouble(r[0])).ToArray());
         }
+        [Fact]
+        public void BoxDeletedFromAWriteOffActRecountsEveryPositionItHeld()
+        {
+            var act = DbFunc.CreateNewAct(DateTime.Today, "порча", 1, (int)TypeWriteOff1.Порча, null, string.Empty);
+            // box B1 holds a mark of each position of the act
+            foreach (var pos in new[] { new object[] { 1, "FB-1", 2 }, new object[] { 2, "FB-2", 1 } })
+                Exec("insert into ActChargeSpec(BaseId, [Identity], AlcCode, Quantity, FormB, QuantityMl) values(@id, @pos, @a, @q, @fb, 0)", "@id", act.Id, "@pos", pos[0], "@a", Vodka, "@q", pos[2], "@fb", pos[1]);
+            foreach (var mark in new[] { new object[] { 1, 1, "B1" }, new object[] { 1, 2, "B2" }, new object[] { 2, 3, "B1" } })
+                Exec("insert into MarkCode(BaseId, PosId, MarkCode, BoxNumber) values(@id, @pos, @m, @box)", "@id", act.Id, "@pos", mark[0], "@m", Mark((int)mark[1]), "@box", mark[2]);
+
+            var form = new Form();
+            // the box number is entered once, then the dialog, kept open, is closed
+            int entered = 0;
+            var box = new Timer { Interval = 200 };
+            box.Tick += (s, e) =>
+            {
+                var d = Application.OpenForms.OfType<EGAIS.Dialog.DNewMark>().SingleOrDefault();
+                if (d == null) return;
+                Get<TextBox>(d, "tbMarkCode").Text = "B1";
+                d.DialogResult = entered++ == 0 ? DialogResult.OK : DialogResult.Cancel;
+            };
+            box.Start();
+            var panel = new PanelActBalans { Dock = DockStyle.Fill };
+            form.Controls.Add(panel);
+            form.Show();
+            panel.Init();
+            var acts = Get<DataGridView>(panel, "tableActs");
+            acts.CurrentCell = acts.Rows[0].Cells[1];
+            Call(panel, "btnOpen_Click", null, EventArgs.Empty);
+            Application.DoEvents();
+            // the first position is current, one of its two marks selected
+            var spec = Get<DataGridView>(panel, "tableActSpec");
+            spec.CurrentCell = spec.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value + string.Empty == "1").Cells[0];
+            Call(panel, "btnDelMark_Click", null, EventArgs.Empty);
+            box.Dispose();
+            form.Dispose();
+            var lines = DbFunc.GetObjects("select [Identity], Quantity from ActChargeSpec where BaseId=" + act.Id, null);
+            Assert.Equal(new[] { "1 1" }, lines.Select(r => r[0] + " " + Convert.ToInt32(r[1])).ToArray());
+        }
     }
 }

@@ -145,6 +145,18 @@ namespace EGAIS.Tests.Ttn
                     Assert.True(Get<Control>(panel, name).Width > 50, name + " is " + Get<Control>(panel, name).Width + " wide");
                 Assert.Equal("1001", Get<TextBox>(panel, "tbNumber").Text);
                 Assert.Equal(DateTime.Today, Get<DateTimePicker>(panel, "dateTimeAct").Value.Date);
+
+                // a waybill of a shipper missing from the contractors opens with the shipper's id
+                int unknown = Incoming("1007");
+                Exec("update WayBill set ClientRegIdSender='010000000099' where id=" + unknown);
+                panel.UpdatePanel();
+                Select(panel, unknown);
+                Call(panel, "btnOpen_Click", panel, EventArgs.Empty);
+                Assert.Equal("1007", Get<TextBox>(panel, "tbNumber").Text);
+                Assert.Equal("010000000099", Get<TextBox>(panel, "tbShipper").Text);
+                // its shipper page stays empty
+                Get<TabControl>(panel, "tabControl1").SelectedIndex = 1;
+                Assert.Equal(string.Empty, Get<RichTextBox>(panel, "richtbShipper").Text);
             });
         }
 
