@@ -178,7 +178,8 @@ namespace EGAIS.Tests.Directories
 
                     Exec("update ApLinks set Koef=3");
                     var links = Get<DataGridView>(panel, "tableApLinksExt");
-                    links.Rows[0].Cells[Get<DataGridViewColumn>(panel, "colKoef").Index].Value = null;
+                    // a cleared cell, as .NET commits it
+                    links.Rows[0].Cells[Get<DataGridViewColumn>(panel, "colKoef").Index].Value = DBNull.Value;
                     Assert.Equal(1.0, DbFunc.GetObject("select Koef from ApLinks where AlcCode='0002'"));
                 }
                 finally
