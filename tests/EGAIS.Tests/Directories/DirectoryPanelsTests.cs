@@ -141,6 +141,7 @@ namespace EGAIS.Tests.Directories
                 DbFunc.Disconnect();
             }
         }
+
         [Fact]
         public void ArticleIsLinkedToAProductWithoutCapacityAndAClearedCoefficientIsOne()
         {

@@ -158,6 +158,7 @@ namespace EGAIS.Tests.Reg1
             var real = DbFunc.GetObjects("select RealQuantity from InventSpec where BaseId=" + inv.Id + " order by Item", null);
             Assert.Equal(new[] { 3.0, 4.0 }, real.Select(r => Convert.ToDouble(r[0])).ToArray());
         }
+
         [Fact]
         public void BoxDeletedFromAWriteOffActRecountsEveryPositionItHeld()
         {

@@ -140,7 +140,7 @@ namespace EGAIS.Tests.Reg2
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
         }
 
-        private object[][] Lines(int id)
+        private static object[][] Lines(int id)
         {
             return DbFunc.GetObjects("select [Identity], ProductCode, InformF2, Quantity from TransferToFromShopSpec where BaseId=" + id + " order by [Identity]", null);
         }
